@@ -1,0 +1,7 @@
+namespace com.drarono.log
+{
+	/// <summary>
+	/// LZException処理のデリゲート
+	/// </summary>
+	public delegate void LogHandling(com.drarono.exception.LZException lzex);
+}

@@ -1,0 +1,7 @@
+namespace DraroNo.common
+{
+	/// <summary>
+	/// ProgressEventHandler
+	/// </summary>
+	internal delegate void ProgressEventHandler(int i);
+}

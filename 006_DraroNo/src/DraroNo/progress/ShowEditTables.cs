@@ -1,0 +1,115 @@
+using System.Data;
+using System.Windows.Forms;
+using System.Collections;
+
+using DraroNo.common;
+using com.drarono.util;
+using component.dbmeta;
+
+namespace DraroNo.progress
+{
+	/// <summary>
+	/// 編集テーブルデータ表示用のスレッド。
+	/// </summary>
+	internal class ShowEditTables : IProgressImpl
+	{
+		public DataSet AllTables = new DataSet();
+		public ArrayList ShowTableSArray = new ArrayList();
+		public int MaxCount = 100;
+		public bool AllAnalysisFlg = false;
+
+		public ShowEditTables()
+		{
+
+		}
+
+		protected override void Run()
+		{
+			base.Run();
+
+			DataSet GetRecordCountDS;
+
+			frmShowEditTablesInfo wSetetting;
+
+			DBMeta wObjDBMeta = DBMetaFactory.GetDBMeta();
+
+			int wIntAllCount = 100;
+			double wDblTempCount=1;
+			// Held as a double so (i + 1) / wDblCount divides in floating point; with 4 tables the
+			// bar shows 25, 50, 75, 100.
+			double wDblCount = AllTables.Tables[0].Rows.Count;
+
+			this.SetProgressMaxValue(wIntAllCount);
+			ShowTableSArray = new ArrayList();
+			for (int i = 0; i < wDblCount; i ++)
+			{
+				wDblTempCount = ((i + 1) / wDblCount) * wIntAllCount;
+
+                SetProgressEventValue((int)wDblTempCount);
+                string tablename = AllTables.Tables[0].Rows[i]["TABLE_NAME"].ToString();
+                SetProgressMessageValue(StringUtil.rightSpace(tablename, 30)); // 改变进度文本
+
+				wSetetting=new frmShowEditTablesInfo();
+                wSetetting.TABLENAME = tablename;
+				// Without AllAnalysisFlg no count queries run and both counts stay empty.
+				if(this.AllAnalysisFlg)
+				{
+					GetRecordCountDS = GCom.GetDataSet(wObjDBMeta.GETSCHEMA_COLUMNS(AllTables.Tables[0].Rows[i]["TABLE_NAME"].ToString()));
+					if(!DBUtil.IsDataSetNull(GetRecordCountDS))
+					{
+						wSetetting.COLUMNCOUNT = GetRecordCountDS.Tables[0].Rows.Count.ToString();
+					}
+					else
+					{
+						wSetetting.COLUMNCOUNT = "";
+					}
+
+					GetRecordCountDS = GCom.GetDataSet(wObjDBMeta.GetRecordCount(AllTables.Tables[0].Rows[i]["TABLE_NAME"].ToString()));
+					if(!DBUtil.IsDataSetNull(GetRecordCountDS))
+					{
+						wSetetting.RECORDCOUNT = GetRecordCountDS.Tables[0].Rows[0][0].ToString();
+						// MaxCount never drops below its start of 100 and ends as the largest
+						// record count seen. int.Parse throws if the count is not integer text.
+						if(int.Parse(wSetetting.RECORDCOUNT) > MaxCount)
+						{
+							MaxCount = int.Parse(wSetetting.RECORDCOUNT);
+						}
+					}
+					else
+					{
+						wSetetting.RECORDCOUNT = "";
+					}
+				}
+				else
+				{
+					wSetetting.COLUMNCOUNT = "";
+					wSetetting.RECORDCOUNT = "";
+				}
+
+				ShowTableSArray.Add(wSetetting);
+
+				// On cancel the remaining tables are still added with names only, so
+				// ShowTableSArray keeps one entry per table row.
+				if(!this.isContinue)
+				{
+					for(int j = i + 1; j < wDblCount; j ++)
+					{
+						wSetetting = new frmShowEditTablesInfo();
+						wSetetting.TABLENAME = AllTables.Tables[0].Rows[j]["TABLE_NAME"].ToString();
+
+						ShowTableSArray.Add(wSetetting);
+					}
+					break;
+				}
+
+				// Pending window messages are processed between tables.
+				Application.DoEvents();
+			}
+            // Sets the bar to full even after a cancel.
+            SetProgressEventValue(wIntAllCount);
+
+		}
+
+
+	}
+}
