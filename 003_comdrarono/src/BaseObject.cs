@@ -1,7 +1,6 @@
 using System;
 
 using com.drarono.util;
-using com.drarono.setup;
 using com.drarono.exception;
 using com.drarono.log;
 

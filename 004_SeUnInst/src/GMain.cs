@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-using com.primos.util;
+using com.drarono.util;
 
 namespace SeUnInst
 {

@@ -2,8 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using com.drarono.server;
-using com.drarono.cf;
-using com.drarono.cd;
 
 namespace TemotoStartUp
 {

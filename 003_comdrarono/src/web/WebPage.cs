@@ -11,7 +11,6 @@ using com.drarono.exception;
 using com.drarono.log;
 using com.drarono.util;
 using com.drarono.server;
-using com.drarono.domain.system;
 using System.Web.UI.WebControls;
 
 namespace com.drarono.web {

@@ -13,7 +13,6 @@ using System.IO;
 using Microsoft.VisualBasic;
 using System.Text.RegularExpressions;
 
-using MagicLibrary;
 using com.drarono.util;
 using com.drarono.util.sql;
 using com.drarono.io.file;

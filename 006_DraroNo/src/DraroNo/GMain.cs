@@ -1,6 +1,5 @@
 using System;
 using com.drarono.server;
-using DraroNo.ShellLink;
 using DraroNo.common;
 using com.drarono.util;
 namespace DraroNo

@@ -5,12 +5,9 @@ using System.Windows.Forms;
 
 using DraroNo;
 using DraroNo.common;
-using com.asc.util;
 
 using com.drarono.util;
-using com.drarono.text.csv;
 using com.drarono.server.config;
-using com.drarono.server.database;
 using com.drarono.server.monitor;
 
 namespace DraroNo

@@ -4,12 +4,9 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using DraroNo.common;
-using com.asc.util;
 
 using com.drarono.util;
-using com.drarono.text.csv;
 using com.drarono.server.config;
-using com.drarono.server.database;
 using com.drarono.server.monitor;
 
 namespace DraroNo

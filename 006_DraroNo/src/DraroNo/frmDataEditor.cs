@@ -9,7 +9,6 @@ using com.drarono;
 using com.drarono.util;
 using component;
 using component.dbmeta;
-using component.kanriInfo;
 
 namespace DraroNo
 {

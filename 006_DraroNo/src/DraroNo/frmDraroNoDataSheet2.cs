@@ -6,7 +6,6 @@ using System.IO;
 using System.Text;
 
 using com.drarono.util;
-using ctrltbox;
 using component.codecomplete;
 
 namespace DraroNo
@@ -456,7 +455,7 @@ namespace DraroNo
 		private void Action0()
 		{
 			txtSqlContent.Font = GVals.ContentFont;
-			this.GCom.InitSyntaxHighlightingTextBox(txtSqlContent);
+			GCom.InitSyntaxHighlightingTextBox(txtSqlContent);
 			if (((frmMain3)this.ParentForm).ChkHighlightShow)
 				txtSqlContent.LineViewerStyle = ICSharpCode.TextEditor.Document.LineViewerStyle.FullRow;
 			else
@@ -516,7 +515,7 @@ namespace DraroNo
 			dgdGrid.TableStyles.Clear();
 			// Binds to the first table by name, so the data set must hold at least one table.
 			dgdGrid.SetDataBinding(mobjDataSet, mobjDataSet.Tables[0].TableName );
-			this.GCom.MakeDataGridAutoExtend(this.dgdGrid);
+			GCom.MakeDataGridAutoExtend(this.dgdGrid);
 			dgdGrid.Refresh();
 
 		}
@@ -959,7 +958,7 @@ namespace DraroNo
                     System.Collections.Hashtable table = new System.Collections.Hashtable();
                     GVals.DBAllTablesSort = new System.Collections.ArrayList();
                     
-                    System.Data.DataSet objDataSet = this.GCom.GetAllTables();
+                    System.Data.DataSet objDataSet = GCom.GetAllTables();
                     for (int i = 0; i < objDataSet.Tables[0].Rows.Count; i++)
                     {
 
@@ -1013,7 +1012,7 @@ namespace DraroNo
                     {
                         tablecolumns = new System.Collections.ArrayList();
 
-                        System.Data.DataSet objDataSet = this.GCom.GetAllColumns(tablenm);
+                        System.Data.DataSet objDataSet = GCom.GetAllColumns(tablenm);
                         for (int i = 0; i < objDataSet.Tables[0].Rows.Count; i++)
                         {
                             tablecolumns.Add(objDataSet.Tables[0].Rows[i]["COLUMN_NAME"].ToString().Trim());

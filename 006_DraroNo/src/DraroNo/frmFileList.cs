@@ -7,9 +7,7 @@ using System.Windows.Forms;
 using System.IO;
 
 using DraroNo.common;
-using DraroNo.controls;
 using com.drarono.util;
-using com.drarono.manage.dataset;
 
 namespace DraroNo
 {

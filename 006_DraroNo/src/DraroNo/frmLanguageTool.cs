@@ -7,12 +7,10 @@ namespace DraroNo
 	using System.ComponentModel;
 	using System.Drawing;
 	using com.drarono;
-	using com.drarono.database;
 	using DraroNo.common;
 	using System.Resources;
 	using com.drarono.server.config;
 	using com.drarono.server.monitor;
-	using com.drarono.language;
 	using com.drarono.util;
 
 	#endregion

@@ -5,11 +5,8 @@ namespace DraroNo
 	using System.ComponentModel;
 	using System.Windows.Forms;
 	
-	using ctrltbox;
 	using MyXls;
-	using KoograExcelTemplate;
 	
-	using MagicLibrary;
 	using com.drarono;
 	
 	public partial class frmMain3 : System.Windows.Forms.Form, MRU.IMRUClient

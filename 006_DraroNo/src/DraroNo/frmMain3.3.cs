@@ -3,13 +3,9 @@ using System.Data.SqlClient;
 using System.Data.Odbc;
 using System.Text;
 using System.Windows.Forms;
-using com.drarono.error;
-using com.drarono.server.db;
 using com.drarono.util;
-using com.drarono.text;
 using Microsoft.VisualBasic;
 using System.Reflection;
-using MagicLibrary;
 using DraroNo.form.ifunc;
 using ICSharpCode.TextEditor;
 using ICSharpCode.TextEditor.Document;
@@ -221,11 +217,11 @@ namespace DraroNo
         {
             // Uses the same "Action" plus number lookup as Gen_Act_Cmd, but it has no run flag
             // check, no sub window whitelist and no error handling, so exceptions reach the caller
-            // wrapped in TargetInvocationException.
+            // wrapped in TargetInvocationException. Every ActionN is private, so the lookup is NonPublic.
             Type objType = this.GetType();
             System.Reflection.MethodInfo objMethodInfo = objType.GetMethod
                                       ("Action" + actionid.ToString(),
-                                      System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance,
+                                      System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance,
                                       null,
                                       new Type[] { },
                                       null);
@@ -289,10 +285,11 @@ namespace DraroNo
                 // never blocks a later command.
                 mblnRunFlg = true;
                 //どの親フォームのコントロールからの呼出か判別できなかったので、この方法に変更した
+                // Every ActionN is private, so the lookup is NonPublic.
                 Type objType = this.GetType();
                 System.Reflection.MethodInfo objMethodInfo = objType.GetMethod
                                       ("Action" + pintCmdIndex.ToString(),
-                                      System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance,
+                                      System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance,
                                       null,
                                       new Type[] { },
                                           null);

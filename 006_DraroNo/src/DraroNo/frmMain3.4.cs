@@ -2,15 +2,11 @@
 #define FORM_LOGIN
 #define FORM_PRINT
 #define FORM_REGISTER
-using ICSharpCode;
 using ICSharpCode.TextEditor;
 using ICSharpCode.TextEditor.Document;
 using Microsoft.VisualBasic;
 using MRU;
 using DraroNo.common;
-using DraroNo.Language;
-using DraroNo.pojo;
-using DraroNo.util;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -19,7 +15,6 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 using System.Web;
-using Capi;
 using com.drarono.io.file;
 using com.drarono.util;
 namespace DraroNo

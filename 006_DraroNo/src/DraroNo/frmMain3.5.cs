@@ -7,12 +7,9 @@ using System.Windows.Forms;
 using System.Data;
 using System.IO;
 using com.drarono.util;
-using com.drarono.entity;
 using ICSharpCode.TextEditor;
 using ICSharpCode.TextEditor.Document;
-using ICSharpCode.TextEditor.Actions;
 using MRU;
-using MRU.Strategies;
 using System.Resources;
 using System.Collections.Generic;
 

@@ -6,15 +6,10 @@ using System.Windows.Forms;
 using System.Data;
 using System.Text;
 using System.Runtime.Remoting;
-using ScrollablePanelDemo;
-using SourceGrid;
 using ICSharpCode.TextEditor.Document;
-using DICEUtil;
-using component.dbmeta.impl;
 using com.drarono.util;
 using com.drarono.util.sql;
 using component.dbmeta;
-using component.db;
 
 namespace DraroNo
 {
@@ -795,7 +790,7 @@ namespace DraroNo
             }
 
             // On Vista only a notice is shown; the conversion runs the same way.
-            if (OSUtil.GetOSVersion() == OSVersion.Windows_Vista) {
+            if (OSUtil.GetOSVersion() == OSVersion.WindowsVista) {
                 frmSqlData.SetMsg("Vistaシステムで変換先名称は代替名を利用します。");
             }
         }
@@ -814,7 +809,7 @@ namespace DraroNo
                 // the conversion replaces the editor text.
                 frmSqlData.F1Content = frmSqlData.Ctrl_txtSqlContent.Text;
                 OSCheck();
-                frmSqlData.Ctrl_txtSqlContent.Text = StringConverter.Kanji2Roma(frmSqlData.Ctrl_txtSqlContent.Text, this.Handle);
+                frmSqlData.Ctrl_txtSqlContent.Text = com.drarono.util.StringConverter.Kanji2Roma(frmSqlData.Ctrl_txtSqlContent.Text, this.Handle);
             } else {
                 // With no active data sheet there is nothing to convert, and the user is told so.
                 Action54();
@@ -832,7 +827,7 @@ namespace DraroNo
             if (frmSqlData != null) {
                 frmSqlData.F1Content = frmSqlData.Ctrl_txtSqlContent.Text;
                 OSCheck();
-                frmSqlData.Ctrl_txtSqlContent.Text = StringConverter.Kanji2Hiragana(frmSqlData.Ctrl_txtSqlContent.Text,this.Handle);
+                frmSqlData.Ctrl_txtSqlContent.Text = com.drarono.util.StringConverter.Kanji2Hiragana(frmSqlData.Ctrl_txtSqlContent.Text,this.Handle);
             } else {
                 Action54();
             }
@@ -849,7 +844,7 @@ namespace DraroNo
             if (frmSqlData != null) {
                 frmSqlData.F1Content = frmSqlData.Ctrl_txtSqlContent.Text;
                 OSCheck();
-                frmSqlData.Ctrl_txtSqlContent.Text = StringConverter.Kanji2Katakana(frmSqlData.Ctrl_txtSqlContent.Text, this.Handle);
+                frmSqlData.Ctrl_txtSqlContent.Text = com.drarono.util.StringConverter.Kanji2Katakana(frmSqlData.Ctrl_txtSqlContent.Text, this.Handle);
             } else {
                 Action54();
             }

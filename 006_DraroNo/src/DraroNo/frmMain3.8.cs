@@ -14,41 +14,26 @@ using System.Web;
 using Microsoft.VisualBasic;
 
 using ICSharpCode.TextEditor;
-using ICSharpCode.TextEditor.Actions;
 using ICSharpCode.TextEditor.Document;
-using ICSharpCode.TextEditor.Util;
 
 using DraroNo;
 using DraroNo.common;
-using DraroNo.component;
-using DraroNo.panel.treeview.component;
 
-using com.drarono.component;
 using com.drarono.util;
 using com.drarono.io;
 using com.drarono.io.file;
 using com.drarono.server.config;
 using com.drarono.server.monitor;
 
-using GlacialComponents;
 
-using GlacialComponents.ControlLib.Library.DataTransfer;
 
-using Koogra;
-using KoograPowerPoint;
 
-using ctrltbox;
 
 using MyXls;
 
-using DraroNo.component.exceldb.worksheet;
-using GlacialList;
-using com.drarono.component;
 
-using DraroNo.component.sqlerun;
+using component.sqlerun;
 
-using GlacialComponents.ControlLib;
-using DraroNo.component.treeview;
 
 using System.ComponentModel.Design;
 using System.Configuration.Install;

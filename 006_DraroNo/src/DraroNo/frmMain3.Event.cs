@@ -5,15 +5,10 @@ using System.Drawing
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
-using com.drarono.control;
-using com.drarono.extender;
 using com.drarono.io;
 using com.drarono.util;
-using com.drarono.util.export;
-using com.drarono.util.mutiltable;
 using MRU;
 using DraroNo.common;
-using DraroNo.Properties;
 using System.Windows.Forms.Design;
 
 namespace DraroNo

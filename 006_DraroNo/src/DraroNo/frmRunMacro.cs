@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Collections;
 using com.drarono.util;
 
-using DraroNo.component.macro;
 
 namespace DraroNo
 {

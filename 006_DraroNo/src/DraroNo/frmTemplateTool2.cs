@@ -7,39 +7,17 @@ using System.Data.OleDb;
 using System.Windows.Forms;
 using System.Text;
 using System.Web;
-using Crownwood.Magic.Docking;
 using Crownwood.Magic.Menus;
-using Crownwood.Magic.Common;
-using Crownwood.Magic.Controls;
 
-using ICSharpCode.TextEditor.Actions;
 using ICSharpCode.TextEditor.Gui.CompletionWindow;
 
 using MyXls;
-using GlacialComponents.Controls.GlacialList;
-using GlacialComponents.Controls.GlacialList.GlacialListSubItems;
 using component;
-using com.drarono.dbaccess.oracle;
-using com.drarono.message;
-using com.drarono.exports.ddl;
-using com.drarono.exports.po.report;
 
-using com.drarono.config;
-using com.drarono.loader;
 using com.drarono.util;
-using com.drarono.export;
-using com.drarono.widget;
-using com.drarono.reference;
-using com.drarono.main;
-using com.drarono.dbaccess;
 using com.drarono.server;
 using com.drarono.server.monitor;
 using com.drarono.server.config;
-using com.drarono.fragment;
-using com.drarono.popup;
-using com.drarono.dbcollector;
-using com.drarono.util.process;
-using com.drarono.dto;
 
 namespace DraroNo
 {

@@ -4,7 +4,6 @@ using System.Data.SqlClient;
 using System.Data.OleDb;
 using System.Collections;
 using com.drarono.db.sql;
-using com.drarono.setup;
 
 using com.drarono.util;
 using com.drarono.exception;

@@ -2,7 +2,6 @@ using System;
 using com.drarono.db;
 using com.drarono.db.oo;
 using com.drarono.util;
-using com.drarono.setup;
 using com.drarono.db.sql;
 using com.drarono.exception;
 

@@ -86,19 +86,19 @@ namespace DraroNo.progress
                         {
                             case "SQLServer":
                             case "AccessDB":
-                                SQLUtil.DataSetToInsertSQL(tablename, mstrFilePath + tablename + ".sql", dataset, DBType.DB_MSSQL, insertOption);
+                                SQLUtil.DataSetToInsertSQL(tablename, mstrFilePath + tablename + ".sql", dataset, DBType.SQLServer, insertOption);
                                 break;
                             case "Oracle":
-                                SQLUtil.DataSetToInsertSQL(tablename, mstrFilePath + tablename + ".sql", dataset, DBType.DB_ORACLE, insertOption);
+                                SQLUtil.DataSetToInsertSQL(tablename, mstrFilePath + tablename + ".sql", dataset, DBType.Oracle, insertOption);
                                 break;
                             case "MySQL":
-                                SQLUtil.DataSetToInsertSQL(tablename, mstrFilePath + tablename + ".sql", dataset, DBType.DB_MYSQL, insertOption);
+                                SQLUtil.DataSetToInsertSQL(tablename, mstrFilePath + tablename + ".sql", dataset, DBType.MySQL, insertOption);
                                 break;
                             case "PostgreSQL":
-                                SQLUtil.DataSetToInsertSQL(tablename, mstrFilePath + tablename + ".sql", dataset, DBType.DB_POSTGRE, insertOption);
+                                SQLUtil.DataSetToInsertSQL(tablename, mstrFilePath + tablename + ".sql", dataset, DBType.PostgreSQL, insertOption);
                                 break;
                             case "ODBC":
-                                SQLUtil.DataSetToInsertSQL(tablename, mstrFilePath + tablename + ".sql", dataset, DBType.DB_ODBC, insertOption);
+                                SQLUtil.DataSetToInsertSQL(tablename, mstrFilePath + tablename + ".sql", dataset, DBType.ODBC, insertOption);
                                 break;
                             default:
                                 throw new NotSupportedException("該当データベースタイプはサポートされていません。");

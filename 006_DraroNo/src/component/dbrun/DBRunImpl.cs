@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Data;
 using com.drarono.util;
 
-using com.drarono.system;
 
 namespace component.dbrun
 {

@@ -4,7 +4,6 @@ using System.Data;
 using Oracle.DataAccess.Client;
 using com.drarono.util;
 
-using com.drarono.Log;
 
 namespace component.dbrun
 {

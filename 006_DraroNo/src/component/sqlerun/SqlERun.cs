@@ -20,7 +20,7 @@ namespace component.sqlerun {
 	/// <br>フォーマットは，</br>
 	/// <br>MacrosHelp.xmlを見てください．</br>
 	/// </summary>
-	public class SqlERun : DraroNo.XMLParser {
+	public class SqlERun : com.drarono.server.xml.XMLParser {
 
 		public frmMain3 RunForm = null;
 		private System.Collections.ArrayList mobjMacroShowName = new System.Collections.ArrayList();
@@ -72,6 +72,13 @@ namespace component.sqlerun {
 			}
 
 			return result;
+		}
+
+		/// <summary>
+		/// XMLParser としての解析（ParseXml と同じ）
+		/// </summary>
+		public override void parseXML(string fileXML) {
+			this.ParseXml(fileXML);
 		}
 
 		/// <summary>

@@ -7,7 +7,6 @@ using System.Text;
 using System.IO;
 
 using DraroNo.common;
-using DraroNo.control;
 using com.drarono.util;
 namespace DraroNo.form.ifunc
 {

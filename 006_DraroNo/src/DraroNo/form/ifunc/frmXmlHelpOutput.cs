@@ -12,7 +12,7 @@ namespace DraroNo.form.ifunc
     /// <summary>
     /// XMLから生成されたExcelHelpを作成
     /// </summary>
-    public class frmXmlHelpOutput : common.frmBaseForm
+    public class frmXmlHelpOutput : DraroNo.common.frmBaseForm
     {
         private string LastSelectedFolder = "";
         private Button btnOK;
