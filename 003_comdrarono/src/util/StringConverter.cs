@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Text;
 using System.Runtime.InteropServices;
+using com.drarono.util.character;
 
 namespace com.drarono.util {
 	/// <summary>
@@ -31,11 +32,11 @@ namespace com.drarono.util {
 			// two-kana rows must come before their single-kana parts; otherwise "きゃ" would become
 			// "kiゃ". When several rows share the same kana, only the first one has any effect, so
 			// "ち" always becomes "chi" and the later "ti" row never matches.
-			for( int i=0 ; i<HiraganaList.GetLength( 0 ) ; i++ ){
+			for( int i=0 ; i<CharDef.HiraganaList.GetLength( 0 ) ; i++ ){
 				// Both the hiragana and the katakana forms map to romaji, so katakana in the IME
 				// output is romanised too.
-				ret = ret.Replace( HiraganaList[ i , 0 ] , HiraganaList[ i , 2 ] );
-				ret = ret.Replace( HiraganaList[ i , 1 ] , HiraganaList[ i , 2 ] );
+				ret = ret.Replace( CharDef.HiraganaList[ i , 0 ] , CharDef.HiraganaList[ i , 2 ] );
+				ret = ret.Replace( CharDef.HiraganaList[ i , 1 ] , CharDef.HiraganaList[ i , 2 ] );
 			}
 			return ret;
 		}
@@ -52,8 +53,8 @@ namespace com.drarono.util {
 				return GetVistaFieldName( content );
 			}
 			string ret = Kanji2Hiragana( content , handle );
-			for( int i=0 ; i<HiraganaList.GetLength( 0 ) ; i++ ){
-				ret = ret.Replace( HiraganaList[ i , 0 ] , HiraganaList[ i , 1 ] );
+			for( int i=0 ; i<CharDef.HiraganaList.GetLength( 0 ) ; i++ ){
+				ret = ret.Replace( CharDef.HiraganaList[ i , 0 ] , CharDef.HiraganaList[ i , 1 ] );
 			}
 			return ret;
 		}
@@ -232,185 +233,5 @@ namespace com.drarono.util {
 
 		private static string mstrKashiramoji = "";
 		private const int GCL_REVERSECONVERSION = 0x0002;
-		/// <summary>
-		/// The columns are hiragana, katakana and romaji. Kanji2Katakana uses columns 0→1, and
-		/// Kanji2Roma uses 0 and 1→2. Row order decides the result, as explained in Kanji2Roma.
-		/// </summary>
-		static readonly string[,] HiraganaList = new string[ , ]{
-			{"きゃ" ,	"キャ" ,		"kya"		},
-			{"きぃ" ,	"キィ" ,		"kyi"		},
-			{"きゅ" ,	"キュ" ,		"kyu"		},
-			{"きぇ" ,	"キェ" ,		"kye"		},
-			{"きょ" ,	"キョ" ,		"kyo"		},
-			{"ぎゃ" ,	"ギャ" ,		"gya"		},
-			{"ぎぃ" ,	"ギィ" ,		"gyi"		},
-			{"ぎゅ" ,	"ギュ" ,		"gyu"		},
-			{"ぎぇ" ,	"ギェ" ,		"gye"		},
-			{"ぎょ" ,	"ギョ" ,		"gyo"		},
-			{"しゃ" ,	"シャ" ,		"sya"		},
-			{"しぃ" ,	"シィ" ,		"syi"		},
-			{"しゅ" ,	"シュ" ,		"syu"		},
-			{"しぇ" ,	"シェ" ,		"sye"		},
-			{"しょ" ,	"ショ" ,		"syo"		},
-			{"じゃ" ,	"ジャ" ,		"ja"		},
-			{"じゅ" ,	"ジュ" ,		"ju"		},
-			{"じぇ" ,	"ジェ" ,		"je"		},
-			{"じょ" ,	"ジョ" ,		"jo"		},
-			{"ちゃ" ,	"チャ" ,		"tya"		},
-			{"ちぃ" ,	"チィ" ,		"tyi"		},
-			{"ちゅ" ,	"チュ" ,		"tyu"		},
-			{"ちぇ" ,	"チェ" ,		"tye"		},
-			{"ちょ" ,	"チョ" ,		"tyo"		},
-			{"ぢゃ" ,	"ヂャ" ,		"dya"		},
-			{"ぢぃ" ,	"ヂィ" ,		"dyi"		},
-			{"ぢゅ" ,	"ヂュ" ,		"dyu"		},
-			{"ぢぇ" ,	"ヂェ" ,		"dye"		},
-			{"ぢょ" ,	"ヂョ" ,		"dyo"		},
-			{"でぃ" ,	"ディ" ,		"dexi"		},
-			{"てゃ" ,	"テャ" ,		"tha"		},
-			{"てぃ" ,	"ティ" ,		"thi"		},
-			{"てゅ" ,	"テュ" ,		"thu"		},
-			{"てぇ" ,	"テェ" ,		"the"		},
-			{"てょ" ,	"テョ" ,		"tho"		},
-			{"にゃ" ,	"ニャ" ,		"nya"		},
-			{"にぃ" ,	"ニィ" ,		"nyi"		},
-			{"にゅ" ,	"ニュ" ,		"nyu"		},
-			{"にぇ" ,	"ニェ" ,		"nye"		},
-			{"にょ" ,	"ニョ" ,		"nyo"		},
-			{"ひゃ" ,	"ヒャ" ,		"hya"		},
-			{"ひぃ" ,	"ヒィ" ,		"hyi"		},
-			{"ひゅ" ,	"ヒュ" ,		"hyu"		},
-			{"ひぇ" ,	"ヒェ" ,		"hye"		},
-			{"ひょ" ,	"ヒョ" ,		"hyo"		},
-			{"びゃ" ,	"ビャ" ,		"bya"		},
-			{"びぃ" ,	"ビィ" ,		"byi"		},
-			{"びゅ" ,	"ビュ" ,		"byu"		},
-			{"びぇ" ,	"ビェ" ,		"bye"		},
-			{"びょ" ,	"ビョ" ,		"byo"		},
-			{"ぴゃ" ,	"ピャ" ,		"pya"		},
-			{"ぴぃ" ,	"ピィ" ,		"pyi"		},
-			{"ぴゅ" ,	"ピュ" ,		"pyu"		},
-			{"ぴぇ" ,	"ピェ" ,		"pye"		},
-			{"ぴょ" ,	"ピョ" ,		"pyo"		},
-			{"ふぁ" ,	"ファ" ,		"fa"		},
-			{"ふぃ" ,	"フィ" ,		"fi"		},
-			{"ふぇ" ,	"フェ" ,		"fe"		},
-			{"ふぉ" ,	"フォ" ,		"fo"		},
-			{"みゃ" ,	"ミャ" ,		"mya"		},
-			{"みぃ" ,	"ミィ" ,		"myi"		},
-			{"みゅ" ,	"ミュ" ,		"myu"		},
-			{"みぇ" ,	"ミェ" ,		"mye"		},
-			{"みょ" ,	"ミョ" ,		"myo"		},
-			{"りゃ" ,	"リャ" ,		"rya"		},
-			{"りぃ" ,	"リィ" ,		"ryi"		},
-			{"りゅ" ,	"リュ" ,		"ryu"		},
-			{"りぇ" ,	"リェ" ,		"rye"		},
-			{"りょ" ,	"リョ" ,		"ryo"		},
-			{"ちょ" ,	"チョ" ,		"cho"		},
-			{"しょ" ,	"ショ" ,		"sho"		},
-			{"あ" ,	"ア" ,		"a"		},
-			{"い" ,	"イ" ,		"i"		},
-			{"う" ,	"ウ" ,		"u"		},
-			{"え" ,	"エ" ,		"e"		},
-			{"お" ,	"オ" ,		"o"		},
-			{"か" ,	"カ" ,		"ka"		},
-			{"き" ,	"キ" ,		"ki"		},
-			{"く" ,	"ク" ,		"ku"		},
-			{"け" ,	"ケ" ,		"ke"		},
-			{"こ" ,	"コ" ,		"ko"		},
-			{"た" ,	"タ" ,		"ta"		},
-			{"ち" ,	"チ" ,		"chi"		},
-			{"つ" ,	"ツ" ,		"tsu"		},
-			{"て" ,	"テ" ,		"te"		},
-			{"と" ,	"ト" ,		"to"		},
-			{"さ" ,	"サ" ,		"sa"		},
-			{"し" ,	"シ" ,		"shi"		},
-			{"す" ,	"ス" ,		"su"		},
-			{"せ" ,	"セ" ,		"se"		},
-			{"そ" ,	"ソ" ,		"so"		},
-			{"な" ,	"ナ" ,		"na"		},
-			{"に" ,	"ニ" ,		"ni"		},
-			{"ぬ" ,	"ヌ" ,		"nu"		},
-			{"ね" ,	"ネ" ,		"ne"		},
-			{"の" ,	"ノ" ,		"no"		},
-			{"は" ,	"ハ" ,		"ha"		},
-			{"ひ" ,	"ヒ" ,		"hi"		},
-			{"ふ" ,	"フ" ,		"fu"		},
-			{"へ" ,	"ヘ" ,		"he"		},
-			{"ほ" ,	"ホ" ,		"ho"		},
-			{"ま" ,	"マ" ,		"ma"		},
-			{"み" ,	"ミ" ,		"mi"		},
-			{"む" ,	"ム" ,		"mu"		},
-			{"め" ,	"メ" ,		"me"		},
-			{"も" ,	"モ" ,		"mo"		},
-			{"や" ,	"ヤ" ,		"ya"		},
-			{"ゆ" ,	"ユ" ,		"yu"		},
-			{"よ" ,	"ヨ" ,		"yo"		},
-			{"ら" ,	"ラ" ,		"ra"		},
-			{"り" ,	"リ" ,		"ri"		},
-			{"る" ,	"ル" ,		"ru"		},
-			{"れ" ,	"レ" ,		"re"		},
-			{"ろ" ,	"ロ" ,		"ro"		},
-			{"わ" ,	"ワ" ,		"wa"		},
-			{"ゐ" ,	"ヰ" ,		"wi"		},
-			{"ゑ" ,	"ヱ" ,		"we"		},
-			{"を" ,	"ヲ" ,		"wo"		},
-			{"ん" ,	"ン" ,		"n"		},
-			{"が" ,	"ガ" ,		"ga"		},
-			{"ぎ" ,	"ギ" ,		"gi"		},
-			{"ぐ" ,	"グ" ,		"gu"		},
-			{"げ" ,	"ゲ" ,		"ge"		},
-			{"ご" ,	"ゴ" ,		"go"		},
-			{"ざ" ,	"ザ" ,		"za"		},
-			{"じ" ,	"ジ" ,		"ji"		},
-			{"ず" ,	"ズ" ,		"zu"		},
-			{"ぜ" ,	"ゼ" ,		"ze"		},
-			{"ぞ" ,	"ゾ" ,		"zo"		},
-			{"だ" ,	"ダ" ,		"da"		},
-			{"ぢ" ,	"ヂ" ,		"di"		},
-			{"づ" ,	"ヅ" ,		"du"		},
-			{"で" ,	"デ" ,		"de"		},
-			{"ど" ,	"ド" ,		"do"		},
-			{"ば" ,	"バ" ,		"ba"		},
-			{"び" ,	"ビ" ,		"bi"		},
-			{"ぶ" ,	"ブ" ,		"bu"		},
-			{"べ" ,	"ベ" ,		"be"		},
-			{"ぼ" ,	"ボ" ,		"bo"		},
-			{"ぱ" ,	"パ" ,		"pa"		},
-			{"ぴ" ,	"ピ" ,		"pi"		},
-			{"ぷ" ,	"プ" ,		"pu"		},
-			{"ぺ" ,	"ペ" ,		"pe"		},
-			{"ぽ" ,	"ポ" ,		"po"		},
-			{"ぁ" ,	"ァ" ,		"a"		},
-			{"ぃ" ,	"ィ" ,		"i"		},
-			{"ぅ" ,	"ゥ" ,		"u"		},
-			{"ぇ" ,	"ェ" ,		"e"		},
-			{"ぉ" ,	"ォ" ,		"o"		},
-			{"ち" ,	"チ" ,		"ti"		},
-			{"つ" ,	"ツ" ,		"tu"		},
-			{"し" ,	"シ" ,		"si"		},
-			{"ふ" ,	"フ" ,		"hu"		},
-			{"ぁ" ,	"ァ" ,		"xa"		},
-			{"ぃ" ,	"ィ" ,		"xi"		},
-			{"ぅ" ,	"ゥ" ,		"xu"		},
-			{"ぇ" ,	"ェ" ,		"xe"		},
-			{"ぉ" ,	"ォ" ,		"xo"		},
-			{"ぁ" ,	"ァ" ,		"la"		},
-			{"ぃ" ,	"ィ" ,		"li"		},
-			{"ぅ" ,	"ゥ" ,		"lu"		},
-			{"ぇ" ,	"ェ" ,		"le"		},
-			{"ぉ" ,	"ォ" ,		"lo"		},
-			{"じ" ,	"ジ" ,		"zi"		},
-			{"つ" ,	"ツ" ,		"tu"		},
-			{"ヴぁ" ,	"ヴァ" ,		"va"		},
-			{"ヴぃ" ,	"ヴィ" ,		"vi"		},
-			{"ヴぇ" ,	"ヴェ" ,		"ve"		},
-			{"ヴぉ" ,	"ヴォ" ,		"vo"		},
-			{"ヴ" ,	"ヴ" ,		"vu"		},
-			{"っ" ,	"ッ" ,		"xtsu"		},
-			{"ょ" ,	"ョ" ,		"xyo"		},
-			{"ー" ,	"ー" ,		"_"		}
-			
-		};
 	}
 }

@@ -1,5 +1,6 @@
 using System;
 using com.drarono.server;
+using DraroNo.ShellLink;
 using DraroNo.common;
 using com.drarono.util;
 namespace DraroNo

@@ -226,6 +226,279 @@ namespace DraroNo
         }
         #endregion
 
+        #region マクロ実行
+        /// <summary>
+        /// マクロ設定(F10)とマクロ実行(Ctrl+F10、バッチのRunMacro)。
+        /// MacroRunCtrlF10=false の時はマクロリスト画面を開き、そこで実行が選ばれたマクロを実行する。
+        /// MacroRunCtrlF10=true の時は MacroShowName の手順(前回選んだマクロ、またはSqlERunが設定したもの)を
+        /// 画面なしで実行する。手順がまだ無い時は(コンソールモード以外)マクロリスト画面を開く。
+        /// 手順は「コマンド名称[パラメータ1]{パラメータ2}」で、Macro.CommandList の名称の前方一致でIDを決める。
+        /// </summary>
+        private void Action60()
+        {
+            if (!this.blnMacroRunCtrlF10 || (this.mobjMacroShowName.Count == 0 && !GConsole.IsConsoleMode))
+            {
+                frmMacroList frm = new frmMacroList();
+                frm.ShowDialog();
+                // 取消、または保存のみの場合は実行しない
+                if (!frm.OKFlg || !frm.RunMacroFlg)
+                {
+                    return;
+                }
+                this.mobjMacroCommand = frm.MacroCommands;
+                this.mobjMacroShowName = frm.MacroShowNames;
+            }
+            frmDraroNoDataSheet2 tFrm = this.GetfrmDraroNoDataSheet2Obj();
+            component.macro.Macro objMacro = new component.macro.Macro(this);
+            // 開始文字列リセット(10003)用に実行前の表示内容を残す
+            objMacro.BeforeRunMacroContent = tFrm.Ctrl_txtSqlContent.Text;
+            frmMacroOutput objOutput = null;
+            this.mblnMacroRunFlg = true;
+            try
+            {
+                objMacro.ShowMacroProgress(this.mobjMacroShowName.Count);
+                RunMacroSteps(this.mobjMacroShowName, objMacro, tFrm, ref objOutput, true);
+            }
+            catch (System.Reflection.TargetInvocationException)
+            {
+                throw;
+            }
+            catch (System.Exception ex)
+            {
+                // Action61 は InnerException を投げ直すので、ここの例外も包んで渡す
+                throw new System.Reflection.TargetInvocationException(ex);
+            }
+            finally
+            {
+                this.mblnMacroRunFlg = false;
+                objMacro.CloseMacroProgress();
+            }
+        }
+
+        /// <summary>
+        /// マクロの手順を順に実行する。「マクロ処理はここまで終了」(10009)で false を返す。
+        /// 主フォームの Action にあるID は Macro.RunMacro で、その他のIDはここで処理する。
+        /// </summary>
+        private bool RunMacroSteps(ArrayList pobjSteps, component.macro.Macro pobjMacro, frmDraroNoDataSheet2 tFrm, ref frmMacroOutput pobjOutput, bool pblnProgress)
+        {
+            string[] arrVar = component.macro.Macro.MacroVariantArray;
+            // 列を扱うコマンド(10002,10015,10016)の列区切り：テンプレートの区切り文字(未設定なら「,」)
+            string strSep = SystemUtil.FindKeyValueCutNull("Template", "Separator");
+            if (StringUtil.IsNullOrZeroLengthString(strSep))
+            {
+                strSep = ",";
+            }
+            strSep = strSep.Substring(0, 1);
+            for (int i = 0; i < pobjSteps.Count; i++)
+            {
+                string strStep = pobjSteps[i].ToString();
+                string strId = "";
+                string strParam1 = "";
+                string strParam2 = "";
+                for (int j = 0; j < component.macro.Macro.CommandList.GetLength(0); j++)
+                {
+                    if (component.macro.Macro.CommandList[j, 0] != "" && strStep.StartsWith(component.macro.Macro.CommandList[j, 1]))
+                    {
+                        strId = component.macro.Macro.CommandList[j, 0];
+                        strParam1 = strStep.Substring(component.macro.Macro.CommandList[j, 1].Length);
+                        break;
+                    }
+                }
+                // 名称の後ろの [パラメータ1]{パラメータ2} を分ける
+                if (strParam1.EndsWith("}") && strParam1.IndexOf("{") > -1)
+                {
+                    int intPos = strParam1.StartsWith("[") ? strParam1.IndexOf("]{") + 1 : 0;
+                    strParam2 = strParam1.Substring(intPos + 1, strParam1.Length - intPos - 2);
+                    strParam1 = strParam1.Substring(0, intPos);
+                }
+                if (strParam1.StartsWith("[") && strParam1.EndsWith("]"))
+                {
+                    strParam1 = strParam1.Substring(1, strParam1.Length - 2);
+                }
+                else
+                {
+                    strParam1 = "";
+                }
+                // 変数n → MacroVariantArray[n-1]
+                int intVar = (strParam1.StartsWith("変数") && NumberUtil.isNumber(strParam1.Substring(2))) ? int.Parse(strParam1.Substring(2)) - 1 : -1;
+                if (pblnProgress)
+                {
+                    pobjMacro.SetMacroProgress(strStep, i + 1);
+                }
+                string strText = tFrm.Ctrl_txtSqlContent.Text;
+                string[] arrLines = GetMacroLines(strText);
+                switch (strId)
+                {
+                    case "":
+                        tFrm.SetMsg("マクロコマンド[" + strStep + "]は実行できません。");
+                        break;
+                    case "10009": // マクロ処理はここまで終了
+                        return false;
+                    case "10014": // 表示内容クリア(設定なし)
+                        tFrm.Ctrl_txtSqlContent.Text = "";
+                        break;
+                    case "500": // 文字列変換[変換前#KM#変換後]
+                        {
+                            int intKm = strParam1.IndexOf(GDataDic.DATADIC_KM);
+                            if (intKm > 0)
+                            {
+                                tFrm.Ctrl_txtSqlContent.Text = strText.Replace(strParam1.Substring(0, intKm), strParam1.Substring(intKm + GDataDic.DATADIC_KM.Length));
+                            }
+                            break;
+                        }
+                    case "10013": // 範囲行抽出[ファイルパス]{開始行-終了行}：ファイルの行を取り込む
+                        {
+                            if (!FileUtil.IsFileExist(strParam1))
+                            {
+                                throw new Exception("[" + strParam1 + "]ファイルは存在しません。");
+                            }
+                            string[] arrFile = GetMacroLines(new FileIO().IFileString(strParam1, tFrm.Ctrl_txtSqlContent.Encoding));
+                            string[] arrRange = strParam2.Split('-');
+                            int intFrom = Math.Max(int.Parse(arrRange[0]), 1) - 1;
+                            int intTo = (arrRange.Length > 1 && arrRange[1].Trim().Length > 0) ? Math.Min(int.Parse(arrRange[1]), arrFile.Length) : arrFile.Length;
+                            tFrm.Ctrl_txtSqlContent.Text = intFrom < intTo ? string.Join("\r\n", arrFile, intFrom, intTo - intFrom) : "";
+                            break;
+                        }
+                    case "10015": // 指定列抽出[3#KM#1#KM#5]：指定列だけを指定順に出す
+                    case "10016": // 指定列英文字変換[2]：指定列を英字(ローマ字)項目名に変換する
+                        {
+                            string[] arrCols = strParam1.Split(new string[] { GDataDic.DATADIC_KM }, StringSplitOptions.RemoveEmptyEntries);
+                            for (int k = 0; k < arrLines.Length; k++)
+                            {
+                                string[] arrItems = arrLines[k].Split(strSep[0]);
+                                if (strId == "10016")
+                                {
+                                    int intCol = int.Parse(arrCols[0]) - 1;
+                                    if (intCol < arrItems.Length && arrItems[intCol].Trim().Length > 0)
+                                    {
+                                        arrItems[intCol] = com.drarono.util.StringConverter.Kanji2Roma(arrItems[intCol].Trim(), this.Handle);
+                                    }
+                                    arrLines[k] = string.Join(strSep, arrItems);
+                                }
+                                else
+                                {
+                                    string[] arrOut = new string[arrCols.Length];
+                                    for (int c = 0; c < arrCols.Length; c++)
+                                    {
+                                        int intCol = int.Parse(arrCols[c]) - 1;
+                                        arrOut[c] = intCol < arrItems.Length ? arrItems[intCol] : "";
+                                    }
+                                    arrLines[k] = string.Join(strSep, arrOut);
+                                }
+                            }
+                            tFrm.Ctrl_txtSqlContent.Text = string.Join("\r\n", arrLines);
+                            break;
+                        }
+                    case "996": // 別マクロ呼び出し[マクロ名]
+                        {
+                            ArrayList objSub = new ArrayList();
+                            foreach (string strSub in SystemUtil.FindKeyValue("Macro", strParam1).Split(','))
+                            {
+                                if (!StringUtil.IsNullOrZeroLengthString(strSub))
+                                {
+                                    objSub.Add(strSub);
+                                }
+                            }
+                            if (!RunMacroSteps(objSub, pobjMacro, tFrm, ref pobjOutput, false))
+                            {
+                                return false;
+                            }
+                            break;
+                        }
+                    case "997": // データ辞書応用[辞書名]{#DATADIC##KM#1#KM#3}
+                        if (strParam2.Length > 0 && strText.Length > 0)
+                        {
+                            string strDicSep = SystemUtil.FindKeyValueCutNull("DataDic", "Separator");
+                            tFrm.Ctrl_txtSqlContent.Text = strParam2.Replace(GDataDic.DATADIC_KM, StringUtil.IsNullOrZeroLengthString(strDicSep) ? "," : strDicSep.Substring(0, 1)) + "\r\n" + strText;
+                        }
+                        ActionctxDataDicMenu_Click(strParam1);
+                        break;
+                    case "998": // テンプレート応用[テンプレート名]
+                        ActionctxTemplateMenu_Click(strParam1);
+                        break;
+                    case "999": // 言語作成応用[言語名]
+                        ActionctxLanguageMenu_Click(strParam1);
+                        break;
+                    case "10003": // 開始文字列リセット
+                        tFrm.Ctrl_txtSqlContent.Text = pobjMacro.BeforeRunMacroContent;
+                        break;
+                    case "10000": // 結果変数保存[変数n]
+                        arrVar[intVar] = strText;
+                        break;
+                    case "10005": // 結果追加保存[変数n]：改行して後ろに追加
+                        if (arrVar[intVar].Length > 0 && !arrVar[intVar].EndsWith("\n"))
+                        {
+                            arrVar[intVar] += "\r\n";
+                        }
+                        arrVar[intVar] += strText;
+                        break;
+                    case "10002": // 結果列追加保存[変数n]：行毎に列として右に追加
+                        {
+                            string[] arrOld = GetMacroLines(arrVar[intVar]);
+                            string[] arrNew = new string[Math.Max(arrOld.Length, arrLines.Length)];
+                            for (int k = 0; k < arrNew.Length; k++)
+                            {
+                                arrNew[k] = (k < arrOld.Length ? arrOld[k] + strSep : (arrOld.Length > 0 ? strSep : "")) + (k < arrLines.Length ? arrLines[k] : "");
+                            }
+                            arrVar[intVar] = string.Join("\r\n", arrNew);
+                            break;
+                        }
+                    case "10010": // 結果変数クリア(全変数)
+                        for (int k = 0; k < arrVar.Length; k++)
+                        {
+                            arrVar[k] = "";
+                        }
+                        break;
+                    case "10004": // 保存内容コンソール出力[変数n]
+                        tFrm.SetMsg(arrVar[intVar]);
+                        break;
+                    case "10006": // コンソールメッセージクリア
+                        tFrm.Ctrl_txtMsg.Text = "";
+                        break;
+                    case "10001": // 保存内容出力(主フォーム)[変数n]
+                        tFrm.Ctrl_txtSqlContent.Text = arrVar[intVar];
+                        break;
+                    case "10007": // 保存内容出力(出力フォーム)[変数n]{タブ名}
+                    case "10008": // 表示内容出力(出力フォーム){タブ名}
+                        if (pobjOutput == null)
+                        {
+                            pobjOutput = new frmMacroOutput();
+                            pobjOutput.Show();
+                        }
+                        pobjOutput.AddContent(strId == "10007" ? arrVar[intVar] : strText, strParam2);
+                        break;
+                    case "10011": // 保存内容出力(ファイル)[変数n]{ファイル名}
+                    case "10012": // 表示内容出力(ファイル){ファイル名}
+                        if (!MacroFileOutput(strParam2, strId == "10011" ? arrVar[intVar] : strText))
+                        {
+                            tFrm.SetMsg("[" + strParam2 + "]ファイルへの出力に失敗しました。");
+                        }
+                        break;
+                    default: // 主フォームの Action(39,58,59,57,51,52,53,30,56,63,69)
+                        pobjMacro.RunMacro(strId);
+                        break;
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// マクロ用：文字列を行の配列にする(最後の改行の後ろは行にしない)
+        /// </summary>
+        private string[] GetMacroLines(string pstrContent)
+        {
+            ArrayList objLines = new ArrayList();
+            System.IO.StringReader strRdr = new System.IO.StringReader(pstrContent);
+            string strLine = strRdr.ReadLine();
+            while (strLine != null)
+            {
+                objLines.Add(strLine);
+                strLine = strRdr.ReadLine();
+            }
+            return (string[])objLines.ToArray(typeof(string));
+        }
+        #endregion
+
         private void mnuMacroSetup_Click(object sender, System.EventArgs e)
         {
             this.Gen_Act_Cmd(EActCmd.eMacroSetup);

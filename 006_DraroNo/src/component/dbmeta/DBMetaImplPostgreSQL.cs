@@ -42,7 +42,7 @@ namespace component.dbmeta
 		{
 			StringBuilder bufsql=new StringBuilder ();
 			//テーブルのスキーマ情報を取得する
-			bufsql.Append(" SELECT * AS TABLE_NAME FROM pg_tables WHERE schemaname = 'public' \r\n");
+			bufsql.Append(" SELECT tablename AS TABLE_NAME,* FROM pg_tables WHERE schemaname = 'public' \r\n");
 			return bufsql.ToString ();
 		}
 

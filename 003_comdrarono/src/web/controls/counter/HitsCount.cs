@@ -19,7 +19,7 @@ namespace com.drarono.web.controls.counter
 	/// </summary>
 	[DefaultProperty("Text")]
 	[ToolboxData("<{0}:HitsCount runat=server></{0}:HitsCount>")]
-	internal class HitsCount:WebControl
+	public class HitsCount:WebControl
 	{
 		/// <summary>
 		/// The long suffixes keep these keys from colliding with other entries in ViewState and in
