@@ -38,6 +38,7 @@ namespace DraroNoWeb
 			while (true)
 			{
 				HttpListenerContext ctx = listener.GetContext();
+				// プールのスレッドで処理する：このスレッドのままだと Server.Transfer の後の Response.End（スレッド中断）が効かない
 				System.Threading.ThreadPool.QueueUserWorkItem(delegate { HttpRuntime.ProcessRequest(new ListenerWorkerRequest(ctx)); });
 			}
 		}

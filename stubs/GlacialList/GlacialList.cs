@@ -215,6 +215,7 @@ namespace GlacialComponents.Controls
 			BackColor = SystemColors.Window;
 			mobjVScroll.Visible = false;
 			mobjHScroll.Visible = false;
+			mobjHScroll.SmallChange = 20;
 			mobjVScroll.ValueChanged += new EventHandler(Scroll_ValueChanged);
 			mobjHScroll.ValueChanged += new EventHandler(Scroll_ValueChanged);
 			Controls.Add(mobjVScroll);
@@ -245,13 +246,13 @@ namespace GlacialComponents.Controls
 		private int ScrollX { get { return mobjHScroll.Visible ? mobjHScroll.Value : 0; } }
 
 		/// <summary>全部見える行の数</summary>
-		private int VisibleRows
+		private int VisibleRows { get { return RowsFit(mobjHScroll.Visible); } }
+
+		/// <summary>横スクロールバーの有無が pblnHScroll の時に全部見える行の数</summary>
+		private int RowsFit(bool pblnHScroll)
 		{
-			get
-			{
-				int h = ClientSize.Height - RowsTop - Border - (mobjHScroll.Visible ? mobjHScroll.Height : 0);
-				return Math.Max(h / mintItemHeight, 1);
-			}
+			int h = ClientSize.Height - RowsTop - Border - (pblnHScroll ? mobjHScroll.Height : 0);
+			return Math.Max(h / mintItemHeight, 1);
 		}
 
 		private int TotalWidth
@@ -272,24 +273,30 @@ namespace GlacialComponents.Controls
 		{
 			int b = Border;
 			int width = ClientSize.Width - 2 * b;
-			mobjHScroll.Visible = TotalWidth > width;
-			mobjVScroll.Visible = mobjItems.Count > VisibleRows;
-			if (mobjVScroll.Visible) width -= mobjVScroll.Width;
-			mobjHScroll.Visible = TotalWidth > width;
-			mobjVScroll.Visible = mobjItems.Count > VisibleRows;
-
-			int bottom = ClientSize.Height - b - (mobjHScroll.Visible ? mobjHScroll.Height : 0);
+			bool hs = TotalWidth > width;
+			bool vs = mobjItems.Count > RowsFit(hs);
+			if (vs)
+			{
+				width -= mobjVScroll.Width;
+				hs = TotalWidth > width;
+			}
+			// ScrollBar は値を入れるたびに描き直すので、変わった時だけ入れる
+			if (mobjHScroll.Visible != hs) mobjHScroll.Visible = hs;
+			if (mobjVScroll.Visible != vs) mobjVScroll.Visible = vs;
+			int bottom = ClientSize.Height - b - (hs ? mobjHScroll.Height : 0);
 			mobjVScroll.SetBounds(ClientSize.Width - b - mobjVScroll.Width, b, mobjVScroll.Width, Math.Max(bottom - b, 0));
-			mobjVScroll.Maximum = Math.Max(mobjItems.Count - 1, 0);
-			mobjVScroll.LargeChange = VisibleRows;
-			if (mobjVScroll.Value > Math.Max(mobjItems.Count - VisibleRows, 0)) mobjVScroll.Value = Math.Max(mobjItems.Count - VisibleRows, 0);
 			mobjHScroll.SetBounds(b, bottom, Math.Max(width, 0), mobjHScroll.Height);
-			mobjHScroll.Maximum = Math.Max(TotalWidth - 1, 0);
-			mobjHScroll.LargeChange = Math.Max(width, 1);
-			mobjHScroll.SmallChange = 20;
-			if (mobjHScroll.Value > Math.Max(TotalWidth - width, 0)) mobjHScroll.Value = Math.Max(TotalWidth - width, 0);
+			if (vs) SetScroll(mobjVScroll, mobjItems.Count - 1, RowsFit(hs));
+			if (hs) SetScroll(mobjHScroll, TotalWidth - 1, Math.Max(width, 1));
 			if (pblnPlaceAll || FirstRow != mintPlacedFirst || VisibleRows != mintPlacedRows || ScrollX != mintPlacedX) PlaceControls();
 			Invalidate();
+		}
+
+		private static void SetScroll(ScrollBar sb, int max, int large)
+		{
+			if (sb.Maximum != max) sb.Maximum = max;
+			if (sb.LargeChange != large) sb.LargeChange = large;
+			if (sb.Value > max - large + 1) sb.Value = max - large + 1;
 		}
 
 		/// <summary>

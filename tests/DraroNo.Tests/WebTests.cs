@@ -130,8 +130,10 @@ namespace DraroNo.Tests
 			Assert.Contains(">記号は英大文字4文字までです</span>", html);
 			Assert.DoesNotContain(">番号は3～5桁の数字です</span>", html);
 
-			html = site.Post(html, "txtName", "山田", "txtNo$lzNumberTextBox", "12x", "txtCode$lzLimitTextBox", "ABC", "btnSend", "送信");
+			// 番号が 3 桁に足りない：NumberTextBox の文が出て、短い値は埋めずに残る
+			html = site.Post(html, "txtName", "山田", "txtNo$lzNumberTextBox", "12", "txtCode$lzLimitTextBox", "ABC", "btnSend", "送信");
 			Assert.Contains(">番号は3～5桁の数字です</span>", html);
+			Assert.Contains("value=\"12\" maxlength=\"5\"", html);
 			Assert.DoesNotContain(">記号は英大文字4文字までです</span>", html);
 			Assert.Contains("value=\"ABC\" maxlength=\"4\"", html);
 		}

@@ -1,0 +1,124 @@
+// テスト共通（画面）：主画面を GMain と同じ手順で一つ作り、モーダル画面（メッセージボックス・ダイアログ）に
+// テストが指定した応答をする。
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace DraroNo.Tests
+{
+	public static class Ui
+	{
+		private static frmMain3 main;
+		private static Timer timer;
+		private static readonly List<Func<Form, bool>> handlers = new List<Func<Form, bool>>();
+		private static readonly List<Form> seen = new List<Form>();
+
+		/// <summary>表示されたメッセージボックスの「タイトル：本文」</summary>
+		public static readonly List<string> Messages = new List<string>();
+
+		/// <summary>GMain と同じく setup を読み込んだ後の主画面（Load で Action0 が実行済み）</summary>
+		public static frmMain3 Main
+		{
+			get
+			{
+				if (main == null || main.IsDisposed)
+				{
+					TestEnv.Init();
+					main = new frmMain3();
+					main.Show();
+					Application.DoEvents();
+					timer = new Timer();
+					timer.Interval = 50;
+					timer.Tick += delegate { Answer(); };
+					timer.Start();
+				}
+				return main;
+			}
+		}
+
+		/// <summary>主画面の現在のシート（無ければ作る）</summary>
+		public static frmDraroNoDataSheet2 Sheet { get { return Main.GetfrmDraroNoDataSheet2Obj(); } }
+
+		/// <summary>シートに文字列を設定してコマンドを実行し、シートの文字列を返す。</summary>
+		public static string Run(int cmd, string text)
+		{
+			Sheet.Ctrl_txtSqlContent.Text = text;
+			Main.Gen_Act_Cmd(cmd);
+			Application.DoEvents();
+			return Sheet.Ctrl_txtSqlContent.Text;
+		}
+
+		/// <summary>
+		/// 次に出るモーダル画面への応答を登録する（handler が true を返すと処理済み）。
+		/// メッセージボックスは応答が無ければ既定（OK / はい）で閉じる。
+		/// </summary>
+		public static void OnModal(Func<Form, bool> handler)
+		{
+			handlers.Add(handler);
+		}
+
+		/// <summary>型 T の画面が出たら action を行う（閉じるのは action の役目）。</summary>
+		public static void OnModal<T>(Action<T> action) where T : Form
+		{
+			OnModal(f => { T t = f as T; if (t == null) return false; action(t); return true; });
+		}
+
+		/// <summary>応答の登録とメッセージの記録を消す。</summary>
+		public static void Reset()
+		{
+			handlers.Clear();
+			Messages.Clear();
+		}
+
+		/// <summary>メッセージボックスの本文</summary>
+		public static string MessageText(Form f)
+		{
+			FieldInfo fi = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+			return fi == null ? "" : (string)fi.GetValue(f);
+		}
+
+		/// <summary>メッセージボックスを指定の結果で閉じる。</summary>
+		public static void Close(Form f, DialogResult result)
+		{
+			foreach (Control c in f.Controls)
+			{
+				Button b = c as Button;
+				if (b != null && b.DialogResult == result) { b.PerformClick(); return; }
+			}
+			f.DialogResult = result;
+		}
+
+		private static void Answer()
+		{
+			foreach (Form f in new List<Form>(FormsOpen()))
+			{
+				if (!f.Visible || !f.Modal) continue;
+				bool isMessage = f.GetType().Name == "MessageBoxForm";
+				if (seen.Contains(f)) continue;
+				seen.Add(f);
+				if (isMessage)
+				{
+					Messages.Add(f.Text + "：" + MessageText(f));
+				}
+				Func<Form, bool> h = handlers.Find(x => x(f));
+				if (h != null) { handlers.Remove(h); continue; }
+				if (isMessage)
+				{
+					Close(f, f.Controls.Count > 0 && HasButton(f, DialogResult.Yes) ? DialogResult.Yes : DialogResult.OK);
+				}
+			}
+		}
+
+		private static bool HasButton(Form f, DialogResult r)
+		{
+			foreach (Control c in f.Controls) { Button b = c as Button; if (b != null && b.DialogResult == r) return true; }
+			return false;
+		}
+
+		private static IEnumerable<Form> FormsOpen()
+		{
+			foreach (Form f in Application.OpenForms) yield return f;
+		}
+	}
+}
