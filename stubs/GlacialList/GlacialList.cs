@@ -272,12 +272,12 @@ namespace GlacialComponents.Controls
 		internal void Relayout(bool pblnPlaceAll)
 		{
 			int b = Border;
-			int width = ClientSize.Width - 2 * b;
+			int width = Math.Max(ClientSize.Width - 2 * b, 0);
 			bool hs = TotalWidth > width;
 			bool vs = mobjItems.Count > RowsFit(hs);
 			if (vs)
 			{
-				width -= mobjVScroll.Width;
+				width = Math.Max(width - mobjVScroll.Width, 0);
 				hs = TotalWidth > width;
 			}
 			// ScrollBar は値を入れるたびに描き直すので、変わった時だけ入れる
@@ -285,9 +285,12 @@ namespace GlacialComponents.Controls
 			if (mobjVScroll.Visible != vs) mobjVScroll.Visible = vs;
 			int bottom = ClientSize.Height - b - (hs ? mobjHScroll.Height : 0);
 			mobjVScroll.SetBounds(ClientSize.Width - b - mobjVScroll.Width, b, mobjVScroll.Width, Math.Max(bottom - b, 0));
-			mobjHScroll.SetBounds(b, bottom, Math.Max(width, 0), mobjHScroll.Height);
+			mobjHScroll.SetBounds(b, bottom, width, mobjHScroll.Height);
+			// 隠れたスクロールバーは先頭に戻す（Items.Clear の後は一番上から表示する）
 			if (vs) SetScroll(mobjVScroll, mobjItems.Count - 1, RowsFit(hs));
+			else if (mobjVScroll.Value != 0) mobjVScroll.Value = 0;
 			if (hs) SetScroll(mobjHScroll, TotalWidth - 1, Math.Max(width, 1));
+			else if (mobjHScroll.Value != 0) mobjHScroll.Value = 0;
 			if (pblnPlaceAll || FirstRow != mintPlacedFirst || VisibleRows != mintPlacedRows || ScrollX != mintPlacedX) PlaceControls();
 			Invalidate();
 		}
