@@ -62,7 +62,7 @@ namespace ICSharpCode.TextEditor
 		public TextAreaClipboardHandler ClipboardHandler { get { return mobjClipboard; } }
 		public ITextEditorProperties TextEditorProperties { get { return mobjProperties; } }
 
-		/// <summary>選択の長さ（Mono の SelectionLength は改行を 3 文字と数えるので SelectedText から取る）</summary>
+		/// <summary>選択の長さ（Mono の SelectionLength は改行をまたぐと実際より大きくなるので、SelectedText から取る）</summary>
 		internal int SelectedLength { get { return SelectedText.Length; } }
 
 		/// <summary>選択範囲を s で置き換え、キャレットをその後ろに置く（読み取り専用なら何もしない）</summary>
