@@ -209,6 +209,8 @@ namespace TemotoStartUp
 				// makes int.Parse throw, and the empty catch then keeps the CenterScreen position.
 				this.Left = Math.Max(0,int.Parse(this.GetKeyValueByAdd("Others","TomotoFormLeft")));
 				this.Top = Math.Max(0,int.Parse(this.GetKeyValueByAdd("Others","TomotoFormTop")));
+				// Mono は Load の後で CenterScreen の位置に置き直すので、復元できた時は手動配置にする
+				this.StartPosition = FormStartPosition.Manual;
 			}
 			catch
 			{

@@ -91,8 +91,17 @@ namespace MyXls
 	{
 		private XlsDocument mobjDoc;
 		internal Worksheets(XlsDocument doc) { mobjDoc = doc; }
-		/// <summary>名前付きのシートを末尾に追加する</summary>
-		public Worksheet AddNamed(string name) { return new Worksheet(mobjDoc, mobjDoc.mobjBook.CreateSheet(name)); }
+		/// <summary>名前付きのシートを末尾に追加する（.xls のシート名は 31 文字まで、大文字小文字を区別せず一意なので、重なる名前には (2)、(3)… を付ける）</summary>
+		public Worksheet AddNamed(string name)
+		{
+			string s = name.Length > 31 ? name.Substring(0, 31) : name;
+			for (int i = 2; mobjDoc.mobjBook.GetSheetIndex(s) >= 0; i++)
+			{
+				string n = "(" + i + ")";
+				s = (name.Length > 31 - n.Length ? name.Substring(0, 31 - n.Length) : name) + n;
+			}
+			return new Worksheet(mobjDoc, mobjDoc.mobjBook.CreateSheet(s));
+		}
 	}
 
 	public class Worksheet

@@ -105,15 +105,12 @@ namespace DraroNo.Tests
 				if (h != null) { handlers.Remove(h); continue; }
 				if (isMessage)
 				{
-					Close(f, f.Controls.Count > 0 && HasButton(f, DialogResult.Yes) ? DialogResult.Yes : DialogResult.OK);
+					// Mono's MessageBoxForm keeps its buttons kind in a private field.
+					FieldInfo fb = f.GetType().GetField("msgbox_buttons", BindingFlags.NonPublic | BindingFlags.Instance);
+					MessageBoxButtons kind = fb == null ? MessageBoxButtons.OK : (MessageBoxButtons)fb.GetValue(f);
+					Close(f, kind == MessageBoxButtons.YesNo || kind == MessageBoxButtons.YesNoCancel ? DialogResult.Yes : DialogResult.OK);
 				}
 			}
-		}
-
-		private static bool HasButton(Form f, DialogResult r)
-		{
-			foreach (Control c in f.Controls) { Button b = c as Button; if (b != null && b.DialogResult == r) return true; }
-			return false;
 		}
 
 		private static IEnumerable<Form> FormsOpen()

@@ -1,0 +1,382 @@
+// 手元機能（J27–J33）：各ツール画面を主画面の「手元機能」メニューと 007 の GRun.RunForm から開き、テストが作るフォルダで実行する
+using System;
+using System.IO;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using com.drarono.util;
+using DraroNo.common;
+using DraroNo.form.common;
+using DraroNo.form.ifunc;
+using DraroNo.form.ifunc.subform;
+using NPOI.HSSF.UserModel;
+using Xunit;
+
+namespace DraroNo.Tests
+{
+	public class ToolTests
+	{
+		/// <summary>主画面のメニュー（launcher = 0）か GRun.RunForm(launcher) でツールを開く。</summary>
+		private static T Open<T>(string menu, int launcher) where T : Form
+		{
+			Ui.Main.Show();
+			Ui.Reset();
+			if (launcher == 0)
+			{
+				foreach (MenuItem m in Get<ContextMenu>(Ui.Main, "ctxBenriFuncs").MenuItems) if (m.Text == menu) m.PerformClick();
+			}
+			else GRun.RunForm(launcher);
+			Application.DoEvents();
+			T found = null;
+			foreach (Form f in Application.OpenForms) if (f is T) found = (T)f;
+			Assert.NotNull(found);
+			return found;
+		}
+
+		/// <summary>画面（またはダイアログ）の private なフィールド</summary>
+		private static T Get<T>(object o, string name)
+		{
+			for (Type t = o.GetType(); t != null; t = t.BaseType)
+			{
+				FieldInfo fi = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+				if (fi != null) return (T)fi.GetValue(o);
+			}
+			throw new ArgumentException(name);
+		}
+
+		private static void Click(Form f, string button)
+		{
+			Get<Button>(f, button).PerformClick();
+			Application.DoEvents();
+		}
+
+		/// <summary>次に出るファイル／フォルダ選択ダイアログ（Mono の CommonDialog）で path を選んで確定する。</summary>
+		private static void Pick(string path)
+		{
+			Ui.OnModal(f =>
+			{
+				FieldInfo fi = f.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance);
+				if (fi == null) return false;
+				object dlg = fi.GetValue(f);
+				FolderBrowserDialog fb = dlg as FolderBrowserDialog;
+				if (fb != null)
+				{
+					fb.SelectedPath = path;
+					Get<Button>(fb, "okButton").PerformClick();
+				}
+				else
+				{
+					Get<ComboBox>(dlg, "fileNameComboBox").Text = path;
+					Get<Button>(dlg, "openSaveButton").PerformClick();
+				}
+				return true;
+			});
+		}
+
+		/// <summary>次の「本当に…？」の確認に「はい」と答える（Ui の既定応答は、ボタンがまだ並んでいない Mono のメッセージボックスでは OK になる）。</summary>
+		private static void Yes()
+		{
+			Ui.OnModal(m => { if (!Ui.MessageText(m).StartsWith("本当に")) return false; Ui.Close(m, DialogResult.Yes); return true; });
+		}
+
+		/// <summary>子孫の中の最初の T</summary>
+		private static T Find<T>(Control c) where T : Control
+		{
+			foreach (Control child in c.Controls)
+			{
+				T t = child as T ?? Find<T>(child);
+				if (t != null) return t;
+			}
+			return null;
+		}
+
+		private static string Files(string dir)
+		{
+			string[] names = Directory.GetFileSystemEntries(dir, "*", SearchOption.AllDirectories);
+			for (int i = 0; i < names.Length; i++) names[i] = names[i].Substring(dir.Length + 1).Replace('\\', '/');
+			Array.Sort(names, StringComparer.Ordinal);
+			return string.Join(",", names);
+		}
+
+		private static string MakeDir(params string[] files)
+		{
+			string dir = TestEnv.NewDir();
+			foreach (string f in files)
+			{
+				string p = Path.Combine(dir, f);
+				Directory.CreateDirectory(Path.GetDirectoryName(p));
+				if (!f.EndsWith("/")) File.WriteAllText(p, "foo " + Path.GetFileName(f) + "\r\nbar");
+			}
+			return dir;
+		}
+
+		[Theory]
+		[InlineData(0)]
+		[InlineData(1)]
+		public void FolderSoujiEmptiesEachListedFolderAndWritesDelCommands(int launcher)
+		{
+			string a = MakeDir("x.txt", "sub/y.txt"), b = MakeDir("z.log"), keep = MakeDir("k.txt");
+			frmFolderSouji f = Open<frmFolderSouji>("フォルダ掃除機", launcher);
+			TextBox list = Get<TextBox>(f, "txtContent");
+			list.Text = "";
+			Click(f, "btnOK");
+			Assert.Contains("：掃除フォルダがありません", Ui.Messages);
+
+			list.Text = a + "\r\n" + b + "\r\n";
+			Yes();
+			Click(f, "btnOK");
+			Assert.Equal("", Files(a));
+			Assert.Equal("", Files(b));
+			Assert.Equal("k.txt", Files(keep));
+			Assert.Equal(list.Text, SystemUtil.FindKeyValue("Others", "FileSouji"));
+
+			Click(f, "btnBatFile");
+			Form output = null;
+			foreach (Form o in Application.OpenForms) if (o is frmMacroOutput) output = o;
+			RichTextBox bat = Find<RichTextBox>(output);
+			Assert.Contains("del /F /S /Q \"" + a + "\"\r\ndel /F /S /Q \"" + b + "\"", bat.Text);
+			output.Close();
+
+			Get<MenuItem>(f, "mnuTempFolders").PerformClick();
+			Assert.Contains(Path.GetTempPath() + "\r\n", list.Text);
+			f.Close();
+		}
+
+		[Theory]
+		[InlineData(0)]
+		[InlineData(2)]
+		public void FolderListShowsFoldersThenFilesAndLoadsSubfoldersOnExpand(int launcher)
+		{
+			string dir = MakeDir("b.txt", "a.txt", "sub/c.txt");
+			frmFolderList f = Open<frmFolderList>("フォルダツリー", launcher);
+			TreeView tree = Get<TreeView>(f, "tvwFolder");
+			Click(f, "btnShow");
+			Assert.Contains("提示：指定されたフォルダは存在しません。", Ui.Messages);
+
+			Get<TextBox>(f, "txtFolder").Text = "";
+			Pick(dir);
+			Click(f, "btnSelect");
+			TreeNode root = tree.Nodes[0];
+			Assert.Equal(dir, root.Text);
+			Assert.Equal(3, root.Nodes.Count);
+			Assert.Equal("sub,a.txt,b.txt", root.Nodes[0].Text + "," + root.Nodes[1].Text + "," + root.Nodes[2].Text);
+			root.Nodes[0].Expand();
+			Assert.Equal("c.txt", root.Nodes[0].Nodes[0].Text);
+			f.Close();
+		}
+
+		[Theory]
+		[InlineData(0)]
+		[InlineData(3)]
+		public void ContentReplaceRewritesFilesByExtensionSubfolderAndLine(int launcher)
+		{
+			string dir = MakeDir("a.txt", "b.cs", "c.log", "sub/d.txt");
+			frmFolderSubFilesContentReplace f = Open<frmFolderSubFilesContentReplace>("ファイルから内容置換", launcher);
+			TextBox folder = Get<TextBox>(f, "txtFolder"), from = Get<TextBox>(f, "txtReplaceFrom"), to = Get<TextBox>(f, "txtReplaceTo");
+			CheckBox sub = Get<CheckBox>(f, "chkSubFolder");
+			Get<ComboBox>(f, "cboType").SelectedIndex = 1;
+			folder.Text = "";
+			Click(f, "btnOK");
+			Assert.Contains("置換処理：検索フォルダを入力してください。", Ui.Messages);
+
+			// 一括置換：拡張子 .txt と .cs、サブフォルダなし
+			folder.Text = dir;
+			Get<TextBox>(f, "txtExtendNames").Text = ".txt;.cs";
+			from.Text = "foo";
+			to.Text = "baz";
+			sub.Checked = false;
+			Get<CheckBox>(f, "chkUTF8").Checked = true;
+			Click(f, "btnOK");
+			Assert.Equal("baz a.txt\r\nbar", File.ReadAllText(Path.Combine(dir, "a.txt")));
+			Assert.Equal("baz b.cs\r\nbar", File.ReadAllText(Path.Combine(dir, "b.cs")));
+			Assert.Equal("foo c.log\r\nbar", File.ReadAllText(Path.Combine(dir, "c.log")));
+			Assert.Equal("foo d.txt\r\nbar", File.ReadAllText(Path.Combine(dir, "sub/d.txt")));
+
+			// 行単位置換：各行を対応する行に、サブフォルダも
+			from.Text = "foo\r\nbar";
+			to.Text = "1\r\n2";
+			sub.Checked = true;
+			Click(f, "btnReplaceLine");
+			Assert.Equal("baz a.txt\r\n2", File.ReadAllText(Path.Combine(dir, "a.txt")));
+			Assert.Equal("1 d.txt\r\n2", File.ReadAllText(Path.Combine(dir, "sub/d.txt")));
+			Assert.Equal("foo c.log\r\nbar", File.ReadAllText(Path.Combine(dir, "c.log")));
+			Assert.Equal("True", SystemUtil.FindKeyValue("FolderSubFilesContentReplace", "IsSubFolder"));
+			f.Close();
+
+			// 設定は次に開いた時に戻り、ファイル一つの置換（既定のエンコーディング）もできる
+			f = Open<frmFolderSubFilesContentReplace>("ファイルから内容置換", launcher);
+			Assert.Equal(".txt;.cs", Get<TextBox>(f, "txtExtendNames").Text);
+			Assert.Equal(dir, Get<TextBox>(f, "txtFolder").Text);
+			Get<ComboBox>(f, "cboType").SelectedIndex = 0;
+			Get<TextBox>(f, "txtFolder").Text = Path.Combine(dir, "c.log");
+			Get<CheckBox>(f, "chkUTF8").Checked = false;
+			Get<TextBox>(f, "txtReplaceFrom").Text = "foo";
+			Get<TextBox>(f, "txtReplaceTo").Text = "ok";
+			Click(f, "btnOK");
+			Assert.Equal("ok c.log\r\nbar", File.ReadAllText(Path.Combine(dir, "c.log")));
+			f.Close();
+		}
+
+		[Theory]
+		[InlineData(0)]
+		[InlineData(4)]
+		public void FolderRealSyncCopiesNewAndChangedFilesByTheRules(int launcher)
+		{
+			string src = MakeDir("a.txt", "same.txt", "b.log", "sub/c.txt", "sub2/d.log", "empty/");
+			string dst = MakeDir("a.txt", "same.txt");
+			File.SetLastWriteTime(Path.Combine(dst, "a.txt"), new DateTime(2001, 1, 1));
+			File.WriteAllText(Path.Combine(dst, "same.txt"), "dst");
+			File.SetLastWriteTime(Path.Combine(src, "same.txt"), new DateTime(2011, 1, 1));
+			File.SetLastWriteTime(Path.Combine(dst, "same.txt"), new DateTime(2011, 1, 1));
+			frmFolderRealSync f = Open<frmFolderRealSync>("フォルダ同期", launcher);
+			Get<TextBox>(f, "txtFolder1").Text = "";
+			Click(f, "btnOK");
+			Assert.Contains("提示：更新元フォルダ①を入力してください。", Ui.Messages);
+
+			// .txt だけ、サブフォルダあり、空フォルダは作らない；同じ日時のファイルはそのまま
+			Get<TextBox>(f, "txtFolder1").Text = src;
+			Get<TextBox>(f, "txtFolder2").Text = dst;
+			Get<TextBox>(f, "txtExtNames").Text = ".txt";
+			Get<CheckBox>(f, "chkSubFolder").Checked = true;
+			Get<CheckBox>(f, "chkKaraFolder").Checked = false;
+			Get<CheckBox>(f, "chkDatetimeFilter").Checked = false;
+			Get<CheckBox>(f, "chkVersion").Checked = false;
+			Get<CheckBox>(f, "chkFileReWrite").Checked = false;
+			Click(f, "btnOK");
+			Assert.Equal("a.txt,same.txt,sub,sub/c.txt", Files(dst));
+			Assert.Equal("foo a.txt\r\nbar", File.ReadAllText(Path.Combine(dst, "a.txt")));
+			Assert.Equal("dst", File.ReadAllText(Path.Combine(dst, "same.txt")));
+			Assert.Contains(" 新規", Get<TextBox>(f, "txtLogMsg").Text);
+			Assert.Equal(".txt", SystemUtil.FindKeyValue("FolderRealSync", "ExtNames"));
+
+			// 上書き確認に「いいえ」：更新されたファイルも置き換えない
+			File.WriteAllText(Path.Combine(src, "a.txt"), "new");
+			File.SetLastWriteTime(Path.Combine(src, "a.txt"), DateTime.Now.AddMinutes(1));
+			Get<CheckBox>(f, "chkFileReWrite").Checked = true;
+			Ui.OnModal(m => { if (!Ui.MessageText(m).Contains("上書き")) return false; Ui.Close(m, DialogResult.No); return true; });
+			Click(f, "btnOK");
+			Assert.Equal("foo a.txt\r\nbar", File.ReadAllText(Path.Combine(dst, "a.txt")));
+
+			// 日付フォルダへ、更新日時が指定日以後のファイルだけ
+			File.SetLastWriteTime(Path.Combine(src, "a.txt"), new DateTime(2000, 1, 1));
+			Get<CheckBox>(f, "chkFileReWrite").Checked = false;
+			Get<CheckBox>(f, "chkVersion").Checked = true;
+			Get<CheckBox>(f, "chkDatetimeFilter").Checked = true;
+			Get<ComboBox>(f, "cboDateTimeType").SelectedIndex = 1;
+			Get<ComboBox>(f, "cboDankai").SelectedIndex = 2;
+			Get<DateTimePicker>(f, "dteFileDateTime").Value = new DateTime(2010, 1, 1);
+			Click(f, "btnOK");
+			string[] versions = Directory.GetDirectories(dst, "2*");
+			Assert.Single(versions);
+			Assert.Matches(new Regex(@"^\d{8}_\d{6}$"), Path.GetFileName(versions[0]));
+			Assert.Equal("same.txt,sub,sub/c.txt", Files(versions[0]));
+			f.Close();
+		}
+
+		[Theory]
+		[InlineData(0)]
+		[InlineData(5)]
+		public void FileDateTimeKaizanSetsTheCheckedTimesOfTheFolderFiles(int launcher)
+		{
+			string dir = MakeDir("a.txt", "b.txt", "c.txt");
+			frmFFDateTimeKaizan f = Open<frmFFDateTimeKaizan>("ファイル日時修正", launcher);
+			Click(f, "btnRun");
+			Assert.Contains("提示：処理ファイルを指定してください。", Ui.Messages);
+
+			Pick(dir);
+			Click(f, "btnFolder");
+			Assert.Equal(3, Get<ListBox>(f, "lstFiles").Items.Count);
+			DateTime when = new DateTime(2001, 2, 3, 4, 5, 6);
+			Get<DateTimePicker>(f, "dtpLastWrite").Value = when;
+			Get<CheckBox>(f, "chkLastWrite").Checked = true;
+			Yes();
+			Click(f, "btnRun");
+			foreach (string name in new string[] { "a.txt", "b.txt", "c.txt" })
+				Assert.Equal(when, File.GetLastWriteTime(Path.Combine(dir, name)));
+			Assert.StartsWith(" 3 件", Get<TextBox>(f, "txtLog").Text);
+			f.Close();
+		}
+
+		[Theory]
+		[InlineData(0)]
+		[InlineData(6)]
+		public void FileRenameNumbersThenAddsChangesAndDeletesExtensions(int launcher)
+		{
+			string dir = MakeDir("c.txt", "a.txt", "b.txt");
+			frmFileRename f = Open<frmFileRename>("ファイル名整理", launcher);
+			Click(f, "btnRename");
+			Assert.Contains("提示：処理ファイルを指定してください。", Ui.Messages);
+
+			Pick("\"" + Path.Combine(dir, "c.txt") + "\" \"" + Path.Combine(dir, "a.txt") + "\" \"" + Path.Combine(dir, "b.txt") + "\"");
+			Click(f, "btnSelect");
+			Assert.Equal(3, Get<ListBox>(f, "lstFiles").Items.Count);
+
+			// 連番：前文字 + 3 桁の番号 + 拡張子、選んだ順
+			Ui.OnModal<frmFileRenameSub>(s =>
+			{
+				Get<TextBox>(s, "txtPreWord").Text = "img";
+				Get<NumericUpDown>(s, "numKetasu").Value = 3;
+				Get<TextBox>(s, "txtExtName").Text = "jpg";
+				Click(s, "btnOK");
+			});
+			Yes();
+			Click(f, "btnRename");
+			Assert.Equal("img001.jpg,img002.jpg,img003.jpg", Files(dir));
+			Assert.Equal("foo c.txt\r\nbar", File.ReadAllText(Path.Combine(dir, "img001.jpg")));
+			Assert.Equal("img001.jpg", Get<ListBox>(f, "lstFiles").Items[0]);
+
+			foreach (string[] step in new string[][] { new string[] { "btnENAdd", "bak" }, new string[] { "btnENRename", "txt" } })
+			{
+				string ext = step[1];
+				Ui.OnModal<frmNameInput>(n => { Get<TextBox>(n, "txtName").Text = ext; n.Gen_Act_Cmd(1); });
+				Yes();
+				Click(f, step[0]);
+			}
+			Assert.Equal("img001.jpg.txt,img002.jpg.txt,img003.jpg.txt", Files(dir));
+			Yes();
+			Click(f, "btnDelete");
+			Assert.Equal("img001.jpg,img002.jpg,img003.jpg", Files(dir));
+			f.Close();
+		}
+
+		[Theory]
+		[InlineData("rdoOneSheet", "開発ドキュメント")]
+		[InlineData("rdoNameSpaceMultiSheets", "com.drarono.util")]
+		[InlineData("rdoClassMultiSheets", "FileUtil")]
+		public void XmlHelpOutputWritesTheDocFileOfComdraronoAsWorkbook(string mode, string sheet)
+		{
+			string xml = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "comdrarono.xml");
+			string xls = Path.Combine(TestEnv.NewDir(), "help.xls");
+			frmXmlHelpOutput f = Open<frmXmlHelpOutput>("DotNetヘルプ作成", 0);
+			Click(f, "btnOK");
+			Assert.Contains("提示：VisualStudioからコンパイルしたXMLﾌｧｲﾙを入力してください。", Ui.Messages);
+
+			Get<TextBox>(f, "txtXmlPath").Text = xml;
+			Get<RadioButton>(f, mode).Checked = true;
+			Pick(xls);
+			Click(f, "btnOK");
+			Assert.Contains("提示：[" + xls + "]は作成しました。", Ui.Messages);
+			Assert.True(f.IsDisposed);
+
+			HSSFWorkbook book;
+			using (FileStream fs = File.OpenRead(xls)) book = new HSSFWorkbook(fs);
+			Assert.Equal("表紙", book.GetSheetName(0));
+			Assert.Equal("ｸﾗｽ名", book.GetSheetAt(0).GetRow(0).GetCell(2).StringCellValue);
+			NPOI.SS.UserModel.ISheet detail = book.GetSheet(sheet);
+			Assert.Equal("ｵﾌﾞｼﾞｪｸﾄ名", detail.GetRow(0).GetCell(3).StringCellValue);
+			bool found = false;
+			for (int r = 1; r <= detail.LastRowNum; r++)
+			{
+				NPOI.SS.UserModel.IRow row = detail.GetRow(r);
+				if (row.GetCell(1).StringCellValue == "FileUtil" && row.GetCell(3).StringCellValue.StartsWith("copyFile("))
+				{
+					Assert.Equal("com.drarono.util", row.GetCell(0).StringCellValue);
+					Assert.Equal("ﾒｿｯﾄﾞ", row.GetCell(2).StringCellValue);
+					Assert.Equal("copy  file", row.GetCell(4).StringCellValue);
+					found = true;
+				}
+			}
+			Assert.True(found);
+		}
+	}
+}
