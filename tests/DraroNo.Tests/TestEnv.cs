@@ -24,9 +24,23 @@ namespace DraroNo.Tests
 				string dir = Path.Combine(Path.GetTempPath(), "drarono-test-" + Guid.NewGuid().ToString("N"));
 				CopyDir(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "setup"), Path.Combine(dir, "setup"));
 				Environment.CurrentDirectory = dir;
-				com.drarono.server.Application.startInit(dir + "/setup/drarono.xml");
+				config = dir + "/setup/drarono.xml";
+				com.drarono.server.Application.startInit(config);
 				root = dir;
 			}
+		}
+
+		/// <summary>使用中の設定ファイル（drarono.xml のパス）</summary>
+		public static string Config { get { Init(); return config; } }
+		private static string config;
+
+		/// <summary>設定ファイル drarono を読み直して起動し直す（Application.destroy の後 startInit）。</summary>
+		public static void StartWith(string drarono)
+		{
+			Init();
+			com.drarono.server.Application.destroy();
+			com.drarono.server.Application.startInit(drarono);
+			config = drarono;
 		}
 
 		/// <summary>空の一時フォルダを作る。</summary>

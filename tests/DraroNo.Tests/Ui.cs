@@ -13,6 +13,7 @@ namespace DraroNo.Tests
 		private static Timer timer;
 		private static readonly List<Func<Form, bool>> handlers = new List<Func<Form, bool>>();
 		private static readonly List<Form> seen = new List<Form>();
+		private static readonly List<DateTime> shown = new List<DateTime>();
 
 		/// <summary>表示されたメッセージボックスの「タイトル：本文」</summary>
 		public static readonly List<string> Messages = new List<string>();
@@ -25,6 +26,10 @@ namespace DraroNo.Tests
 				if (main == null || main.IsDisposed)
 				{
 					TestEnv.Init();
+					// GMain が起動時に読む値
+					GVals.Custom_PreString = com.drarono.util.SystemUtil.FindKeyValueCutNull("Custom", "Pre");
+					GVals.Custom_BackString = com.drarono.util.SystemUtil.FindKeyValueCutNull("Custom", "Back");
+					GVals.Custom_SpaceCountString = com.drarono.util.SystemUtil.FindKeyValueCutNull("Custom", "SpaceCount");
 					main = new frmMain3();
 					main.Show();
 					Application.DoEvents();
@@ -95,21 +100,40 @@ namespace DraroNo.Tests
 			{
 				if (!f.Visible || !f.Modal) continue;
 				bool isMessage = f.GetType().Name == "MessageBoxForm";
-				if (seen.Contains(f)) continue;
+				if (seen.Contains(f))
+				{
+					// A modal form no handler answered is cancelled after 20 s, so a run never hangs.
+					if (DateTime.Now - shown[seen.IndexOf(f)] > TimeSpan.FromSeconds(20))
+					{
+						Messages.Add("unanswered：" + f.GetType().Name + " " + f.Text);
+						f.DialogResult = DialogResult.Cancel;
+					}
+					continue;
+				}
 				seen.Add(f);
+				shown.Add(DateTime.Now);
 				if (isMessage)
 				{
 					Messages.Add(f.Text + "：" + MessageText(f));
 				}
-				Func<Form, bool> h = handlers.Find(x => x(f));
-				if (h != null) { handlers.Remove(h); continue; }
-				if (isMessage)
-				{
-					// Mono's MessageBoxForm keeps its buttons kind in a private field.
-					FieldInfo fb = f.GetType().GetField("msgbox_buttons", BindingFlags.NonPublic | BindingFlags.Instance);
-					MessageBoxButtons kind = fb == null ? MessageBoxButtons.OK : (MessageBoxButtons)fb.GetValue(f);
-					Close(f, kind == MessageBoxButtons.YesNo || kind == MessageBoxButtons.YesNoCancel ? DialogResult.Yes : DialogResult.OK);
-				}
+				// Answered from the form's own message loop, not inside this Tick: Mono does not tick
+				// a timer again during its Tick, so a dialog that the answer opens is answered too.
+				Form form = f;
+				f.BeginInvoke((MethodInvoker)delegate { Handle(form, isMessage); });
+			}
+		}
+
+		private static void Handle(Form f, bool isMessage)
+		{
+			Func<Form, bool> h = handlers.Find(x => x(f));
+			if (h != null) { handlers.Remove(h); return; }
+			if (isMessage)
+			{
+				// Mono's MessageBoxForm keeps its buttons kind in a private field.
+				FieldInfo fb = f.GetType().GetField("msgbox_buttons", BindingFlags.NonPublic | BindingFlags.Instance);
+				MessageBoxButtons kind = fb == null ? MessageBoxButtons.OK : (MessageBoxButtons)fb.GetValue(f);
+				// Yes/No/Cancel is the save prompt of a changed sheet (or the sync overwrite): No.
+				Close(f, kind == MessageBoxButtons.YesNo ? DialogResult.Yes : kind == MessageBoxButtons.YesNoCancel ? DialogResult.No : DialogResult.OK);
 			}
 		}
 

@@ -124,7 +124,7 @@ namespace com.drarono.setting
 	{
 		protected override string DateLiteral(DateTime value)
 		{
-			return "'" + value.ToString("yyyy/MM/dd HH:mm:ss") + "'";
+			return "'" + value.ToString("yyyy/MM/dd HH:mm:ss", CultureInfo.InvariantCulture) + "'";
 		}
 	}
 
@@ -135,7 +135,7 @@ namespace com.drarono.setting
 	{
 		protected override string DateLiteral(DateTime value)
 		{
-			return "TO_DATE('" + value.ToString("yyyy/MM/dd HH:mm:ss") + "', 'yyyy/mm/dd hh24:mi:ss')";
+			return "TO_DATE('" + value.ToString("yyyy/MM/dd HH:mm:ss", CultureInfo.InvariantCulture) + "', 'yyyy/mm/dd hh24:mi:ss')";
 		}
 	}
 }

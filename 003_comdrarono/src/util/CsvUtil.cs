@@ -41,15 +41,15 @@ namespace com.drarono.util {
             for (int k = 0; k < dataSet.Tables[i].Columns.Count; k++) {
               if (k < dataSet.Tables[i].Columns.Count - 1) {
                 if (datadbquotationwrapflg) { //if data double quotation wrap ,so data field will wrapped by double quotation
-                  // Values are written as they are: a double quote inside a value is not doubled,
-                  // and a DBNull value becomes an empty field.
-                  W_StrBuilder.Append("\"" + dataSet.Tables[i].Rows[j][k] + "\"" + separator);
+                  // A double quote inside a value is doubled, as the CSV standard asks, and a
+                  // DBNull value becomes an empty field.
+                  W_StrBuilder.Append("\"" + DBUtil.chgDoubleQuote("" + dataSet.Tables[i].Rows[j][k]) + "\"" + separator);
                 } else {
                   W_StrBuilder.Append("" + dataSet.Tables[i].Rows[j][k] + "" + separator);
                 }
               } else {
                 if (datadbquotationwrapflg) {
-                  W_StrBuilder.Append("\"" + dataSet.Tables[i].Rows[j][k] + "\"");
+                  W_StrBuilder.Append("\"" + DBUtil.chgDoubleQuote("" + dataSet.Tables[i].Rows[j][k]) + "\"");
                 } else {
                   W_StrBuilder.Append("" + dataSet.Tables[i].Rows[j][k] + "");
                 }

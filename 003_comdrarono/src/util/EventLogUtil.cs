@@ -44,9 +44,9 @@ namespace com.drarono.util {
       //if source exist and then delete event source and log
       if (EventLog.SourceExists(source)) {
         string eventLogName;
-        // The machine "" is the local computer; the log name must be read before the source is
-        // deleted.
-        eventLogName = EventLog.LogNameFromSourceName(source, "");
+        // The machine "." is the local computer ("" is rejected as a machine name); the log name
+        // must be read before the source is deleted.
+        eventLogName = EventLog.LogNameFromSourceName(source, ".");
         EventLog.DeleteEventSource(source);
         // Deletes the whole log the source wrote to, with every entry in it, including entries
         // from other sources.

@@ -320,7 +320,7 @@ namespace DraroNo
 								System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
 						}
 					}
-					else
+					else if(!GConsole.IsConsoleMode) // コンソールモードでは画面を出さない（Action81 が扱う）
 						System.Windows.Forms.MessageBox.Show("["+ inFileName +"]ファイルは存在していません。", "警告",
 							System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
 				}
@@ -356,6 +356,12 @@ namespace DraroNo
 			}
 			catch(Exception ex)
 			{
+				// In console mode nobody answers a box: the message goes to the console and the process ends with 1.
+				if(GConsole.IsConsoleMode)
+				{
+					Console.WriteLine(ex.Message);
+					Environment.Exit(1);
+				}
 				// Any startup error shows its message and ends without opening the window.
 				System.Windows.Forms.MessageBox.Show(ex.Message, "実行失敗",
 					System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);

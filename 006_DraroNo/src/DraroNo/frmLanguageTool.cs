@@ -426,6 +426,9 @@ namespace DraroNo
 						// the dialog opens.
 						trvLangNames.SelectedNode = trvLangNames.Nodes[0];
 						LoadContentFromTree();
+						// AfterSelect's Action1 does not run inside this action, so the shown language is
+						// recorded here; otherwise its edits are not saved when another language is chosen.
+						lastNoteNM = trvLangNames.SelectedNode.Text;
 					}				
 				}
 			}

@@ -607,8 +607,10 @@ namespace DraroNo
 			// code 0 on success, 1 on any exception. Nothing after this point runs.
 			if (GConsole.IsConsoleMode)
 			{
-				this.WindowState = FormWindowState.Minimized;
+				// ShowInTaskbar first: it recreates the window handle, and recreating a minimized
+				// window waits for a map that never comes under Mono, so the run would hang.
 				this.ShowInTaskbar = false;
+				this.WindowState = FormWindowState.Minimized;
 				// コンソールモード
 				try
 				{

@@ -525,7 +525,8 @@ namespace DraroNo
                 switch (languageFlg)
                 {
                     case 1:
-                        strbuilder.Append(front + StringUtil.RightSpace(line.Replace("\\", "\\\\").Replace("\"", "\"\""), spacecount, blnSpaceToTab, GetIndentSpaceCount()) + back + "\r\n");
+                        // VB strings only double the quote; a backslash is an ordinary character there.
+                        strbuilder.Append(front + StringUtil.RightSpace(line.Replace("\"", "\"\""), spacecount, blnSpaceToTab, GetIndentSpaceCount()) + back + "\r\n");
                         break;
                     case 2:
                         strbuilder.Append(front + StringUtil.RightSpace(line.Replace("\\", "\\\\").Replace("\"", "\\\""), spacecount, blnSpaceToTab, GetIndentSpaceCount()) + back + "\r\n");
@@ -852,6 +853,9 @@ namespace DraroNo
                 }
 
                 CreateCtxDataBrowser();
+                // The completion table list belongs to the previous connection, so it is dropped
+                // and read again from this one on the next completion.
+                GVals.DBAllTables = new Hashtable();
 
                 //テータ編集画面
                 if (mobjfrmDataEditor != null && !mobjfrmDataEditor.IsDisposed)

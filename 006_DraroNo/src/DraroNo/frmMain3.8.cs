@@ -1154,7 +1154,8 @@ namespace DraroNo
             }
             if (frm.OKFlg)
             {
-                if (!FileUtil.IsFileExist(frm.ReturnString))
+                // In console mode no box may wait: SqlERun.Run logs the missing file and the run ends with 1.
+                if (!FileUtil.IsFileExist(frm.ReturnString) && !DraroNo.common.GConsole.IsConsoleMode)
                 {
                     GCom.ShowInfoMessageBox("指定されたBuildファイルは存在しません。");
                     return;

@@ -253,6 +253,9 @@ namespace DraroNo
 		/// <param name="e"></param>
 		private void frmRunMacro_Load(object sender, System.EventArgs e)
 		{
+			// Lays the lists and buttons out again from the final width: Resize also fires while the
+			// form is auto-scaled, and the children are scaled after that, which hid the buttons.
+			frmRunMacro_Resize(this, e);
 			Gen_Act_Cmd(0);
 		}
 

@@ -8,7 +8,7 @@ namespace MRU
 {
 	/// <summary>
 	/// 最近使ったファイルのメニュー。一覧はレジストリ（registryPath\MRU の File1～File10）に保存する。
-	/// メニューを選ぶと owner の IMRUClient（または IMRU2Client）.OpenMRUFile を呼ぶ。
+	/// メニューを選ぶと主画面（frmMain3）はドロップと同じ処理で開き、その他の owner は IMRUClient（または IMRU2Client）.OpenMRUFile を呼ぶ。
 	/// </summary>
 	internal class MRU2Manager
 	{
@@ -108,7 +108,13 @@ namespace MRU
 		private void RecentFile_Click(object sender, EventArgs e)
 		{
 			string file = mobjFiles[((MenuItem)sender).Index].ToString();
-			if (mobjOwner is IMRUClient)
+			// frmMain3.OpenMRUFile only loads the text into the active sheet (its callers prepare the
+			// sheet first), so the main window opens a recent file like a dropped one: own sheet, file name, title.
+			if (mobjOwner is DraroNo.frmMain3)
+			{
+				((DraroNo.frmMain3)mobjOwner).Call_frmMain3_DragDrop(mobjOwner, new DragEventArgs(new DataObject(DataFormats.FileDrop, new string[] { file }), 0, 0, 0, DragDropEffects.All, DragDropEffects.All));
+			}
+			else if (mobjOwner is IMRUClient)
 			{
 				((IMRUClient)mobjOwner).OpenMRUFile(file);
 			}

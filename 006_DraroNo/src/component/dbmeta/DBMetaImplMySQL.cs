@@ -35,8 +35,8 @@ namespace component.dbmeta
 		public override string GETSCHEMA_TABLES() 
 		{
 			StringBuilder bufsql=new StringBuilder ();
-			//テーブルのスキーマ情報を取得する
-			bufsql.Append(" SHOW TABLES \r\n");
+			//テーブルのスキーマ情報を取得する（DB別情報は TABLE_NAME 列からテーブル名を取るので、SHOW TABLES ではなく INFORMATION_SCHEMA）
+			bufsql.Append(" SELECT * FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_SCHEMA = DATABASE() AND TABLE_TYPE = 'BASE TABLE' \r\n");
 			return bufsql.ToString ();
 		}
 

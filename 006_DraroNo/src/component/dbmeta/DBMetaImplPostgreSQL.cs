@@ -76,8 +76,13 @@ namespace component.dbmeta
 		public override  string GetSelectTop(string tablename,string where , int topcount)
 		{
 			StringBuilder bufsql = new StringBuilder ();
-			//指定したﾃｰﾌﾞﾙ / ビューの指定された件数を取得するSELECT文を作成する
+			//指定したﾃｰﾌﾞﾙ / ビューの指定された件数を取得するSELECT文を作成する（条件と件数は MySQL と同じく付ける）
 			bufsql.Append("SELECT * FROM "+tablename);
+			if (!StringUtil.IsNullOrZeroLengthString(where))
+			{
+				bufsql.Append(" WHERE "+where);
+			}
+			bufsql.Append(" LIMIT "+topcount);
 
 			return bufsql.ToString ();
 		}

@@ -67,9 +67,10 @@ namespace component.dbrun
 			catch (InvalidOperationException e)
 			{
 				// Both the Japanese and the English driver messages are checked for a table
-				// without a key.
+				// without a key, and the English one of the .NET command builder (Mono).
 				if ((e.Message.IndexOf("キーである列情報を返さない") > 0) ||
-					(e.Message.IndexOf("cannot operate on tables with no unique or key columns") > 0))
+					(e.Message.IndexOf("cannot operate on tables with no unique or key columns") > 0) ||
+					(e.Message.IndexOf("key column information") > 0))
 				{
 					try
 					{

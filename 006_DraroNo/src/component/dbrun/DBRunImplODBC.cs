@@ -63,8 +63,10 @@ namespace component.dbrun
 			}
 			catch (InvalidOperationException e)
 			{
-				// Matching the message text ties this to one language of the driver.
-				if (e.Message.IndexOf("キーである列情報を返さない") > 0)
+				// Matching the message text ties this to the languages checked: the Japanese and the
+				// English wording of the .NET command builder.
+				if ((e.Message.IndexOf("キーである列情報を返さない") > 0) ||
+					(e.Message.IndexOf("key column information") > 0))
 				{
 					try
 					{

@@ -63,9 +63,10 @@ namespace component.dbrun
 			}
 			catch (InvalidOperationException e)
 			{
-				// Npgsql's wording may differ from this message, in which case the original
-				// exception is rethrown instead.
-				if (e.Message.IndexOf("キーである列情報を返さない") > 0)
+				// The message comes from the .NET command builder in the runtime's language, so both
+				// the Japanese and the English wording are checked; any other message is rethrown.
+				if ((e.Message.IndexOf("キーである列情報を返さない") > 0) ||
+					(e.Message.IndexOf("key column information") > 0))
 				{
 					try
 					{

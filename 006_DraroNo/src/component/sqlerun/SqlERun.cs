@@ -61,6 +61,10 @@ namespace component.sqlerun {
 				AddLog("★☆★☆★ DraroNo ﾊﾞｯﾁﾓｰﾄﾞ開始 ☆★☆★☆");
 				result = this.ParseXml(xmlpath);
 				AddLog("☆★☆★☆ DraroNo ﾊﾞｯﾁﾓｰﾄﾞ終了 ★☆★☆★");
+			}catch(Exception e){
+				// The failure (e.g. a malformed XML) is logged too, so sqlecon.log says why.
+				AddLog(e.GetBaseException().Message);
+				throw;
 			}finally{
 
 				// In console mode the sheet's message log is written to sqlecon.log even when

@@ -275,6 +275,9 @@ namespace com.drarono.net.mail.smtp {
                 }
 			}
 
+            //SMTPポートの設定（既定の25ではなく指定のポートに送る）
+            mail.Fields["http://schemas.microsoft.com/cdo/configuration/smtpserverport"] = mintPort;
+
             //認証
             if (!StringUtil.IsNullOrZeroLengthString(mstrUser)) {
                 //SMTP認証するかどうか

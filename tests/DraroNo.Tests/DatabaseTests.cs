@@ -1,0 +1,692 @@
+// データベースの仕事（J06-J18）：主画面から MariaDB / PostgreSQL / ODBC（unixODBC と PostgreSQL ODBC ドライバ）に対して行う
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace DraroNo.Tests
+{
+	public class DatabaseTests : IDisposable
+	{
+		private static readonly System.Collections.Generic.List<Form> mobjShown = new System.Collections.Generic.List<Form>();
+
+		/// <summary>
+		/// 答えた画面を捨てる。プログラムは ShowDialog した画面を Dispose しないので、残すとテストのアセンブリを
+		/// 閉じる時（GDI+ の終了後）に、その画面を持ち主とするメッセージボックスのファイナライザーが持ち主の配置をして落ちる。
+		/// </summary>
+		public void Dispose()
+		{
+			foreach (Form f in mobjShown) f.Dispose();
+			mobjShown.Clear();
+		}
+
+		/// <summary>型 T の次のモーダル画面で action を行う（Ui.OnModal と同じ。画面はテストの後で捨てる）。</summary>
+		internal static void On<T>(Action<T> action) where T : Form
+		{
+			Ui.OnModal<T>(f => { mobjShown.Add(f); action(f); });
+		}
+
+		private const BindingFlags All = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly;
+
+		/// <summary>画面の private フィールド（基底クラスのものも）</summary>
+		internal static T Field<T>(object o, string name)
+		{
+			for (Type t = o.GetType(); t != null; t = t.BaseType)
+				if (t.GetField(name, All) != null) return (T)t.GetField(name, All).GetValue(o);
+			throw new MissingFieldException(name);
+		}
+
+		/// <summary>画面の private メソッドを呼ぶ（基底クラスのものも）</summary>
+		internal static object Call(object o, string name, params object[] args)
+		{
+			for (Type t = o.GetType(); t != null; t = t.BaseType)
+				foreach (MethodInfo m in t.GetMethods(All))
+					if (m.Name == name && m.GetParameters().Length == args.Length) return m.Invoke(o, args);
+			throw new MissingMethodException(name);
+		}
+
+		/// <summary>ボタンを押す。応答中の画面から開く画面にも応答できるよう、別のタイマーで Ui の応答を回す。</summary>
+		internal static void Click(object form, string button)
+		{
+			Nested(delegate { Field<Button>(form, button).PerformClick(); });
+		}
+
+		/// <summary>
+		/// 応答処理の中（Ui のタイマーの Tick 中）で a を行う。Mono は Tick 中の同じタイマーを呼ばないので、
+		/// a が開くモーダル画面には別のタイマーで応答する。
+		/// </summary>
+		internal static void Nested(Action a)
+		{
+			MethodInfo answer = typeof(Ui).GetMethod("Answer", BindingFlags.NonPublic | BindingFlags.Static);
+			Timer t = new Timer();
+			t.Interval = 50;
+			t.Tick += delegate { answer.Invoke(null, null); };
+			t.Start();
+			try { a(); }
+			finally { t.Dispose(); }
+		}
+
+		/// <summary>題が title で始まるメッセージボックスに result で答える。</summary>
+		internal static void Answer(string title, DialogResult result)
+		{
+			Ui.OnModal(f => { if (!f.Text.StartsWith(title)) return false; Ui.Close(f, result); return true; });
+		}
+
+		/// <summary>次のファイル保存ダイアログでファイル名 path を入れて保存を押す。</summary>
+		internal static void SaveAs(string path)
+		{
+			Ui.OnModal(f =>
+			{
+				FieldInfo owner = f.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance);
+				FileDialog d = owner == null ? null : owner.GetValue(f) as FileDialog;
+				if (d == null) return false;
+				Field<ComboBox>(d, "fileNameComboBox").Text = path;
+				Call(d, "OnClickOpenSaveButton", null, EventArgs.Empty);
+				return true;
+			});
+		}
+
+		/// <summary>次のフォルダー選択ダイアログで path を選んで OK を押す。</summary>
+		internal static void ChooseFolder(string path)
+		{
+			Ui.OnModal(f =>
+			{
+				FieldInfo owner = f.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance);
+				FolderBrowserDialog d = owner == null ? null : owner.GetValue(f) as FolderBrowserDialog;
+				if (d == null) return false;
+				d.SelectedPath = path;
+				f.DialogResult = DialogResult.OK;
+				return true;
+			});
+		}
+
+		/// <summary>F9（Action21）の frmDB で種類と接続名を選び、決定する。</summary>
+		internal static void Connect(string type, string node)
+		{
+			On<frmDB>(f =>
+			{
+				Field<ComboBox>(f, "cmbDB").SelectedItem = type;
+				TreeView trv = Field<TreeView>(f, "trvDNS");
+				foreach (TreeNode n in trv.Nodes) if (n.Text == node) trv.SelectedNode = n;
+				Click(f, "btnOk");
+				if (f.Visible) f.Close();
+			});
+			Ui.Main.Gen_Act_Cmd(21);
+		}
+
+		/// <summary>接続し、db_item（主キーあり、3 行）を作り直す。</summary>
+		internal static void MakeItems(string type)
+		{
+			Ui.Reset();
+			Connect(type, "local");
+			// GMain が起動時に読む注釈の桁（Ui.Main は読まない）
+			GVals.Custom_SpaceCountString = com.drarono.util.SystemUtil.FindKeyValueCutNull("Custom", "SpaceCount");
+			Assert.True(GVals.IsDBValid);
+			Assert.Equal(type, GVals.DBType);
+			GCom.ExecuteSQL("DROP TABLE IF EXISTS db_item", false);
+			GCom.ExecuteSQL("CREATE TABLE db_item (id INT PRIMARY KEY, name VARCHAR(20), price INT)", false);
+			GCom.ExecuteSQL("INSERT INTO db_item VALUES (1,'apple',120),(2,'banana',80),(3,'cherry',300)", false);
+		}
+
+		/// <summary>db_sale（主キーなし、3 行：品 1 に 2 行、品 3 に 1 行）を作り直す。</summary>
+		internal static void MakeSales()
+		{
+			GCom.ExecuteSQL("DROP TABLE IF EXISTS db_sale", false);
+			GCom.ExecuteSQL("CREATE TABLE db_sale (item_id INT, qty INT)", false);
+			GCom.ExecuteSQL("INSERT INTO db_sale VALUES (1,5),(1,2),(3,7)", false);
+		}
+
+		/// <summary>リストの項目を選ぶ（無ければ何もしない）</summary>
+		internal static void Pick(object form, string list, params string[] items)
+		{
+			ListBox lst = Field<ListBox>(form, list);
+			if (lst.SelectionMode != SelectionMode.One) lst.ClearSelected();
+			foreach (string item in items)
+			{
+				int i = lst.Items.IndexOf(item);
+				if (i >= 0) lst.SetSelected(i, true);
+			}
+		}
+
+		/// <summary>空白と改行をまとめて 1 行にした SQL</summary>
+		internal static string Flat(string sql)
+		{
+			return System.Text.RegularExpressions.Regex.Replace(sql, @"\s+", " ").Trim();
+		}
+
+		/// <summary>SQL の結果の 1 列目（改行区切り）</summary>
+		internal static string Column(string sql)
+		{
+			DataSet ds = GCom.GetDataSet(sql);
+			string s = "";
+			foreach (DataRow r in ds.Tables[0].Rows) s += r[0] + "\n";
+			return s;
+		}
+
+		// J06：接続文字列の追加・誤ったパスワードの決定・名称変更・削除、接続なしの Sql実行
+		[Fact]
+		public void ConnectionStringsAddTestRenameDelete()
+		{
+			MakeItems("MySQL");
+			Connect("PostgreSQL", "local");
+			Assert.Equal(com.drarono.util.SystemUtil.FindKeyValue("PostgreSQL", "local"), GVals.DBString);
+			Assert.Contains(Field<ContextMenu>(Ui.Main, "ctxDataBrowser").MenuItems.Cast<MenuItem>(), m => m.Text == "db_item");
+			string nodes = "";
+			On<frmDB>(f =>
+			{
+				Field<ComboBox>(f, "cmbDB").SelectedItem = "MySQL";
+				On<frmDNS>(d =>
+				{
+					Field<TextBox>(d, "txtDNSNM").Text = "db_bad";
+					Field<TextBox>(d, "txtDNSContent").Text = "Server=127.0.0.1;Database=drarono;Uid=drarono;Pwd=wrong;";
+					Click(d, "btnOK");
+				});
+				Click(f, "btnAdd");
+				TreeView trv = Field<TreeView>(f, "trvDNS");
+				nodes += trv.Nodes.Count;
+				trv.SelectedNode = trv.Nodes[1];
+				Click(f, "btnOk");
+				On<frmDBDNSRename>(r =>
+				{
+					Field<TextBox>(r, "txtDNSName").Text = "db_bad2";
+					r.Gen_Act_Cmd(1);
+				});
+				Nested(delegate { f.Gen_Act_Cmd(1); });
+				nodes += trv.SelectedNode.Text + com.drarono.util.SystemUtil.FindKeyValue("MySQL", "db_bad2");
+				Click(f, "btnDel");
+				nodes += trv.Nodes.Count;
+				f.Close();
+			});
+			Ui.Main.Gen_Act_Cmd(21);
+			Assert.Equal("2db_bad2Server=127.0.0.1;Database=drarono;Uid=drarono;Pwd=wrong;1", nodes);
+			Assert.Contains("エラー情報：データベースに接続できません。", Ui.Messages);
+			Assert.False(GVals.IsDBValid);
+			Assert.DoesNotContain("db_bad", File.ReadAllText(Path.Combine(TestEnv.Root, "setup/setup.xml")));
+
+			// 接続が無いまま F5：プログラムの案内の後で接続画面が出る
+			bool shown = false;
+			On<frmDB>(f => { shown = true; f.Close(); });
+			Ui.Run(31, "SELECT 1");
+			Assert.True(shown);
+			Assert.Contains("情報：アクセスDBに接続してください。", Ui.Messages);
+		}
+
+		// J07：SELECT は結果グリッドへ（件数は最大検索件数で確認）
+		[Theory]
+		[InlineData("MySQL")]
+		[InlineData("PostgreSQL")]
+		[InlineData("ODBC")]
+		public void RunSqlSelectFillsGrid(string type)
+		{
+			MakeItems(type);
+			Ui.Run(31, "SELECT id, name FROM db_item ORDER BY id");
+			DataSet ds = Ui.Sheet.ShowDataSet;
+			Assert.Equal(3, ds.Tables[0].Rows.Count);
+			Assert.Equal("banana", ds.Tables[0].Rows[1]["name"]);
+			int max = GVals.MAX_KENSAKU_COUNT;
+			try
+			{
+				GVals.MAX_KENSAKU_COUNT = 2;
+				Ui.Run(31, "SELECT id FROM db_item WHERE id > 1");
+				Assert.Equal(2, Ui.Sheet.ShowDataSet.Tables[0].Rows.Count);
+				Answer("検索結果件数「3件」", DialogResult.No);
+				Ui.Run(31, "SELECT id FROM db_item");
+			}
+			finally { GVals.MAX_KENSAKU_COUNT = max; }
+			Assert.Equal(2, Ui.Sheet.ShowDataSet.Tables[0].Rows.Count);
+			Assert.Empty(Ui.Messages.FindAll(m => m.StartsWith("エラー")));
+		}
+
+		// J07：UPDATE は仮実行ならロールバック、INSERT/DELETE、; 区切りの連続実行、失敗した文は何も残さない
+		[Theory]
+		[InlineData("MySQL")]
+		[InlineData("PostgreSQL")]
+		public void RunSqlChangesRowsInTransaction(string type)
+		{
+			MakeItems(type);
+			CheckBox kari = Field<CheckBox>(Ui.Main, "chkKariRunSql");
+			kari.Checked = true;
+			try { Ui.Run(31, "UPDATE db_item SET price = 1 WHERE id = 1"); }
+			finally { kari.Checked = false; }
+			Assert.Equal("120\n", Column("SELECT price FROM db_item WHERE id = 1"));
+			Ui.Run(31, "UPDATE db_item SET price = 999 WHERE id = 1");
+			Assert.Equal("999\n", Column("SELECT price FROM db_item WHERE id = 1"));
+			Assert.Equal(1, Ui.Sheet.ShowDataSet.Tables[0].Rows.Count);
+			Ui.Run(31, "INSERT INTO db_item VALUES (4,'date',50);\r\nDELETE FROM db_item WHERE id = 2;\r\nUPDATE db_item SET name = 'fig' WHERE id = 3;\r\n");
+			Assert.Equal("apple\nfig\ndate\n", Column("SELECT name FROM db_item ORDER BY id"));
+			Ui.Run(31, "INSERT INTO db_item VALUES (5,'egg',1),(1,'dup',1)");
+			Assert.Contains(Ui.Messages, m => m.StartsWith("エラー："));
+			Assert.Equal("1\n3\n4\n", Column("SELECT id FROM db_item ORDER BY id"));
+		}
+
+		// J09：基幹Sql > CREATE > テーブル
+		[Theory]
+		[InlineData("MySQL")]
+		[InlineData("PostgreSQL")]
+		public void CreateSkeletonForDatabaseType(string type)
+		{
+			MakeItems(type);
+			string sql = Ui.Run(32, "");
+			Assert.StartsWith("CREATE TABLE TABLE_NAME", sql);
+			Ui.Run(31, sql.Replace("TABLE_NAME", "db_skel"));
+			Assert.Equal("0\n", Column("SELECT COUNT(*) FROM db_skel"));
+			GCom.ExecuteSQL("DROP TABLE db_skel", false);
+		}
+
+		// J10：シングルテーブルSql設計（テーブルフィルター、SELECT の列と条件）
+		[Theory]
+		[InlineData("MySQL")]
+		[InlineData("PostgreSQL")]
+		public void SingleTableSqlFromColumns(string type)
+		{
+			MakeItems(type);
+			// 整形の設定（カンマ前置き・Insertコメント）は画面の既定のまま
+			Field<CheckBox>(Ui.Main, "chkCommaPosition").Checked = true;
+			Field<CheckBox>(Ui.Main, "chkInsertComment").Checked = true;
+			string[] tabs = { "tabSelect", "tabInsert", "tabUpdate", "tabDelete" };
+			string[] sqls = new string[4];
+			int count = 0;
+			for (int i = 0; i < tabs.Length; i++)
+			{
+				string tab = tabs[i];
+				On<frmSingleTableSQL>(f =>
+				{
+					On<frmTableFilter>(t =>
+					{
+						Field<TextBox>(t, "txtTableFilter").Text = "DB_IT";
+						Click(t, "btnOK");
+					});
+					Click(f, "btnTF");
+					ComboBox cmb = Field<ComboBox>(f, "cmbTables");
+					count += cmb.Items.Count;
+					Field<CheckBox>(f, "chkComment").Checked = false;
+					TabControl tc = Field<TabControl>(f, "tabSQL");
+					tc.SelectedTab = Field<TabPage>(f, tab);
+					if (tab == "tabSelect")
+					{
+						Field<ListBox>(f, "lstSelectSrc").SelectedItem = "name";
+						Click(f, "cmdSelectToRight");
+						Field<ListBox>(f, "lstSelectSrcDown").SelectedItem = "id";
+						Click(f, "cmdSelectToRightDown");
+					}
+					if (tab == "tabUpdate")
+					{
+						Field<ListBox>(f, "lstUpdateFrom").SelectedItem = "price";
+						Click(f, "btnUpdateToRight");
+						Field<ListBox>(f, "lstUpdateFromDown").SelectedItem = "id";
+						Click(f, "btnUpdateToRightDown");
+					}
+					if (tab == "tabDelete")
+					{
+						Field<ListBox>(f, "lstDeleteFrom").SelectedItem = "id";
+						Click(f, "btnDeleteToRight");
+					}
+					Click(f, "cmdOK");
+				});
+				sqls[i] = Ui.Run(24, "");
+			}
+			Assert.Equal(4, count);
+			Assert.Equal("SELECT name FROM db_item WHERE id = 0", Flat(sqls[0]));
+			Assert.Equal("INSERT INTO db_item ( id ,name ,price ) VALUES ( 0 -- id ,'' -- name ,0 -- price )", Flat(sqls[1]));
+			Assert.Equal("UPDATE db_item SET price = 0 WHERE id = 0", Flat(sqls[2]));
+			Assert.Equal("DELETE FROM db_item WHERE id = 0", Flat(sqls[3]));
+			Assert.Empty(Ui.Messages);
+		}
+
+		// J11：マルチテーブルSql設計：内部結合（frmJoinRelationAdd）と外部結合を画面の順に作る
+		[Theory]
+		[InlineData("MySQL")]
+		[InlineData("PostgreSQL")]
+		public void MultiTableJoinSql(string type)
+		{
+			MakeItems(type);
+			MakeSales();
+			string inner = Flat(Join("cmdInner"));
+			Assert.Equal("SELECT db_item.name ,db_sale.qty FROM db_item ,db_sale WHERE db_item.id = db_sale.item_id", inner);
+			Ui.Run(31, inner);
+			Assert.Equal(3, Ui.Sheet.ShowDataSet.Tables[0].Rows.Count);
+			string outer = Flat(Join("cmdOutter"));
+			Assert.Equal("SELECT db_item.name ,db_sale.qty FROM db_item LEFT JOIN db_sale ON db_item.id = db_sale.item_id", outer);
+			Ui.Run(31, outer);
+			Assert.Equal(4, Ui.Sheet.ShowDataSet.Tables[0].Rows.Count);
+			Assert.Empty(Ui.Messages);
+		}
+
+		/// <summary>Ctrl+M：db_item と db_sale を id = item_id で結び、name と qty を選ぶ。</summary>
+		private static string Join(string button)
+		{
+			On<frmJoinSelect>(f =>
+			{
+				On<frmSelectTables>(s =>
+				{
+					Pick(s, "lstSrc", "db_item", "db_sale");
+					Click(s, "cmdToRight");
+					Click(s, "cmdOK");
+				});
+				if (button == "cmdOutter")
+					On<frmJoinSelectMainTable>(m => { Field<ComboBox>(m, "cmbTable").SelectedItem = "db_item"; Click(m, "cmdNext"); });
+				On<frmJoinTableRelation>(r =>
+				{
+					if (button == "cmdInner")
+						On<frmJoinRelationAdd>(a =>
+						{
+							Field<ComboBox>(a, "cmbTable1").SelectedItem = "db_item";
+							Field<ComboBox>(a, "cmbTable2").SelectedItem = "db_sale";
+							Click(a, "cmdNext");
+						});
+					else
+						On<frmJoinSelectJoinTable>(j => { Field<ComboBox>(j, "cmbTable").SelectedItem = "db_sale"; Click(j, "cmdNext"); });
+					On<frmJoinRelationDetail>(d =>
+					{
+						Pick(d, "lstTable1", "id");
+						Pick(d, "lstTable2", "item_id");
+						Click(d, "cmdAdd");
+						Click(d, "cmdOK");
+					});
+					Click(r, "cmdJyoken");
+					On<frmJoinSelectFields>(s =>
+					{
+						Click(s, "cmdDelAll");
+						Field<ComboBox>(s, "cmbTable").SelectedItem = "db_item";
+						Pick(s, "lstSrcFields", "name");
+						Click(s, "cmdAdd");
+						Field<ComboBox>(s, "cmbTable").SelectedItem = "db_sale";
+						Pick(s, "lstSrcFields", "qty");
+						Click(s, "cmdAdd");
+						Click(s, "cmdOK");
+					});
+					Click(r, "cmdFields");
+					Click(r, "cmdOK");
+				});
+				Click(f, button);
+			});
+			return Ui.Run(25, "");
+		}
+
+		// J12：CSV出力（F8）：直前の SELECT の結果を、区切り・見出しを選んでファイルへ
+		[Theory]
+		[InlineData("MySQL")]
+		[InlineData("PostgreSQL")]
+		public void CsvOutputWritesLastResult(string type)
+		{
+			MakeItems(type);
+			Ui.Run(31, "SELECT id, name FROM db_item ORDER BY id");
+			string path = Path.Combine(TestEnv.NewDir(), "items.csv");
+			On<frmCsvOutPutOption>(f =>
+			{
+				Field<RadioButton>(f, "rdoKonma").Checked = true;
+				Field<RadioButton>(f, "rdoAllData").Checked = true;
+				Field<CheckBox>(f, "chkHeader").Checked = true;
+				Field<CheckBox>(f, "chkDataDbQuotation").Checked = false;
+				Click(f, "btnOK");
+			});
+			SaveAs(path);
+			Ui.Main.Gen_Act_Cmd(20);
+			Assert.Equal("id,name\r\n1,apple\r\n2,banana\r\n3,cherry\r\n", File.ReadAllText(path));
+			Assert.Equal(new string[] { "出力成功：[" + path + "]は出力成功しました。" }, Ui.Messages.ToArray());
+		}
+
+		// J13：Excel書式コピー（F11、列を選ぶ）とグリッドの Ctrl+C（選んだ行だけ）：HTML の表をクリップボードへ
+		[Fact]
+		public void ExcelFormatCopyPutsHtmlTableOnClipboard()
+		{
+			MakeItems("PostgreSQL");
+			Ui.Run(31, "SELECT id, name FROM db_item ORDER BY id");
+			On<frmTableColumnsSelect>(f =>
+			{
+				CheckedListBox lst = Field<CheckedListBox>(f, "chkLstColumns");
+				lst.SetItemChecked(0, false);
+				lst.SetItemChecked(1, true);
+				Click(f, "btnOK");
+			});
+			Ui.Main.Gen_Act_Cmd(22);
+			string html = Clipboard.GetText();
+			Assert.StartsWith("Version:1.0\r\nStartHTML:", html);
+			Assert.Contains("COLOR='#000000'>name</FONT></TD>", html);
+			Assert.Contains(">cherry</FONT>", html);
+			Assert.DoesNotContain(">id</FONT>", html);
+
+			SqlDataSheetDataGrid grid = Ui.Sheet.Ctrl_dgdGrid;
+			grid.Select(1);
+			Call(grid, "ProcessCmdKey", new Message(), Keys.Control | Keys.C);
+			html = Clipboard.GetText();
+			Assert.Contains(">banana</FONT>", html);
+			Assert.DoesNotContain(">cherry</FONT>", html);
+			Assert.Empty(Ui.Messages);
+		}
+
+		// J14：データ出力（F12）：一つのテーブル（frmSQLData）と複数のテーブルを INSERT 文の .sql ファイルへ。
+		// 書いた文を Sql実行 で流し直すと同じ行に戻る。
+		[Theory]
+		[InlineData("MySQL")]
+		[InlineData("PostgreSQL")]
+		public void DataOutputWritesInsertFiles(string type)
+		{
+			MakeItems(type);
+			MakeSales();
+			string dir = TestEnv.NewDir();
+			string single = Path.Combine(dir, "one.sql");
+			On<frmSingleMultiTable>(f =>
+			{
+				On<frmSQLData>(d =>
+				{
+					Field<ComboBox>(d, "cmbTable").SelectedItem = "db_item";
+					SaveAs(single);
+					Click(d, "btnFile");
+					Click(d, "btnOK");
+				});
+				Click(f, "cmdSingle");
+			});
+			Ui.Main.Gen_Act_Cmd(23);
+			string items = File.ReadAllText(single);
+			Assert.Contains("'banana'", items);
+			Assert.Contains("提示：「" + single + "」に出力しました。", Ui.Messages);
+
+			On<frmSingleMultiTable>(f =>
+			{
+				On<frmSelectTables>(s =>
+				{
+					Click(s, "cmdToLeftAll");
+					Pick(s, "lstSrc", "db_item", "db_sale");
+					Click(s, "cmdToRight");
+					Click(s, "cmdOK");
+				});
+				On<frmMultiTableDataOutputOption>(o =>
+				{
+					Field<CheckBox>(o, "chkTruncateTable").Checked = false;
+					Click(o, "btnOK");
+				});
+				ChooseFolder(dir);
+				Click(f, "cmdMulti");
+			});
+			Ui.Main.Gen_Act_Cmd(23);
+			// 一つのテーブルの出力は既定で TRUNCATE 文が先に付く
+			Assert.StartsWith("----------------------------------------\r\n-- TRUNCATE文", items);
+			Assert.EndsWith(File.ReadAllText(Path.Combine(dir, "db_item.sql")), items);
+			string sales = File.ReadAllText(Path.Combine(dir, "db_sale.sql"));
+			Assert.StartsWith("INSERT INTO db_sale  (item_id, qty)  VALUES (1, 5);", sales);
+			GCom.ExecuteSQL("INSERT INTO db_item VALUES (9,'stray',0)", false);
+			GCom.ExecuteSQL("DELETE FROM db_sale", false);
+			Ui.Run(31, items + sales);
+			Assert.Equal("apple\nbanana\ncherry\n", Column("SELECT name FROM db_item ORDER BY id"));
+			Assert.Equal("14\n", Column("SELECT SUM(qty) FROM db_sale"));
+		}
+
+		// J15：データ編集（F7）：全分析で件数、行を直してコミット、主キーの無い表はプログラムの警告、表を空にする
+		[Theory]
+		[InlineData("MySQL")]
+		[InlineData("PostgreSQL")]
+		public void DataEditorCountsEditsAndEmptiesTables(string type)
+		{
+			MakeItems(type);
+			MakeSales();
+			Ui.Main.Gen_Act_Cmd(49);
+			frmDataEditor editor = Field<frmDataEditor>(Ui.Main, "mobjfrmDataEditor");
+			try
+			{
+				Field<MenuItem>(editor, "mnuAnalys2").PerformClick();
+				frmShowEditTables list = Field<frmShowEditTables>(editor, "mobjFrmShowEditTables");
+				Assert.Equal("3", TableRow(list, "db_item").SubItems[3].Text);
+				Assert.Equal("3", TableRow(list, "db_item").SubItems[2].Text);
+
+				frmListView2 view = Edit(editor, list, "db_item");
+				Click(view, "btnRun");
+				Assert.Equal(3, view.ListTableData.Tables[0].Rows.Count);
+				Field<ICSharpCode.TextEditor.TextEditorControl>(view, "txtContent").Text = "TRUE AND id > 1";
+				Click(view, "btnRun");
+				Assert.Equal(2, view.ListTableData.Tables[0].Rows.Count);
+				SetCell(view, "id", 2, "price", 555);
+				Click(view, "btnCommit");
+				Assert.Equal("555\n", Column("SELECT price FROM db_item WHERE id = 2"));
+				Assert.Contains("処理成功：コミットしました。", Ui.Messages);
+
+				view = Edit(editor, list, "db_sale");
+				SetCell(view, "qty", 7, "qty", 8);
+				Click(view, "btnCommit");
+				Assert.Contains("警告：プライマリーキーが存在していないので、更新できない可能性もあります。", Ui.Messages);
+
+				((Button)TableRow(list, "db_sale").SubItems[5].Control).PerformClick();
+				Assert.Contains("選択：【db_sale】のデータを削除しますか？", Ui.Messages);
+				Assert.Equal("0", TableRow(list, "db_sale").SubItems[3].Text);
+				Assert.Equal("0\n", Column("SELECT COUNT(*) FROM db_sale"));
+			}
+			finally
+			{
+				editor.Close();
+				editor.Dispose();
+			}
+		}
+
+		/// <summary>データ編集の一覧でテーブル name の行</summary>
+		private static GlacialComponents.Controls.GLItem TableRow(frmShowEditTables list, string name)
+		{
+			foreach (GlacialComponents.Controls.GLItem item in Field<GlacialComponents.Controls.GlacialList>(list, "glstTables").Items)
+				if (item.SubItems[1].Text.Trim() == name) return item;
+			throw new ArgumentException(name);
+		}
+
+		/// <summary>一覧の「編集」を押して開いたテーブル name の編集画面</summary>
+		private static frmListView2 Edit(frmDataEditor editor, frmShowEditTables list, string name)
+		{
+			((Button)TableRow(list, name).SubItems[6].Control).PerformClick();
+			Application.DoEvents();
+			foreach (Form f in editor.MdiChildren)
+				if (f is frmListView2 && f.Text == name) return (frmListView2)f;
+			throw new ArgumentException(name);
+		}
+
+		/// <summary>編集画面のグリッドで、列 key が keyValue の行の列 column に value を入れ、セルを離れる。</summary>
+		private static void SetCell(frmListView2 view, string key, int keyValue, string column, object value)
+		{
+			DataGrid grid = Field<DataGrid>(view, "dgdDataDetail");
+			DataView dv = view.ListTableData.Tables[0].DefaultView;
+			for (int i = 0; i < dv.Count; i++)
+				if (Convert.ToInt32(dv[i][key]) == keyValue)
+				{
+					grid.CurrentCell = new DataGridCell(i, dv.Table.Columns.IndexOf(column));
+					grid[grid.CurrentCell] = value;
+				}
+			grid.BindingContext[grid.DataSource, grid.DataMember].EndCurrentEdit();
+		}
+
+		// J16：データブラウザー（F6）：テーブルフィルターの後のメニューでテーブルを選ぶと、WHERE の雛形付きの SELECT
+		[Theory]
+		[InlineData("MySQL")]
+		[InlineData("PostgreSQL")]
+		public void DataBrowserWritesSelectWithWhereSkeleton(string type)
+		{
+			MakeItems(type);
+			bool filtered = false;
+			On<frmTableFilter>(f =>
+			{
+				Field<TextBox>(f, "txtTableFilter").Text = "db_it";
+				Click(f, "btnOK");
+				filtered = true;
+			});
+			// 出たメニューで一つ目のテーブルを選ぶ。Mono の ContextMenu.Show は閉じるまで戻らず、その間はタイマーが
+			// 動かないので、別のスレッドから画面のスレッドへ頼む。
+			ContextMenu menu = Field<ContextMenu>(Ui.Main, "ctxDataBrowser");
+			string items = null;
+			System.Threading.Thread th = new System.Threading.Thread(delegate ()
+			{
+				for (int i = 0; i < 100 && items == null; i++)
+				{
+					System.Threading.Thread.Sleep(200);
+					Ui.Main.BeginInvoke((MethodInvoker)delegate
+					{
+						if (items != null || !filtered) return;
+						foreach (Form f in Application.OpenForms) if (f is frmTableFilter) return;
+						items = "";
+						foreach (MenuItem m in menu.MenuItems) items += m.Text + ";";
+						Call(menu, "Hide");
+						menu.MenuItems[0].PerformClick();
+					});
+				}
+			});
+			th.Start();
+			Ui.Run(87, "");
+			th.Join();
+			Assert.Equal("db_item;", items);
+			string sql = Ui.Sheet.Ctrl_txtSqlContent.Text;
+			Assert.StartsWith("SELECT * FROM db_item\r\nWHERE\r\n     1 = 1\r\n-- AND id = 0", sql);
+			Assert.Contains("-- AND name = ''", sql);
+			Ui.Run(31, sql);
+			Assert.Equal(3, Ui.Sheet.ShowDataSet.Tables[0].Rows.Count);
+			Assert.Empty(Ui.Messages);
+		}
+
+		// J17：テーブル一覧（Ctrl+J）で入力途中のテーブル名を補完する（接続し直すと一覧もその DB のもの）
+		[Theory]
+		[InlineData("MySQL")]
+		[InlineData("PostgreSQL")]
+		public void TableListCompletesTableName(string type)
+		{
+			MakeItems(type);
+			string only = "db_only_" + type.ToLower();
+			GCom.ExecuteSQL("DROP TABLE IF EXISTS " + only, false);
+			GCom.ExecuteSQL("CREATE TABLE " + only + " (id INT)", false);
+			Connect(type, "local");
+			frmDraroNoDataSheet2 sheet = Ui.Sheet;
+			sheet.Ctrl_txtSqlContent.Text = "SELECT * FROM db_only";
+			sheet.Ctrl_txtSqlContent.ActiveTextAreaControl.TextArea.Caret.Offset = sheet.Ctrl_txtSqlContent.Text.Length;
+			Ui.Main.Gen_Act_Cmd(85);
+			Call(Field<Form>(sheet, "codeCompletionWindow"), "InsertSelected");
+			Assert.Equal("SELECT * FROM " + only.ToUpper(), sheet.Ctrl_txtSqlContent.Text);
+		}
+
+		// J18：DB別情報：テーブルの一覧、ダブルクリックでテーブルの列とデータ（ODBC は一覧まで：列一覧 GetAllColumns が ODBC を持たない）
+		[Theory]
+		[InlineData("MySQL")]
+		[InlineData("PostgreSQL")]
+		[InlineData("ODBC")]
+		public void DBInfoListsTablesAndColumns(string type)
+		{
+			MakeItems(type);
+			int found = 0, columns = 0, rows = 0;
+			On<frmDBInfo>(f =>
+			{
+				ListView lsv = Field<ListView>(f, "lsvItemDetail");
+				int col = -1;
+				foreach (ColumnHeader h in lsv.Columns) if (h.Text.ToUpper() == "TABLE_NAME") col = h.Index;
+				foreach (ListViewItem it in lsv.Items)
+					if (col >= 0 && it.SubItems[col].Text == "db_item") { it.Selected = true; found++; }
+				On<frmListView2>(l =>
+				{
+					columns = l.ListColumnsData.Tables[0].Rows.Count;
+					rows = l.ListTableData.Tables[0].Rows.Count;
+					l.Close();
+				});
+				if (type != "ODBC") Nested(delegate { Call(f, "Gen_Act_Cmd", 2); });
+				f.Close();
+			});
+			Ui.Main.Gen_Act_Cmd(26);
+			Assert.Equal(1, found);
+			Assert.Equal(type == "ODBC" ? 0 : 3, columns);
+			Assert.Equal(type == "ODBC" ? 0 : 3, rows);
+			Assert.Empty(Ui.Messages);
+		}
+	}
+}
