@@ -11,62 +11,13 @@ namespace DraroNo.Tests
 {
 	public class DatabaseTests : IDisposable
 	{
-		private static readonly System.Collections.Generic.List<Form> mobjShown = new System.Collections.Generic.List<Form>();
+		/// <summary>答えた画面を捨てる。</summary>
+		public void Dispose() { Ui.DisposeAnswered(); }
 
-		/// <summary>
-		/// 答えた画面を捨てる。プログラムは ShowDialog した画面を Dispose しないので、残すとテストのアセンブリを
-		/// 閉じる時（GDI+ の終了後）に、その画面を持ち主とするメッセージボックスのファイナライザーが持ち主の配置をして落ちる。
-		/// </summary>
-		public void Dispose()
-		{
-			foreach (Form f in mobjShown) f.Dispose();
-			mobjShown.Clear();
-		}
-
-		/// <summary>型 T の次のモーダル画面で action を行う（Ui.OnModal と同じ。画面はテストの後で捨てる）。</summary>
-		internal static void On<T>(Action<T> action) where T : Form
-		{
-			Ui.OnModal<T>(f => { mobjShown.Add(f); action(f); });
-		}
-
-		private const BindingFlags All = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly;
-
-		/// <summary>画面の private フィールド（基底クラスのものも）</summary>
-		internal static T Field<T>(object o, string name)
-		{
-			for (Type t = o.GetType(); t != null; t = t.BaseType)
-				if (t.GetField(name, All) != null) return (T)t.GetField(name, All).GetValue(o);
-			throw new MissingFieldException(name);
-		}
-
-		/// <summary>画面の private メソッドを呼ぶ（基底クラスのものも）</summary>
-		internal static object Call(object o, string name, params object[] args)
-		{
-			for (Type t = o.GetType(); t != null; t = t.BaseType)
-				foreach (MethodInfo m in t.GetMethods(All))
-					if (m.Name == name && m.GetParameters().Length == args.Length) return m.Invoke(o, args);
-			throw new MissingMethodException(name);
-		}
-
-		/// <summary>ボタンを押す。応答中の画面から開く画面にも応答できるよう、別のタイマーで Ui の応答を回す。</summary>
+		/// <summary>ボタンを押す。</summary>
 		internal static void Click(object form, string button)
 		{
-			Nested(delegate { Field<Button>(form, button).PerformClick(); });
-		}
-
-		/// <summary>
-		/// 応答処理の中（Ui のタイマーの Tick 中）で a を行う。Mono は Tick 中の同じタイマーを呼ばないので、
-		/// a が開くモーダル画面には別のタイマーで応答する。
-		/// </summary>
-		internal static void Nested(Action a)
-		{
-			MethodInfo answer = typeof(Ui).GetMethod("Answer", BindingFlags.NonPublic | BindingFlags.Static);
-			Timer t = new Timer();
-			t.Interval = 50;
-			t.Tick += delegate { answer.Invoke(null, null); };
-			t.Start();
-			try { a(); }
-			finally { t.Dispose(); }
+			Ui.Field<Button>(form, button).PerformClick();
 		}
 
 		/// <summary>題が title で始まるメッセージボックスに result で答える。</summary>
@@ -75,41 +26,13 @@ namespace DraroNo.Tests
 			Ui.OnModal(f => { if (!f.Text.StartsWith(title)) return false; Ui.Close(f, result); return true; });
 		}
 
-		/// <summary>次のファイル保存ダイアログでファイル名 path を入れて保存を押す。</summary>
-		internal static void SaveAs(string path)
-		{
-			Ui.OnModal(f =>
-			{
-				FieldInfo owner = f.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance);
-				FileDialog d = owner == null ? null : owner.GetValue(f) as FileDialog;
-				if (d == null) return false;
-				Field<ComboBox>(d, "fileNameComboBox").Text = path;
-				Call(d, "OnClickOpenSaveButton", null, EventArgs.Empty);
-				return true;
-			});
-		}
-
-		/// <summary>次のフォルダー選択ダイアログで path を選んで OK を押す。</summary>
-		internal static void ChooseFolder(string path)
-		{
-			Ui.OnModal(f =>
-			{
-				FieldInfo owner = f.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance);
-				FolderBrowserDialog d = owner == null ? null : owner.GetValue(f) as FolderBrowserDialog;
-				if (d == null) return false;
-				d.SelectedPath = path;
-				f.DialogResult = DialogResult.OK;
-				return true;
-			});
-		}
-
 		/// <summary>F9（Action21）の frmDB で種類と接続名を選び、決定する。</summary>
 		internal static void Connect(string type, string node)
 		{
-			On<frmDB>(f =>
+			Ui.OnModal<frmDB>(f =>
 			{
-				Field<ComboBox>(f, "cmbDB").SelectedItem = type;
-				TreeView trv = Field<TreeView>(f, "trvDNS");
+				Ui.Field<ComboBox>(f, "cmbDB").SelectedItem = type;
+				TreeView trv = Ui.Field<TreeView>(f, "trvDNS");
 				foreach (TreeNode n in trv.Nodes) if (n.Text == node) trv.SelectedNode = n;
 				Click(f, "btnOk");
 				if (f.Visible) f.Close();
@@ -122,8 +45,6 @@ namespace DraroNo.Tests
 		{
 			Ui.Reset();
 			Connect(type, "local");
-			// GMain が起動時に読む注釈の桁（Ui.Main は読まない）
-			GVals.Custom_SpaceCountString = com.drarono.util.SystemUtil.FindKeyValueCutNull("Custom", "SpaceCount");
 			Assert.True(GVals.IsDBValid);
 			Assert.Equal(type, GVals.DBType);
 			GCom.ExecuteSQL("DROP TABLE IF EXISTS db_item", false);
@@ -142,7 +63,7 @@ namespace DraroNo.Tests
 		/// <summary>リストの項目を選ぶ（無ければ何もしない）</summary>
 		internal static void Pick(object form, string list, params string[] items)
 		{
-			ListBox lst = Field<ListBox>(form, list);
+			ListBox lst = Ui.Field<ListBox>(form, list);
 			if (lst.SelectionMode != SelectionMode.One) lst.ClearSelected();
 			foreach (string item in items)
 			{
@@ -173,28 +94,28 @@ namespace DraroNo.Tests
 			MakeItems("MySQL");
 			Connect("PostgreSQL", "local");
 			Assert.Equal(com.drarono.util.SystemUtil.FindKeyValue("PostgreSQL", "local"), GVals.DBString);
-			Assert.Contains(Field<ContextMenu>(Ui.Main, "ctxDataBrowser").MenuItems.Cast<MenuItem>(), m => m.Text == "db_item");
+			Assert.Contains(Ui.Field<ContextMenu>(Ui.Main, "ctxDataBrowser").MenuItems.Cast<MenuItem>(), m => m.Text == "db_item");
 			string nodes = "";
-			On<frmDB>(f =>
+			Ui.OnModal<frmDB>(f =>
 			{
-				Field<ComboBox>(f, "cmbDB").SelectedItem = "MySQL";
-				On<frmDNS>(d =>
+				Ui.Field<ComboBox>(f, "cmbDB").SelectedItem = "MySQL";
+				Ui.OnModal<frmDNS>(d =>
 				{
-					Field<TextBox>(d, "txtDNSNM").Text = "db_bad";
-					Field<TextBox>(d, "txtDNSContent").Text = "Server=127.0.0.1;Database=drarono;Uid=drarono;Pwd=wrong;";
+					Ui.Field<TextBox>(d, "txtDNSNM").Text = "db_bad";
+					Ui.Field<TextBox>(d, "txtDNSContent").Text = "Server=127.0.0.1;Database=drarono;Uid=drarono;Pwd=wrong;";
 					Click(d, "btnOK");
 				});
 				Click(f, "btnAdd");
-				TreeView trv = Field<TreeView>(f, "trvDNS");
+				TreeView trv = Ui.Field<TreeView>(f, "trvDNS");
 				nodes += trv.Nodes.Count;
 				trv.SelectedNode = trv.Nodes[1];
 				Click(f, "btnOk");
-				On<frmDBDNSRename>(r =>
+				Ui.OnModal<frmDBDNSRename>(r =>
 				{
-					Field<TextBox>(r, "txtDNSName").Text = "db_bad2";
+					Ui.Field<TextBox>(r, "txtDNSName").Text = "db_bad2";
 					r.Gen_Act_Cmd(1);
 				});
-				Nested(delegate { f.Gen_Act_Cmd(1); });
+				f.Gen_Act_Cmd(1);
 				nodes += trv.SelectedNode.Text + com.drarono.util.SystemUtil.FindKeyValue("MySQL", "db_bad2");
 				Click(f, "btnDel");
 				nodes += trv.Nodes.Count;
@@ -208,7 +129,7 @@ namespace DraroNo.Tests
 
 			// 接続が無いまま F5：プログラムの案内の後で接続画面が出る
 			bool shown = false;
-			On<frmDB>(f => { shown = true; f.Close(); });
+			Ui.OnModal<frmDB>(f => { shown = true; f.Close(); });
 			Ui.Run(31, "SELECT 1");
 			Assert.True(shown);
 			Assert.Contains("情報：アクセスDBに接続してください。", Ui.Messages);
@@ -247,7 +168,7 @@ namespace DraroNo.Tests
 		public void RunSqlChangesRowsInTransaction(string type)
 		{
 			MakeItems(type);
-			CheckBox kari = Field<CheckBox>(Ui.Main, "chkKariRunSql");
+			CheckBox kari = Ui.Field<CheckBox>(Ui.Main, "chkKariRunSql");
 			kari.Checked = true;
 			try { Ui.Run(31, "UPDATE db_item SET price = 1 WHERE id = 1"); }
 			finally { kari.Checked = false; }
@@ -284,44 +205,44 @@ namespace DraroNo.Tests
 		{
 			MakeItems(type);
 			// 整形の設定（カンマ前置き・Insertコメント）は画面の既定のまま
-			Field<CheckBox>(Ui.Main, "chkCommaPosition").Checked = true;
-			Field<CheckBox>(Ui.Main, "chkInsertComment").Checked = true;
+			Ui.Field<CheckBox>(Ui.Main, "chkCommaPosition").Checked = true;
+			Ui.Field<CheckBox>(Ui.Main, "chkInsertComment").Checked = true;
 			string[] tabs = { "tabSelect", "tabInsert", "tabUpdate", "tabDelete" };
 			string[] sqls = new string[4];
 			int count = 0;
 			for (int i = 0; i < tabs.Length; i++)
 			{
 				string tab = tabs[i];
-				On<frmSingleTableSQL>(f =>
+				Ui.OnModal<frmSingleTableSQL>(f =>
 				{
-					On<frmTableFilter>(t =>
+					Ui.OnModal<frmTableFilter>(t =>
 					{
-						Field<TextBox>(t, "txtTableFilter").Text = "DB_IT";
+						Ui.Field<TextBox>(t, "txtTableFilter").Text = "DB_IT";
 						Click(t, "btnOK");
 					});
 					Click(f, "btnTF");
-					ComboBox cmb = Field<ComboBox>(f, "cmbTables");
+					ComboBox cmb = Ui.Field<ComboBox>(f, "cmbTables");
 					count += cmb.Items.Count;
-					Field<CheckBox>(f, "chkComment").Checked = false;
-					TabControl tc = Field<TabControl>(f, "tabSQL");
-					tc.SelectedTab = Field<TabPage>(f, tab);
+					Ui.Field<CheckBox>(f, "chkComment").Checked = false;
+					TabControl tc = Ui.Field<TabControl>(f, "tabSQL");
+					tc.SelectedTab = Ui.Field<TabPage>(f, tab);
 					if (tab == "tabSelect")
 					{
-						Field<ListBox>(f, "lstSelectSrc").SelectedItem = "name";
+						Ui.Field<ListBox>(f, "lstSelectSrc").SelectedItem = "name";
 						Click(f, "cmdSelectToRight");
-						Field<ListBox>(f, "lstSelectSrcDown").SelectedItem = "id";
+						Ui.Field<ListBox>(f, "lstSelectSrcDown").SelectedItem = "id";
 						Click(f, "cmdSelectToRightDown");
 					}
 					if (tab == "tabUpdate")
 					{
-						Field<ListBox>(f, "lstUpdateFrom").SelectedItem = "price";
+						Ui.Field<ListBox>(f, "lstUpdateFrom").SelectedItem = "price";
 						Click(f, "btnUpdateToRight");
-						Field<ListBox>(f, "lstUpdateFromDown").SelectedItem = "id";
+						Ui.Field<ListBox>(f, "lstUpdateFromDown").SelectedItem = "id";
 						Click(f, "btnUpdateToRightDown");
 					}
 					if (tab == "tabDelete")
 					{
-						Field<ListBox>(f, "lstDeleteFrom").SelectedItem = "id";
+						Ui.Field<ListBox>(f, "lstDeleteFrom").SelectedItem = "id";
 						Click(f, "btnDeleteToRight");
 					}
 					Click(f, "cmdOK");
@@ -358,28 +279,28 @@ namespace DraroNo.Tests
 		/// <summary>Ctrl+M：db_item と db_sale を id = item_id で結び、name と qty を選ぶ。</summary>
 		private static string Join(string button)
 		{
-			On<frmJoinSelect>(f =>
+			Ui.OnModal<frmJoinSelect>(f =>
 			{
-				On<frmSelectTables>(s =>
+				Ui.OnModal<frmSelectTables>(s =>
 				{
 					Pick(s, "lstSrc", "db_item", "db_sale");
 					Click(s, "cmdToRight");
 					Click(s, "cmdOK");
 				});
 				if (button == "cmdOutter")
-					On<frmJoinSelectMainTable>(m => { Field<ComboBox>(m, "cmbTable").SelectedItem = "db_item"; Click(m, "cmdNext"); });
-				On<frmJoinTableRelation>(r =>
+					Ui.OnModal<frmJoinSelectMainTable>(m => { Ui.Field<ComboBox>(m, "cmbTable").SelectedItem = "db_item"; Click(m, "cmdNext"); });
+				Ui.OnModal<frmJoinTableRelation>(r =>
 				{
 					if (button == "cmdInner")
-						On<frmJoinRelationAdd>(a =>
+						Ui.OnModal<frmJoinRelationAdd>(a =>
 						{
-							Field<ComboBox>(a, "cmbTable1").SelectedItem = "db_item";
-							Field<ComboBox>(a, "cmbTable2").SelectedItem = "db_sale";
+							Ui.Field<ComboBox>(a, "cmbTable1").SelectedItem = "db_item";
+							Ui.Field<ComboBox>(a, "cmbTable2").SelectedItem = "db_sale";
 							Click(a, "cmdNext");
 						});
 					else
-						On<frmJoinSelectJoinTable>(j => { Field<ComboBox>(j, "cmbTable").SelectedItem = "db_sale"; Click(j, "cmdNext"); });
-					On<frmJoinRelationDetail>(d =>
+						Ui.OnModal<frmJoinSelectJoinTable>(j => { Ui.Field<ComboBox>(j, "cmbTable").SelectedItem = "db_sale"; Click(j, "cmdNext"); });
+					Ui.OnModal<frmJoinRelationDetail>(d =>
 					{
 						Pick(d, "lstTable1", "id");
 						Pick(d, "lstTable2", "item_id");
@@ -387,13 +308,13 @@ namespace DraroNo.Tests
 						Click(d, "cmdOK");
 					});
 					Click(r, "cmdJyoken");
-					On<frmJoinSelectFields>(s =>
+					Ui.OnModal<frmJoinSelectFields>(s =>
 					{
 						Click(s, "cmdDelAll");
-						Field<ComboBox>(s, "cmbTable").SelectedItem = "db_item";
+						Ui.Field<ComboBox>(s, "cmbTable").SelectedItem = "db_item";
 						Pick(s, "lstSrcFields", "name");
 						Click(s, "cmdAdd");
-						Field<ComboBox>(s, "cmbTable").SelectedItem = "db_sale";
+						Ui.Field<ComboBox>(s, "cmbTable").SelectedItem = "db_sale";
 						Pick(s, "lstSrcFields", "qty");
 						Click(s, "cmdAdd");
 						Click(s, "cmdOK");
@@ -415,15 +336,15 @@ namespace DraroNo.Tests
 			MakeItems(type);
 			Ui.Run(31, "SELECT id, name FROM db_item ORDER BY id");
 			string path = Path.Combine(TestEnv.NewDir(), "items.csv");
-			On<frmCsvOutPutOption>(f =>
+			Ui.OnModal<frmCsvOutPutOption>(f =>
 			{
-				Field<RadioButton>(f, "rdoKonma").Checked = true;
-				Field<RadioButton>(f, "rdoAllData").Checked = true;
-				Field<CheckBox>(f, "chkHeader").Checked = true;
-				Field<CheckBox>(f, "chkDataDbQuotation").Checked = false;
+				Ui.Field<RadioButton>(f, "rdoKonma").Checked = true;
+				Ui.Field<RadioButton>(f, "rdoAllData").Checked = true;
+				Ui.Field<CheckBox>(f, "chkHeader").Checked = true;
+				Ui.Field<CheckBox>(f, "chkDataDbQuotation").Checked = false;
 				Click(f, "btnOK");
 			});
-			SaveAs(path);
+			Ui.Pick(path);
 			Ui.Main.Gen_Act_Cmd(20);
 			Assert.Equal("id,name\r\n1,apple\r\n2,banana\r\n3,cherry\r\n", File.ReadAllText(path));
 			Assert.Equal(new string[] { "出力成功：[" + path + "]は出力成功しました。" }, Ui.Messages.ToArray());
@@ -435,9 +356,9 @@ namespace DraroNo.Tests
 		{
 			MakeItems("PostgreSQL");
 			Ui.Run(31, "SELECT id, name FROM db_item ORDER BY id");
-			On<frmTableColumnsSelect>(f =>
+			Ui.OnModal<frmTableColumnsSelect>(f =>
 			{
-				CheckedListBox lst = Field<CheckedListBox>(f, "chkLstColumns");
+				CheckedListBox lst = Ui.Field<CheckedListBox>(f, "chkLstColumns");
 				lst.SetItemChecked(0, false);
 				lst.SetItemChecked(1, true);
 				Click(f, "btnOK");
@@ -451,7 +372,7 @@ namespace DraroNo.Tests
 
 			SqlDataSheetDataGrid grid = Ui.Sheet.Ctrl_dgdGrid;
 			grid.Select(1);
-			Call(grid, "ProcessCmdKey", new Message(), Keys.Control | Keys.C);
+			Ui.Call(grid, "ProcessCmdKey", new Message(), Keys.Control | Keys.C);
 			html = Clipboard.GetText();
 			Assert.Contains(">banana</FONT>", html);
 			Assert.DoesNotContain(">cherry</FONT>", html);
@@ -469,12 +390,12 @@ namespace DraroNo.Tests
 			MakeSales();
 			string dir = TestEnv.NewDir();
 			string single = Path.Combine(dir, "one.sql");
-			On<frmSingleMultiTable>(f =>
+			Ui.OnModal<frmSingleMultiTable>(f =>
 			{
-				On<frmSQLData>(d =>
+				Ui.OnModal<frmSQLData>(d =>
 				{
-					Field<ComboBox>(d, "cmbTable").SelectedItem = "db_item";
-					SaveAs(single);
+					Ui.Field<ComboBox>(d, "cmbTable").SelectedItem = "db_item";
+					Ui.Pick(single);
 					Click(d, "btnFile");
 					Click(d, "btnOK");
 				});
@@ -485,21 +406,21 @@ namespace DraroNo.Tests
 			Assert.Contains("'banana'", items);
 			Assert.Contains("提示：「" + single + "」に出力しました。", Ui.Messages);
 
-			On<frmSingleMultiTable>(f =>
+			Ui.OnModal<frmSingleMultiTable>(f =>
 			{
-				On<frmSelectTables>(s =>
+				Ui.OnModal<frmSelectTables>(s =>
 				{
 					Click(s, "cmdToLeftAll");
 					Pick(s, "lstSrc", "db_item", "db_sale");
 					Click(s, "cmdToRight");
 					Click(s, "cmdOK");
 				});
-				On<frmMultiTableDataOutputOption>(o =>
+				Ui.OnModal<frmMultiTableDataOutputOption>(o =>
 				{
-					Field<CheckBox>(o, "chkTruncateTable").Checked = false;
+					Ui.Field<CheckBox>(o, "chkTruncateTable").Checked = false;
 					Click(o, "btnOK");
 				});
-				ChooseFolder(dir);
+				Ui.Pick(dir);
 				Click(f, "cmdMulti");
 			});
 			Ui.Main.Gen_Act_Cmd(23);
@@ -524,18 +445,18 @@ namespace DraroNo.Tests
 			MakeItems(type);
 			MakeSales();
 			Ui.Main.Gen_Act_Cmd(49);
-			frmDataEditor editor = Field<frmDataEditor>(Ui.Main, "mobjfrmDataEditor");
+			frmDataEditor editor = Ui.Field<frmDataEditor>(Ui.Main, "mobjfrmDataEditor");
 			try
 			{
-				Field<MenuItem>(editor, "mnuAnalys2").PerformClick();
-				frmShowEditTables list = Field<frmShowEditTables>(editor, "mobjFrmShowEditTables");
+				Ui.Field<MenuItem>(editor, "mnuAnalys2").PerformClick();
+				frmShowEditTables list = Ui.Field<frmShowEditTables>(editor, "mobjFrmShowEditTables");
 				Assert.Equal("3", TableRow(list, "db_item").SubItems[3].Text);
 				Assert.Equal("3", TableRow(list, "db_item").SubItems[2].Text);
 
 				frmListView2 view = Edit(editor, list, "db_item");
 				Click(view, "btnRun");
 				Assert.Equal(3, view.ListTableData.Tables[0].Rows.Count);
-				Field<ICSharpCode.TextEditor.TextEditorControl>(view, "txtContent").Text = "TRUE AND id > 1";
+				Ui.Field<ICSharpCode.TextEditor.TextEditorControl>(view, "txtContent").Text = "TRUE AND id > 1";
 				Click(view, "btnRun");
 				Assert.Equal(2, view.ListTableData.Tables[0].Rows.Count);
 				SetCell(view, "id", 2, "price", 555);
@@ -563,7 +484,7 @@ namespace DraroNo.Tests
 		/// <summary>データ編集の一覧でテーブル name の行</summary>
 		private static GlacialComponents.Controls.GLItem TableRow(frmShowEditTables list, string name)
 		{
-			foreach (GlacialComponents.Controls.GLItem item in Field<GlacialComponents.Controls.GlacialList>(list, "glstTables").Items)
+			foreach (GlacialComponents.Controls.GLItem item in Ui.Field<GlacialComponents.Controls.GlacialList>(list, "glstTables").Items)
 				if (item.SubItems[1].Text.Trim() == name) return item;
 			throw new ArgumentException(name);
 		}
@@ -581,7 +502,7 @@ namespace DraroNo.Tests
 		/// <summary>編集画面のグリッドで、列 key が keyValue の行の列 column に value を入れ、セルを離れる。</summary>
 		private static void SetCell(frmListView2 view, string key, int keyValue, string column, object value)
 		{
-			DataGrid grid = Field<DataGrid>(view, "dgdDataDetail");
+			DataGrid grid = Ui.Field<DataGrid>(view, "dgdDataDetail");
 			DataView dv = view.ListTableData.Tables[0].DefaultView;
 			for (int i = 0; i < dv.Count; i++)
 				if (Convert.ToInt32(dv[i][key]) == keyValue)
@@ -600,15 +521,15 @@ namespace DraroNo.Tests
 		{
 			MakeItems(type);
 			bool filtered = false;
-			On<frmTableFilter>(f =>
+			Ui.OnModal<frmTableFilter>(f =>
 			{
-				Field<TextBox>(f, "txtTableFilter").Text = "db_it";
+				Ui.Field<TextBox>(f, "txtTableFilter").Text = "db_it";
 				Click(f, "btnOK");
 				filtered = true;
 			});
 			// 出たメニューで一つ目のテーブルを選ぶ。Mono の ContextMenu.Show は閉じるまで戻らず、その間はタイマーが
 			// 動かないので、別のスレッドから画面のスレッドへ頼む。
-			ContextMenu menu = Field<ContextMenu>(Ui.Main, "ctxDataBrowser");
+			ContextMenu menu = Ui.Field<ContextMenu>(Ui.Main, "ctxDataBrowser");
 			string items = null;
 			System.Threading.Thread th = new System.Threading.Thread(delegate ()
 			{
@@ -621,7 +542,7 @@ namespace DraroNo.Tests
 						foreach (Form f in Application.OpenForms) if (f is frmTableFilter) return;
 						items = "";
 						foreach (MenuItem m in menu.MenuItems) items += m.Text + ";";
-						Call(menu, "Hide");
+						Ui.Call(menu, "Hide");
 						menu.MenuItems[0].PerformClick();
 					});
 				}
@@ -653,7 +574,7 @@ namespace DraroNo.Tests
 			sheet.Ctrl_txtSqlContent.Text = "SELECT * FROM db_only";
 			sheet.Ctrl_txtSqlContent.ActiveTextAreaControl.TextArea.Caret.Offset = sheet.Ctrl_txtSqlContent.Text.Length;
 			Ui.Main.Gen_Act_Cmd(85);
-			Call(Field<Form>(sheet, "codeCompletionWindow"), "InsertSelected");
+			Ui.Call(Ui.Field<Form>(sheet, "codeCompletionWindow"), "InsertSelected");
 			Assert.Equal("SELECT * FROM " + only.ToUpper(), sheet.Ctrl_txtSqlContent.Text);
 		}
 
@@ -666,20 +587,20 @@ namespace DraroNo.Tests
 		{
 			MakeItems(type);
 			int found = 0, columns = 0, rows = 0;
-			On<frmDBInfo>(f =>
+			Ui.OnModal<frmDBInfo>(f =>
 			{
-				ListView lsv = Field<ListView>(f, "lsvItemDetail");
+				ListView lsv = Ui.Field<ListView>(f, "lsvItemDetail");
 				int col = -1;
 				foreach (ColumnHeader h in lsv.Columns) if (h.Text.ToUpper() == "TABLE_NAME") col = h.Index;
 				foreach (ListViewItem it in lsv.Items)
 					if (col >= 0 && it.SubItems[col].Text == "db_item") { it.Selected = true; found++; }
-				On<frmListView2>(l =>
+				Ui.OnModal<frmListView2>(l =>
 				{
 					columns = l.ListColumnsData.Tables[0].Rows.Count;
 					rows = l.ListTableData.Tables[0].Rows.Count;
 					l.Close();
 				});
-				if (type != "ODBC") Nested(delegate { Call(f, "Gen_Act_Cmd", 2); });
+				if (type != "ODBC") Ui.Call(f, "Gen_Act_Cmd", 2);
 				f.Close();
 			});
 			Ui.Main.Gen_Act_Cmd(26);

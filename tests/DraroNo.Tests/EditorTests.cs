@@ -11,22 +11,10 @@ namespace DraroNo.Tests
 	{
 		internal const string Lines = "select a,b\r\nfrom t\r\nwhere a=1";
 
-		/// <summary>画面の private なコントロール（基底クラスも探す）</summary>
-		internal static T Ctl<T>(object form, string name)
-		{
-			for (Type t = form.GetType(); t != null; t = t.BaseType)
-			{
-				FieldInfo fi = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
-				if (fi != null) return (T)fi.GetValue(form);
-			}
-			throw new ArgumentException(name);
-		}
 
-		internal static string Status { get { return Ctl<StatusBar>(Ui.Main, "DraroNo2StatusBar").Text; } }
+		internal static string Status { get { return Ui.Field<StatusBar>(Ui.Main, "DraroNo2StatusBar").Text; } }
 
 		internal static ICSharpCode.TextEditor.TextArea Area { get { return Ui.Sheet.Ctrl_txtSqlContent.ActiveTextAreaControl.TextArea; } }
-
-		private static readonly System.Collections.Generic.List<Form> shown = new System.Collections.Generic.List<Form>();
 
 		public EditorTests() { Ui.Reset(); }
 
@@ -37,39 +25,12 @@ namespace DraroNo.Tests
 
 		internal static void Cleanup()
 		{
-			foreach (Form f in shown) f.Dispose();
-			shown.Clear();
+			Ui.DisposeAnswered();
 			foreach (Form f in Ui.Main.MdiChildren)
 			{
 				((frmDraroNoDataSheet2)f).ChangeFlg = false;
 				if (f != Ui.Main.ActiveMdiChild) f.Close();
 			}
-		}
-
-		/// <summary>型 T の次のモーダル画面で action を行う（Ui.OnModal と同じ。画面はテストの後で捨てる）。</summary>
-		internal static void On<T>(Action<T> action) where T : Form
-		{
-			Ui.OnModal<T>(f => { shown.Add(f); action(f); });
-		}
-
-		/// <summary>次のファイル選択画面（開く・保存）にパスを入れて確定する。</summary>
-		internal static void AnswerFileDialog(string path)
-		{
-			Ui.OnModal(f =>
-			{
-				if (f.GetType().Name != "DialogForm") return false;
-				foreach (Control c in f.Controls)
-				{
-					ComboBox name = c as ComboBox;
-					if (name != null && name.GetType() == typeof(ComboBox) && name.DropDownStyle == ComboBoxStyle.DropDown) name.Text = path;
-				}
-				foreach (Control c in f.Controls)
-				{
-					Button b = c as Button;
-					if (b != null && (b.Text == "Save" || b.Text == "Open")) { b.PerformClick(); break; }
-				}
-				return true;
-			});
 		}
 
 		private static void DropFile(string path)
@@ -88,13 +49,13 @@ namespace DraroNo.Tests
 			int count = Ui.Main.MdiChildren.Length;
 			// 保存（名前がまだ無いので名前を付けて保存）
 			sheet.Ctrl_txtSqlContent.Text = Lines;
-			AnswerFileDialog(file);
+			Ui.Pick(file);
 			Ui.Main.Gen_Act_Cmd(3);
 			Assert.Equal(Lines, File.ReadAllText(file));
 			Assert.Equal("a.sql", sheet.Title);
 			Assert.Equal(file, sheet.SaveFileNM);
 			Assert.False(sheet.ChangeFlg);
-			MenuItem recent = Ctl<MenuItem>(Ui.Main, "mnuRecentFiles");
+			MenuItem recent = Ui.Field<MenuItem>(Ui.Main, "mnuRecentFiles");
 			Assert.EndsWith(" " + file, recent.MenuItems[0].Text);
 			// 上書き保存、閉じる
 			sheet.Ctrl_txtSqlContent.Text = Lines + "\r\n-- 2";
@@ -105,7 +66,7 @@ namespace DraroNo.Tests
 			// 開く
 			Ui.Main.Gen_Act_Cmd(1);
 			Ui.Sheet.Ctrl_txtSqlContent.Text = "other";
-			AnswerFileDialog(file);
+			Ui.Pick(file);
 			Ui.Main.Gen_Act_Cmd(2);
 			Assert.Equal(file, Ui.Sheet.SaveFileNM);
 			Assert.Equal(Lines + "\r\n-- 2", Ui.Sheet.Ctrl_txtSqlContent.Text);
@@ -114,20 +75,20 @@ namespace DraroNo.Tests
 			// 最近使ったファイル（レジストリに残る）
 			File.WriteAllText(file, "select 1");
 			Ui.Main.Gen_Act_Cmd(1);
-			Ctl<MenuItem>(Ui.Main, "mnuRecentFiles").MenuItems[0].PerformClick();
+			Ui.Field<MenuItem>(Ui.Main, "mnuRecentFiles").MenuItems[0].PerformClick();
 			Assert.Equal("select 1", Ui.Sheet.Ctrl_txtSqlContent.Text);
 			Assert.Equal(file, Ui.Sheet.SaveFileNM);
 			Ui.Main.Gen_Act_Cmd(5);
-			Ctl<MRU.MRU2Manager>(Ui.Main, "mruManager").OnOwnerClosing(null, null);
+			Ui.Field<MRU.MRU2Manager>(Ui.Main, "mruManager").OnOwnerClosing(null, null);
 			Assert.Equal(file, com.drarono.util.RegistryUtil.CurrentUserGet("Software\\DraroNo\\MRU", "File1"));
 			// ドラッグ＆ドロップとエンコーディング（UTF-16 で読み直す）
 			string wide = Path.Combine(dir, "b.txt");
 			File.WriteAllText(wide, "あいう\r\nabc", System.Text.Encoding.Unicode);
 			DropFile(wide);
 			Assert.Equal("b.txt", Ui.Sheet.Title);
-			foreach (MenuItem m in Ctl<ContextMenu>(Ui.Main, "ctxEncodeList").MenuItems) if (m.Text == "Unicode") m.PerformClick();
+			foreach (MenuItem m in Ui.Field<ContextMenu>(Ui.Main, "ctxEncodeList").MenuItems) if (m.Text == "Unicode") m.PerformClick();
 			Assert.Equal("あいう\r\nabc", Ui.Sheet.Ctrl_txtSqlContent.Text);
-			Assert.Equal("Unicode", Ctl<StatusBarPanel>(Ui.Main, "StatusBarShowEncode").Text);
+			Assert.Equal("Unicode", Ui.Field<StatusBarPanel>(Ui.Main, "StatusBarShowEncode").Text);
 			Ui.Main.Gen_Act_Cmd(5);
 		}
 
@@ -143,7 +104,7 @@ namespace DraroNo.Tests
 			if (System.Drawing.Printing.PrinterSettings.InstalledPrinters.Count == 0)
 			{
 				// プリンタが無いので印刷の設定で止まる（メッセージ欄に出る）
-				Assert.EndsWith("No printers are installed.", Ctl<TextBox>(Ui.Sheet, "txtMsg").Text);
+				Assert.EndsWith("No printers are installed.", Ui.Field<TextBox>(Ui.Sheet, "txtMsg").Text);
 			}
 			// 新規（文法プロファイル）：exe の横の sample/template.sql が初期内容
 			string sample = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "sample");
@@ -152,10 +113,10 @@ namespace DraroNo.Tests
 			{
 				Directory.CreateDirectory(sample);
 				File.WriteAllText(Path.Combine(sample, "template.sql"), "-- 見本\r\nselect *");
-				foreach (MenuItem m in Ctl<ContextMenu>(Ui.Main, "ctxLanguageProfile").MenuItems) if (m.Text == "TSQL") m.PerformClick();
+				foreach (MenuItem m in Ui.Field<ContextMenu>(Ui.Main, "ctxLanguageProfile").MenuItems) if (m.Text == "TSQL") m.PerformClick();
 				Assert.Equal("TSQL", Ui.Sheet.Ctrl_txtSqlContent.Document.HighlightingStrategy.Name);
 				Assert.Equal("-- 見本\r\nselect *", Ui.Sheet.Ctrl_txtSqlContent.Text);
-				foreach (MenuItem m in Ctl<ContextMenu>(Ui.Main, "ctxLanguageProfile").MenuItems) if (m.Text == "Java") m.PerformClick();
+				foreach (MenuItem m in Ui.Field<ContextMenu>(Ui.Main, "ctxLanguageProfile").MenuItems) if (m.Text == "Java") m.PerformClick();
 				Assert.Equal("Java", Ui.Sheet.Ctrl_txtSqlContent.Document.HighlightingStrategy.Name);
 				Assert.Equal("", Ui.Sheet.Ctrl_txtSqlContent.Text);
 			}
@@ -180,12 +141,12 @@ namespace DraroNo.Tests
 			string[] files = new string[3];
 			for (int i = 0; i < 3; i++) { files[i] = Path.Combine(dir, "f" + i + ".sql"); File.WriteAllText(files[i], "select " + i); }
 			// 画面の中で開く画面（ファイル選択）に答えるため、操作は画面のメッセージループで行う
-			On<frmFileList>(f => f.BeginInvoke(new MethodInvoker(delegate
+			Ui.OnModal<frmFileList>(f => f.BeginInvoke(new MethodInvoker(delegate
 			{
-				foreach (string file in files) { AnswerFileDialog(file); Ctl<Button>(f, "btnFileAdd").PerformClick(); }
-				Ctl<ListBox>(f, "lstFileList").SelectedItem = files[1];
-				Ctl<Button>(f, "btnFileDelete").PerformClick();
-				Ctl<Button>(f, "btnLoadFileList").PerformClick();
+				foreach (string file in files) { Ui.Pick(file); Ui.Field<Button>(f, "btnFileAdd").PerformClick(); }
+				Ui.Field<ListBox>(f, "lstFileList").SelectedItem = files[1];
+				Ui.Field<Button>(f, "btnFileDelete").PerformClick();
+				Ui.Field<Button>(f, "btnLoadFileList").PerformClick();
 			})));
 			Ui.Main.Gen_Act_Cmd(90);
 			string[] keys = com.drarono.util.SystemUtil.FindKeyValue("FileList", "FileListMenu").Split(',');
@@ -198,7 +159,7 @@ namespace DraroNo.Tests
 			// 一覧の項目をダブルクリックしてその一つだけを開く
 			SheetOf(files[0]).Close();
 			SheetOf(files[2]).Close();
-			On<frmFileList>(f => { Ctl<ListBox>(f, "lstFileList").SelectedIndex = 1; f.Gen_Act_Cmd(6); });
+			Ui.OnModal<frmFileList>(f => { Ui.Field<ListBox>(f, "lstFileList").SelectedIndex = 1; f.Gen_Act_Cmd(6); });
 			Ui.Main.Gen_Act_Cmd(90);
 			Assert.Equal("select 2", SheetOf(files[2]).Ctrl_txtSqlContent.Text);
 			Assert.Null(SheetOf(files[0]));
@@ -235,7 +196,7 @@ namespace DraroNo.Tests
 			Ui.Main.Gen_Act_Cmd(71);
 			Assert.Equal(Lines, Ui.Sheet.Ctrl_txtSqlContent.Text);
 			// ジャンプ：３行目へ
-			On<DraroNo.form.common.frmJump>(f => { Ctl<NumericUpDown>(f, "numLineNo").Value = 3; Ctl<Button>(f, "btnOK").PerformClick(); });
+			Ui.OnModal<DraroNo.form.common.frmJump>(f => { Ui.Field<NumericUpDown>(f, "numLineNo").Value = 3; Ui.Field<Button>(f, "btnOK").PerformClick(); });
 			Ui.Main.Gen_Act_Cmd(79);
 			Assert.Equal(2, Area.Caret.Line);
 		}
@@ -262,17 +223,17 @@ namespace DraroNo.Tests
 			Assert.False(Ui.Main.pnlOption_Visible || Ui.Main.DraroNo2ToolBar_Visible || Ui.Main.DraroNo2ToolBar2_Visible);
 			Ui.Main.Gen_Act_Cmd(88);
 			Assert.False(Ui.Main.pnlOption_Visible || Ui.Main.DraroNo2ToolBar_Visible);
-			Assert.True(Ctl<Control>(Ui.Sheet, "DraroNo2TabControl").Visible);
+			Assert.True(Ui.Field<Control>(Ui.Sheet, "DraroNo2TabControl").Visible);
 			Ui.Main.Gen_Act_Cmd(77);
 			Assert.True(Ui.Main.pnlOption_Visible && Ui.Main.DraroNo2ToolBar_Visible && Ui.Main.DraroNo2ToolBar2_Visible);
 			// ログウィンドウ（メッセージ欄）の表示切替、パラメーターバーの表示切替
 			Ui.Main.Gen_Act_Cmd(72);
-			Assert.False(Ctl<Control>(Ui.Sheet, "DraroNo2TabControl").Visible);
+			Assert.False(Ui.Field<Control>(Ui.Sheet, "DraroNo2TabControl").Visible);
 			Ui.Main.Gen_Act_Cmd(72);
-			Assert.True(Ctl<Control>(Ui.Sheet, "DraroNo2TabControl").Visible);
-			Ctl<MenuItem>(Ui.Main, "mnuParamBar").PerformClick();
+			Assert.True(Ui.Field<Control>(Ui.Sheet, "DraroNo2TabControl").Visible);
+			Ui.Field<MenuItem>(Ui.Main, "mnuParamBar").PerformClick();
 			Assert.False(Ui.Main.pnlOption_Visible);
-			Ctl<MenuItem>(Ui.Main, "mnuParamBar").PerformClick();
+			Ui.Field<MenuItem>(Ui.Main, "mnuParamBar").PerformClick();
 			Assert.True(Ui.Main.pnlOption_Visible);
 			Ui.Main.Gen_Act_Cmd(73);
 			Assert.True(Ui.Main.TopMost);
@@ -280,15 +241,15 @@ namespace DraroNo.Tests
 			Assert.False(Ui.Main.TopMost);
 			// ウィンドウ表示名称変更（使われている名称は受け付けず、もう一度聞く）
 			string title = Ui.Sheet.Title;
-			On<DraroNo.form.common.frmNameInput>(f => { Ctl<TextBox>(f, "txtName").Text = title; f.Gen_Act_Cmd(1); });
-			On<DraroNo.form.common.frmNameInput>(f => { Ctl<TextBox>(f, "txtName").Text = "編集A"; f.Gen_Act_Cmd(1); });
+			Ui.OnModal<DraroNo.form.common.frmNameInput>(f => { Ui.Field<TextBox>(f, "txtName").Text = title; f.Gen_Act_Cmd(1); });
+			Ui.OnModal<DraroNo.form.common.frmNameInput>(f => { Ui.Field<TextBox>(f, "txtName").Text = "編集A"; f.Gen_Act_Cmd(1); });
 			Ui.Main.Gen_Act_Cmd(67);
 			Assert.Equal("編集A", Ui.Sheet.Title);
 			Assert.Equal(new[] { "提示：入力された名称が既に存在しています。" }, Ui.Messages.ToArray());
 			// パラメーターバー：タブをスペースに、行ハイライト、Insertコメント桁（最後に元に戻す）
-			CheckBox tab = Ctl<CheckBox>(Ui.Main, "chkTabToSpace");
-			CheckBox highlight = Ctl<CheckBox>(Ui.Main, "chkHighlightShow");
-			CheckBox insertComment = Ctl<CheckBox>(Ui.Main, "chkInsertComment");
+			CheckBox tab = Ui.Field<CheckBox>(Ui.Main, "chkTabToSpace");
+			CheckBox highlight = Ui.Field<CheckBox>(Ui.Main, "chkHighlightShow");
+			CheckBox insertComment = Ui.Field<CheckBox>(Ui.Main, "chkInsertComment");
 			bool[] before = { tab.Checked, highlight.Checked, insertComment.Checked };
 			try
 			{
@@ -304,9 +265,9 @@ namespace DraroNo.Tests
 				Assert.Equal(ICSharpCode.TextEditor.Document.LineViewerStyle.None, Ui.Sheet.Ctrl_txtSqlContent.LineViewerStyle);
 				insertComment.Checked = !insertComment.Checked;
 				insertComment.Checked = true;
-				Assert.True(Ctl<NumericUpDown>(Ui.Main, "numInsertCommnt").Visible);
+				Assert.True(Ui.Field<NumericUpDown>(Ui.Main, "numInsertCommnt").Visible);
 				insertComment.Checked = false;
-				Assert.False(Ctl<NumericUpDown>(Ui.Main, "numInsertCommnt").Visible);
+				Assert.False(Ui.Field<NumericUpDown>(Ui.Main, "numInsertCommnt").Visible);
 			}
 			finally
 			{
@@ -318,7 +279,7 @@ namespace DraroNo.Tests
 		public void J04FindNextAndReplaceWithAndWithoutCase()
 		{
 			string text = "-- q\r\nSelect a\r\nfrom t\r\nwhere a in (select a from u)";
-			On<frmFind>(f => { Ctl<TextBox>(f, "txtFindContent").Text = "select"; Ctl<CheckBox>(f, "chkDaisyoMoji").Checked = false; Ctl<Button>(f, "btnFind").PerformClick(); });
+			Ui.OnModal<frmFind>(f => { Ui.Field<TextBox>(f, "txtFindContent").Text = "select"; Ui.Field<CheckBox>(f, "chkDaisyoMoji").Checked = false; Ui.Field<Button>(f, "btnFind").PerformClick(); });
 			Ui.Run(13, text);
 			Assert.Equal(6, Area.SelectionStart);
 			Assert.Equal("Select", Area.SelectedText);
@@ -328,11 +289,11 @@ namespace DraroNo.Tests
 			Ui.Main.Gen_Act_Cmd(70);
 			Assert.Equal("文末に着きました。", Status);
 			// 大小文字区別ありの置換は "select" だけ
-			On<frmFind>(f => { Ctl<TextBox>(f, "txtFindContent").Text = "select"; Ctl<TextBox>(f, "txtReplace").Text = "SELECT"; Ctl<CheckBox>(f, "chkDaisyoMoji").Checked = true; Ctl<Button>(f, "btnReplace").PerformClick(); });
+			Ui.OnModal<frmFind>(f => { Ui.Field<TextBox>(f, "txtFindContent").Text = "select"; Ui.Field<TextBox>(f, "txtReplace").Text = "SELECT"; Ui.Field<CheckBox>(f, "chkDaisyoMoji").Checked = true; Ui.Field<Button>(f, "btnReplace").PerformClick(); });
 			Assert.Equal("-- q\r\nSelect a\r\nfrom t\r\nwhere a in (SELECT a from u)", Ui.Run(13, text));
 			Assert.Equal("1個置換されました。", Status);
 			// 区別なしは両方
-			On<frmFind>(f => { Ctl<TextBox>(f, "txtReplace").Text = "sel"; Ctl<CheckBox>(f, "chkDaisyoMoji").Checked = false; Ctl<Button>(f, "btnReplace").PerformClick(); });
+			Ui.OnModal<frmFind>(f => { Ui.Field<TextBox>(f, "txtReplace").Text = "sel"; Ui.Field<CheckBox>(f, "chkDaisyoMoji").Checked = false; Ui.Field<Button>(f, "btnReplace").PerformClick(); });
 			Assert.Equal("-- q\r\nsel a\r\nfrom t\r\nwhere a in (sel a from u)", Ui.Run(13, text));
 		}
 
@@ -358,10 +319,10 @@ namespace DraroNo.Tests
 		[Fact]
 		public void J08SqlToolsRestoreFormatOptionsOneLineClearAndCut()
 		{
-			CheckBox comma = Ctl<CheckBox>(Ui.Main, "chkCommaPosition");
-			NumericUpDown indent = Ctl<NumericUpDown>(Ui.Main, "txtIndentCountUpDown");
-			CheckBox insertComment = Ctl<CheckBox>(Ui.Main, "chkInsertComment");
-			NumericUpDown commentAt = Ctl<NumericUpDown>(Ui.Main, "numInsertCommnt");
+			CheckBox comma = Ui.Field<CheckBox>(Ui.Main, "chkCommaPosition");
+			NumericUpDown indent = Ui.Field<NumericUpDown>(Ui.Main, "txtIndentCountUpDown");
+			CheckBox insertComment = Ui.Field<CheckBox>(Ui.Main, "chkInsertComment");
+			NumericUpDown commentAt = Ui.Field<NumericUpDown>(Ui.Main, "numInsertCommnt");
 			bool[] before = { comma.Checked, insertComment.Checked };
 			decimal[] numbers = { indent.Value, commentAt.Value };
 			string insert = "insert into t (a,b) values (1,'x,y')";
@@ -385,9 +346,9 @@ namespace DraroNo.Tests
 			}
 			Assert.Equal("select a from t;\r\nupdate t set a=1;\r\n", Ui.Run(29, "select a\r\nfrom t;\r\nupdate t\r\nset a=1;"));
 			// Sqlクリア：空白と指定文字だけを消す、全部消す、空の時
-			On<frmClearOption>(f => { f.RdoClearOption = true; f.ChkSpace = true; f.ChkTab = false; f.ChkCustomize = true; f.TxtCustomizeText = "=;"; Ctl<Button>(f, "btnOK").PerformClick(); });
+			Ui.OnModal<frmClearOption>(f => { f.RdoClearOption = true; f.ChkSpace = true; f.ChkTab = false; f.ChkCustomize = true; f.TxtCustomizeText = "=;"; Ui.Field<Button>(f, "btnOK").PerformClick(); });
 			Assert.Equal("selecta,b\r\nfromt\r\nwherea1", Ui.Run(30, Lines.Replace("a=1", "a = 1;")));
-			On<frmClearOption>(f => { f.RdoAllClear = true; Ctl<Button>(f, "btnOK").PerformClick(); });
+			Ui.OnModal<frmClearOption>(f => { f.RdoAllClear = true; Ui.Field<Button>(f, "btnOK").PerformClick(); });
 			Assert.Equal("", Ui.Run(30, Lines));
 			Ui.Run(30, "");
 			Assert.Equal("クリア内容はありません。", Status);
@@ -410,7 +371,7 @@ namespace DraroNo.Tests
 			Assert.Equal("a b\r\nc", Ui.Run(39, "  a b \r\n\tc  "));
 			Assert.Equal("b\r\na\r\n\r\nc\r\n", Ui.Run(56, "b\r\n a\r\nb\r\n\r\na \r\n\r\nc"));
 			Assert.Equal("Hello World\r\nSelect Name\r\n", Ui.Run(57, "hello world\r\nSELECT name"));
-			On<frmBlockGet>(f => { Ctl<TextBox>(f, "txtFromPos").Text = "2"; Ctl<TextBox>(f, "txtToPos").Text = "4"; Ctl<Button>(f, "btnOK").PerformClick(); });
+			Ui.OnModal<frmBlockGet>(f => { Ui.Field<TextBox>(f, "txtFromPos").Text = "2"; Ui.Field<TextBox>(f, "txtToPos").Text = "4"; Ui.Field<Button>(f, "btnOK").PerformClick(); });
 			Assert.Equal("bcd\r\nあ", Ui.Run(65, "abcde\r\nxあい\r\n"));
 			Ui.Messages.Clear();
 			Ui.Run(65, "");
@@ -425,13 +386,13 @@ namespace DraroNo.Tests
 			for (int k = 0; k < 4; k++)
 			{
 				int kind = k;
-				On<frmMakeTestString>(f =>
+				Ui.OnModal<frmMakeTestString>(f =>
 				{
-					Ctl<ComboBox>(f, "cboOutputType").SelectedIndex = kind;
-					Ctl<ComboBox>(f, "cboOutputMethod").SelectedIndex = kind;
-					Ctl<NumericUpDown>(f, "numItemLength").Value = 3;
-					Ctl<NumericUpDown>(f, "numLinesCount").Value = 3;
-					Ctl<Button>(f, "btnOK").PerformClick();
+					Ui.Field<ComboBox>(f, "cboOutputType").SelectedIndex = kind;
+					Ui.Field<ComboBox>(f, "cboOutputMethod").SelectedIndex = kind;
+					Ui.Field<NumericUpDown>(f, "numItemLength").Value = 3;
+					Ui.Field<NumericUpDown>(f, "numLinesCount").Value = 3;
+					Ui.Field<Button>(f, "btnOK").PerformClick();
 				});
 				got[k] = Ui.Run(66, "old");
 			}

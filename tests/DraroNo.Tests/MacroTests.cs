@@ -19,26 +19,17 @@ namespace DraroNo.Tests
 		private const string Input = "  abc def  \r\n ghi jkl\r\n";
 		private const string Expected = "Abc_Def\r\nGhi_Jkl\r\n";
 
-		private static T Field<T>(object o, string name)
-		{
-			return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
-		}
 
-		private static void Click(Form f, string button) { Field<Button>(f, button).PerformClick(); }
+		private static void Click(Form f, string button) { Ui.Field<Button>(f, button).PerformClick(); }
 
 		// 応答の中で次のモーダル画面を開く操作は、応答（タイマー）が終わってから行う
 		private static void Later(Form f, MethodInvoker action) { f.BeginInvoke(action); }
 
 		private static void Add(frmRunMacro r, string command)
 		{
-			Field<ListBox>(r, "lstCommands").SelectedItem = command;
+			Ui.Field<ListBox>(r, "lstCommands").SelectedItem = command;
 			Click(r, "btnAdd");
 		}
-
-		// 閉じた画面は終わりに Dispose する（Mono では終了時のファイナライザが所有画面の再配置で落ちるため）
-		private readonly List<Form> dialogs = new List<Form>();
-
-		private T Keep<T>(T f) where T : Form { dialogs.Add(f); return f; }
 
 		// J23：F10 のマクロリストで追加・編集（パラメータ画面つき）・保存して実行、Ctrl+F10 で再実行、名称変更・削除
 		[Fact]
@@ -48,15 +39,15 @@ namespace DraroNo.Tests
 			string outFile = Path.Combine(TestEnv.NewDir(), "res.txt");
 			Ui.OnModal<frmMacroList>(l =>
 			{
-				Keep(l);
-				Field<TextBox>(l, "txtMacroName").Text = "mcUpper";
+				
+				Ui.Field<TextBox>(l, "txtMacroName").Text = "mcUpper";
 				Ui.OnModal<frmRunMacro>(r =>
 				{
-					Keep(r);
+					
 					Add(r, "両側スペース削除");
 					Add(r, "頭文字を大文字に変換");
-					Ui.OnModal<frmStringReplace>(s => { Keep(s); Field<TextBox>(s, "txtSrc").Text = " "; Field<TextBox>(s, "txtDes").Text = "_"; s.Gen_Act_Cmd(1); });
-					Ui.OnModal<frmMacroFileOutputNM>(o => { Keep(o); Field<TextBox>(o, "txtFileNM").Text = outFile; o.Gen_Act_Cmd(1); });
+					Ui.OnModal<frmStringReplace>(s => { Ui.Field<TextBox>(s, "txtSrc").Text = " "; Ui.Field<TextBox>(s, "txtDes").Text = "_"; s.Gen_Act_Cmd(1); });
+					Ui.OnModal<frmMacroFileOutputNM>(o => { Ui.Field<TextBox>(o, "txtFileNM").Text = outFile; o.Gen_Act_Cmd(1); });
 					Later(r, delegate
 					{
 						Add(r, "文字列変換");
@@ -81,9 +72,9 @@ namespace DraroNo.Tests
 				string renamed = "";
 				Ui.OnModal<frmMacroList>(l =>
 				{
-					Keep(l);
-					Field<ListBox>(l, "listMacro").SelectedItem = "mcUpper";
-					Ui.OnModal<frmMacroNM>(n => { Keep(n); Field<TextBox>(n, "txtName").Text = "mcRenamed"; n.Gen_Act_Cmd(1); });
+					
+					Ui.Field<ListBox>(l, "listMacro").SelectedItem = "mcUpper";
+					Ui.OnModal<frmMacroNM>(n => { Ui.Field<TextBox>(n, "txtName").Text = "mcRenamed"; n.Gen_Act_Cmd(1); });
 					Later(l, delegate
 					{
 						Click(l, "btnRename");
@@ -100,8 +91,7 @@ namespace DraroNo.Tests
 			finally
 			{
 				SystemUtil.SetKeyValue("Macro", "MacroMenu", "");
-				dialogs.Reverse();
-				foreach (Form f in dialogs) f.Dispose();
+				Ui.DisposeAnswered();
 			}
 		}
 
@@ -127,10 +117,10 @@ namespace DraroNo.Tests
 
 			// 内容保存（選択を変数1へ）と内容表示（変数4を挿入）
 			Ui.Sheet.Ctrl_txtSqlContent.ActiveTextAreaControl.TextArea.SelectAll();
-			Field<ContextMenu>(Ui.Main, "ctxVarSave").MenuItems[0].PerformClick();
+			Ui.Field<ContextMenu>(Ui.Main, "ctxVarSave").MenuItems[0].PerformClick();
 			Assert.Equal(" two \r\n three ", vars[0]);
 			Ui.Sheet.Ctrl_txtSqlContent.Text = "";
-			Field<ContextMenu>(Ui.Main, "ctxVarLoad").MenuItems[3].PerformClick();
+			Ui.Field<ContextMenu>(Ui.Main, "ctxVarLoad").MenuItems[3].PerformClick();
 			Assert.Equal(vars[3], Ui.Sheet.Ctrl_txtSqlContent.Text);
 
 			// 実行時の誤り（取込ファイルなし）はエラーとして知らされる
@@ -154,7 +144,7 @@ namespace DraroNo.Tests
 					+ "<Copy Src=\"D/out/res.txt\" Des=\"D/copy/res.txt\"/><Move Src=\"D/data.txt\" Des=\"D/tmp/data.txt\"/>\n"
 					+ "<DeleteFile Path=\"D/copy/res.txt\"/><DeleteFolder Path=\"D/tmp\"/>\n"
 					+ "<Copy Src=\"D/out/res.txt\"/><MkDir Path=\"D/after\"/>\n</Build>").Replace("D/", dir + "/"));
-				Ui.OnModal<DraroNo.form.common.frmPathInput>(p => { Field<TextBox>(p, "txtPath").Text = Path.Combine(dir, "build.xml"); p.Gen_Act_Cmd(1); });
+				Ui.OnModal<DraroNo.form.common.frmPathInput>(p => { Ui.Field<TextBox>(p, "txtPath").Text = Path.Combine(dir, "build.xml"); p.Gen_Act_Cmd(1); });
 				Ui.Main.Gen_Act_Cmd(81);
 
 				Assert.Equal(Expected, File.ReadAllText(Path.Combine(dir, "out/res.txt")));

@@ -15,10 +15,6 @@ namespace DraroNo.Tests
 
 		public void Dispose() { EditorTests.Cleanup(); }
 
-		private static void On<T>(Action<T> action) where T : Form { EditorTests.On<T>(action); }
-
-		private static T Ctl<T>(object form, string name) { return EditorTests.Ctl<T>(form, name); }
-
 		private static void Click(ContextMenu menu, string text)
 		{
 			foreach (MenuItem m in menu.MenuItems) if (m.Text == text) { m.PerformClick(); return; }
@@ -56,26 +52,26 @@ namespace DraroNo.Tests
 		{
 			string sql = "select a\r\nfrom t where b = 'x\"y\\z'";
 			Ui.Sheet.Ctrl_txtSqlContent.Text = sql;
-			Ctl<MenuItem>(Ui.Main, "mnuVB").PerformClick();
+			Ui.Field<MenuItem>(Ui.Main, "mnuVB").PerformClick();
 			// VB：引用符は "" に
 			Assert.Equal("Dim sb As New System.Text.StringBuilder\r\n"
 				+ "sb.Append(\" " + "select a".PadRight(60) + " \")\r\n"
 				+ "sb.Append(\" " + "from t where b = 'x\"\"y\\z'".PadRight(60) + " \")", Ui.Sheet.Ctrl_txtSqlContent.Text);
 			// C#・Java：\" と \\ に
 			Ui.Sheet.Ctrl_txtSqlContent.Text = sql;
-			Ctl<MenuItem>(Ui.Main, "mnuCSharp").PerformClick();
+			Ui.Field<MenuItem>(Ui.Main, "mnuCSharp").PerformClick();
 			Assert.EndsWith("\r\nsb.Append(\" " + "from t where b = 'x\\\"y\\\\z'".PadRight(60) + " \");", Ui.Sheet.Ctrl_txtSqlContent.Text);
 			Ui.Sheet.Ctrl_txtSqlContent.Text = sql;
-			Click(Ctl<ContextMenu>(Ui.Main, "ctxLanguageMenu"), "Java");
+			Click(Ui.Field<ContextMenu>(Ui.Main, "ctxLanguageMenu"), "Java");
 			Assert.StartsWith("StringBuffer sb = new StringBuffer();\r\nsb.append(\" select a", Ui.Sheet.Ctrl_txtSqlContent.Text);
 			Assert.Equal(sql, Ui.Sheet.F1Content);
 			// 選択した行だけ
 			Ui.Sheet.Ctrl_txtSqlContent.Text = sql;
 			EditorTests.Area.Select(0, 8);
-			Ctl<MenuItem>(Ui.Main, "mnuJava").PerformClick();
+			Ui.Field<MenuItem>(Ui.Main, "mnuJava").PerformClick();
 			Assert.Equal("StringBuffer sb = new StringBuffer();\r\nsb.append(\" " + "select a".PadRight(60) + " \");\r\nfrom t where b = 'x\"y\\z'", Ui.Sheet.Ctrl_txtSqlContent.Text);
 			Ui.Sheet.Ctrl_txtSqlContent.Text = "";
-			Ctl<MenuItem>(Ui.Main, "mnuVB").PerformClick();
+			Ui.Field<MenuItem>(Ui.Main, "mnuVB").PerformClick();
 			Assert.Equal("整理内容はありません。", EditorTests.Status);
 
 			// 言語設定：VB.Net を書き換える（変換なし、桁揃えなし）、内部言語は名称変更できない（設定は最後に戻す）
@@ -84,43 +80,43 @@ namespace DraroNo.Tests
 			for (int i = 0; i < keys.Length; i++) vb[i] = SystemUtil.FindKeyValue("VB.Net", keys[i]);
 			try
 			{
-				On<frmLanguageTool>(f =>
+				Ui.OnModal<frmLanguageTool>(f =>
 				{
-					Ctl<TextBox>(f, "txtHeader").Text = "Dim s As String = \"\"";
-					Ctl<TextBox>(f, "txtPreWord").Text = "s &= \"";
-					Ctl<TextBox>(f, "txtBackWord").Text = " \"";
-					Ctl<NumericUpDown>(f, "txtSpaceCount").Value = 0;
-					Ctl<ComboBox>(f, "cboFormatType").SelectedIndex = 2;
+					Ui.Field<TextBox>(f, "txtHeader").Text = "Dim s As String = \"\"";
+					Ui.Field<TextBox>(f, "txtPreWord").Text = "s &= \"";
+					Ui.Field<TextBox>(f, "txtBackWord").Text = " \"";
+					Ui.Field<NumericUpDown>(f, "txtSpaceCount").Value = 0;
+					Ui.Field<ComboBox>(f, "cboFormatType").SelectedIndex = 2;
 					f.BeginInvoke(new MethodInvoker(delegate
 					{
-						Ctl<MenuItem>(f, "mnuReanme").PerformClick();
+						Ui.Field<MenuItem>(f, "mnuReanme").PerformClick();
 						// 別の言語を選ぶと書き換えた言語が保存される
-						Ctl<TreeView>(f, "trvLangNames").SelectedNode = Ctl<TreeView>(f, "trvLangNames").Nodes[1];
-						Ctl<Button>(f, "btnOK").PerformClick();
+						Ui.Field<TreeView>(f, "trvLangNames").SelectedNode = Ui.Field<TreeView>(f, "trvLangNames").Nodes[1];
+						Ui.Field<Button>(f, "btnOK").PerformClick();
 					}));
 				});
 				Ui.Main.Gen_Act_Cmd(62);
 				Assert.Equal(new[] { "処理停止：内部言語の名称が変更できません。" }, Ui.Messages.ToArray());
 				Assert.Equal("2", SystemUtil.FindKeyValue("VB.Net", "FormatType"));
 				Ui.Sheet.Ctrl_txtSqlContent.Text = "a\"\r\nb";
-				Ctl<MenuItem>(Ui.Main, "mnuVB").PerformClick();
+				Ui.Field<MenuItem>(Ui.Main, "mnuVB").PerformClick();
 				Assert.Equal("Dim s As String = \"\"\r\ns &= \"a\" \"\r\ns &= \"b \"", Ui.Sheet.Ctrl_txtSqlContent.Text);
 
 				// 利用者の言語は名称変更でき、言語作成メニューに出る
 				AddSection("VB.Net", "PLSQL", "Header", "", "Pre", "v := v || '", "Back", "';", "SpaceCount", "0", "Footer", "", "FormatType", "2");
 				SystemUtil.SetKeyValue("Language", "LanguageMenu", "VB.Net,C#,Java,PLSQL");
-				On<frmLanguageTool>(f => f.BeginInvoke(new MethodInvoker(delegate
+				Ui.OnModal<frmLanguageTool>(f => f.BeginInvoke(new MethodInvoker(delegate
 				{
-					TreeView tree = Ctl<TreeView>(f, "trvLangNames");
+					TreeView tree = Ui.Field<TreeView>(f, "trvLangNames");
 					tree.SelectedNode = tree.Nodes[3];
-					On<frmLanguageNM>(nm => { Ctl<TextBox>(nm, "txtNM").Text = "PL/SQL"; nm.Gen_Act_Cmd(1); });
-					Ctl<MenuItem>(f, "mnuReanme").PerformClick();
-					Ctl<Button>(f, "btnOK").PerformClick();
+					Ui.OnModal<frmLanguageNM>(nm => { Ui.Field<TextBox>(nm, "txtNM").Text = "PL/SQL"; nm.Gen_Act_Cmd(1); });
+					Ui.Field<MenuItem>(f, "mnuReanme").PerformClick();
+					Ui.Field<Button>(f, "btnOK").PerformClick();
 				})));
 				Ui.Main.Gen_Act_Cmd(62);
 				Assert.Equal("VB.Net,C#,Java,PL/SQL", SystemUtil.FindKeyValue("Language", "LanguageMenu"));
 				Ui.Sheet.Ctrl_txtSqlContent.Text = "select 1\r\nfrom dual";
-				Click(Ctl<ContextMenu>(Ui.Main, "ctxLanguageMenu"), "PL/SQL");
+				Click(Ui.Field<ContextMenu>(Ui.Main, "ctxLanguageMenu"), "PL/SQL");
 				Assert.Equal("v := v || 'select 1';\r\nv := v || 'from dual';", Ui.Sheet.Ctrl_txtSqlContent.Text);
 			}
 			finally
@@ -144,23 +140,23 @@ namespace DraroNo.Tests
 		[Fact]
 		public void J20TemplateToolAndApplyingATemplateToTheLines()
 		{
-			On<frmTemplateTool2>(f => f.BeginInvoke(new MethodInvoker(delegate
+			Ui.OnModal<frmTemplateTool2>(f => f.BeginInvoke(new MethodInvoker(delegate
 			{
-				TreeView tree = Ctl<TreeView>(f, "trvTemplateNM");
-				ICSharpCode.TextEditor.TextEditorControl text = Ctl<ICSharpCode.TextEditor.TextEditorControl>(f, "txtContent");
-				Crownwood.Magic.Menus.MenuCommandCollection menu = Ctl<Crownwood.Magic.Menus.MenuControl>(f, "_topMenu").MenuCommands;
+				TreeView tree = Ui.Field<TreeView>(f, "trvTemplateNM");
+				ICSharpCode.TextEditor.TextEditorControl text = Ui.Field<ICSharpCode.TextEditor.TextEditorControl>(f, "txtContent");
+				Crownwood.Magic.Menus.MenuCommandCollection menu = Ui.Field<Crownwood.Magic.Menus.MenuControl>(f, "_topMenu").MenuCommands;
 				foreach (string name in new string[] { "一覧", "消す", "仮" })
 				{
-					On<frmTemplateNMAdd>(nm => { Ctl<TextBox>(nm, "txtNM").Text = name; nm.Gen_Act_Cmd(1); });
-					Ctl<Button>(f, "btnAdd").PerformClick();
+					Ui.OnModal<frmTemplateNMAdd>(nm => { Ui.Field<TextBox>(nm, "txtNM").Text = name; nm.Gen_Act_Cmd(1); });
+					Ui.Field<Button>(f, "btnAdd").PerformClick();
 				}
 				Assert.Equal("仮", tree.SelectedNode.Text);
 				Assert.StartsWith("------", text.Text);
 				// 名称変更、削除
-				On<frmDBDNSRename>(nm => { Ctl<TextBox>(nm, "txtDNSName").Text = "単票"; nm.Gen_Act_Cmd(1); });
-				Ctl<MenuItem>(f, "mnuRename").PerformClick();
+				Ui.OnModal<frmDBDNSRename>(nm => { Ui.Field<TextBox>(nm, "txtDNSName").Text = "単票"; nm.Gen_Act_Cmd(1); });
+				Ui.Field<MenuItem>(f, "mnuRename").PerformClick();
 				tree.SelectedNode = tree.Nodes[1];
-				Ctl<Button>(f, "btnDel").PerformClick();
+				Ui.Field<Button>(f, "btnDel").PerformClick();
 				// HTML エンコード・デコード
 				tree.SelectedNode = tree.Nodes[1];
 				text.Text = "<b>&</b>";
@@ -170,7 +166,7 @@ namespace DraroNo.Tests
 				Assert.Equal("<b>&</b>", text.Text);
 				text.Text = "#TOUPPER#[#PARAM01#]";
 				// 分割符号を | に
-				On<frmSeparator>(sep => { Ctl<TextBox>(sep, "txtSeparator").Text = "|"; Ctl<Button>(sep, "btnOK").PerformClick(); });
+				Ui.OnModal<frmSeparator>(sep => { Ui.Field<TextBox>(sep, "txtSeparator").Text = "|"; Ui.Field<Button>(sep, "btnOK").PerformClick(); });
 				Command(menu, "分割符号(&S)").PerformClick();
 				// 一覧：タグはメニューから入れる
 				tree.SelectedNode = tree.Nodes[0];
@@ -181,7 +177,7 @@ namespace DraroNo.Tests
 				text.ActiveTextAreaControl.TextArea.Select(text.Text.Length, 0);
 				Command(menu, "#IF_IN_PARAM01#").PerformClick();
 				text.Text = text.Text.Replace("#IF_IN_PARAM01#[]\r\n", "#IF_IN_PARAM01#[id]\r\n order by #PARAM01#\r\n") + "\r\n#IF_NULL_PARAM03#\r\n where 1 = 1\r\n#END_IF_NULL_PARAM03#\r\n#DOUBLEMINUS# #MEMORYVAR01#";
-				Ctl<Button>(f, "btnOK").PerformClick();
+				Ui.Field<Button>(f, "btnOK").PerformClick();
 			})));
 			Ui.Main.Gen_Act_Cmd(40);
 			Assert.Equal("一覧,単票", SystemUtil.FindKeyValue("Template", "TemplateMenu"));
@@ -192,20 +188,20 @@ namespace DraroNo.Tests
 			// メモリ変数１に選択文字列を保存し、行ごとにテンプレートを当てる
 			Ui.Sheet.Ctrl_txtSqlContent.Text = "end of row";
 			EditorTests.Area.Select(0, 3);
-			Ctl<ContextMenu>(Ui.Main, "ctxVarSave").MenuItems[0].PerformClick();
+			Ui.Field<ContextMenu>(Ui.Main, "ctxVarSave").MenuItems[0].PerformClick();
 			string data = "#CONST#|C1\r\nid|t1|a\r\n-- skip\r\n\r\nname|t[2]|";
 			Ui.Sheet.Ctrl_txtSqlContent.Text = data;
-			Click(Ctl<ContextMenu>(Ui.Main, "ctxTemplateMenu"), "一覧");
+			Click(Ui.Field<ContextMenu>(Ui.Main, "ctxTemplateMenu"), "一覧");
 			Assert.Equal("1. select id from t1\r\n where a = 'C1'\r\n order by id\r\n-- end\r\n"
 				+ "\r\n"
 				+ "2. select name from t[2]\r\n where 1 = 1\r\n-- end\r\n", Ui.Sheet.Ctrl_txtSqlContent.Text);
 			Assert.Equal(data, Ui.Sheet.F1Content);
 			Ui.Sheet.Ctrl_txtSqlContent.Text = "abc|x\r\nd";
-			Click(Ctl<ContextMenu>(Ui.Main, "ctxTemplateMenu"), "単票");
+			Click(Ui.Field<ContextMenu>(Ui.Main, "ctxTemplateMenu"), "単票");
 			Assert.Equal("ABC\r\nD\r\n", Ui.Sheet.Ctrl_txtSqlContent.Text);
 			// 空のシートはテンプレートそのもの
 			Ui.Sheet.Ctrl_txtSqlContent.Text = "";
-			Click(Ctl<ContextMenu>(Ui.Main, "ctxTemplateMenu"), "単票");
+			Click(Ui.Field<ContextMenu>(Ui.Main, "ctxTemplateMenu"), "単票");
 			Assert.Equal("#TOUPPER#[#PARAM01#]", Ui.Sheet.Ctrl_txtSqlContent.Text);
 			SystemUtil.SetKeyValue("Template", "Separator", ",");
 		}
@@ -213,26 +209,26 @@ namespace DraroNo.Tests
 		[Fact]
 		public void J21DataDictionaryToolLookupAndAddColumn()
 		{
-			On<frmDataDicTool2>(f => f.BeginInvoke(new MethodInvoker(delegate
+			Ui.OnModal<frmDataDicTool2>(f => f.BeginInvoke(new MethodInvoker(delegate
 			{
-				TreeView tree = Ctl<TreeView>(f, "trvDataDicNM");
-				ICSharpCode.TextEditor.TextEditorControl text = Ctl<ICSharpCode.TextEditor.TextEditorControl>(f, "txtContent");
+				TreeView tree = Ui.Field<TreeView>(f, "trvDataDicNM");
+				ICSharpCode.TextEditor.TextEditorControl text = Ui.Field<ICSharpCode.TextEditor.TextEditorControl>(f, "txtContent");
 				foreach (string name in new string[] { "消す", "仮" })
 				{
-					On<frmDataDicNMAdd>(nm => { Ctl<TextBox>(nm, "txtNM").Text = name; nm.Gen_Act_Cmd(1); });
-					Ctl<Button>(f, "btnAdd").PerformClick();
+					Ui.OnModal<frmDataDicNMAdd>(nm => { Ui.Field<TextBox>(nm, "txtNM").Text = name; nm.Gen_Act_Cmd(1); });
+					Ui.Field<Button>(f, "btnAdd").PerformClick();
 				}
-				On<frmDBDNSRename>(nm => { Ctl<TextBox>(nm, "txtDNSName").Text = "都市"; nm.Gen_Act_Cmd(1); });
-				Ctl<MenuItem>(f, "mnuReanme").PerformClick();
+				Ui.OnModal<frmDBDNSRename>(nm => { Ui.Field<TextBox>(nm, "txtDNSName").Text = "都市"; nm.Gen_Act_Cmd(1); });
+				Ui.Field<MenuItem>(f, "mnuReanme").PerformClick();
 				text.Text += "1,東京,tokyo\r\n2,大阪,osaka";
 				tree.SelectedNode = tree.Nodes[0];
-				Ctl<Button>(f, "btnDel").PerformClick();
-				Ctl<Button>(f, "btnOK").PerformClick();
+				Ui.Field<Button>(f, "btnDel").PerformClick();
+				Ui.Field<Button>(f, "btnOK").PerformClick();
 			})));
 			Ui.Main.Gen_Act_Cmd(41);
 			Assert.Equal("都市", SystemUtil.FindKeyValue("DataDic", "DataDicMenu"));
 			Assert.EndsWith("\r\n1,東京,tokyo\r\n2,大阪,osaka", SystemUtil.FindKeyValue("DataDic", "都市"));
-			ContextMenu menu = Ctl<ContextMenu>(Ui.Main, "ctxDataDicMenu");
+			ContextMenu menu = Ui.Field<ContextMenu>(Ui.Main, "ctxDataDicMenu");
 			// 行ごとに辞書の行を引く（どの列に一致しても良い、無い行は空行）
 			Ui.Sheet.Ctrl_txtSqlContent.Text = "2\r\ntokyo\r\n-- c\r\n\r\n9";
 			Click(menu, "都市");
@@ -249,12 +245,12 @@ namespace DraroNo.Tests
 			Click(menu, "都市");
 			Assert.Equal(SystemUtil.FindKeyValue("DataDic", "都市"), Ui.Sheet.Ctrl_txtSqlContent.Text);
 			// 列を追加（カンマ区切り、前後の空白を除く）
-			On<frmDataDicColumnAdd>(f =>
+			Ui.OnModal<frmDataDicColumnAdd>(f =>
 			{
-				Ctl<TextBox>(f, "txtContext").Text = " x \r\ny";
-				Ctl<CheckBox>(f, "chkKonma").Checked = true;
-				Ctl<CheckBox>(f, "chkCutSpace").Checked = true;
-				Ctl<Button>(f, "btnOK").PerformClick();
+				Ui.Field<TextBox>(f, "txtContext").Text = " x \r\ny";
+				Ui.Field<CheckBox>(f, "chkKonma").Checked = true;
+				Ui.Field<CheckBox>(f, "chkCutSpace").Checked = true;
+				Ui.Field<Button>(f, "btnOK").PerformClick();
 			});
 			Assert.Equal("a,x\r\nb,y", Ui.Run(42, "a\r\nb"));
 		}
@@ -279,11 +275,11 @@ namespace DraroNo.Tests
 					if (!File.Exists(to)) { File.Copy(from[i], to); made.Add(to); }
 				}
 				string backup = TestEnv.NewDir();
-				On<DraroNo.form.common.frmPathInput>(f => { Ctl<TextBox>(f, "txtPath").Text = backup + "/none"; Ctl<Button>(f, "btnOK").PerformClick(); });
+				Ui.OnModal<DraroNo.form.common.frmPathInput>(f => { Ui.Field<TextBox>(f, "txtPath").Text = backup + "/none"; Ui.Field<Button>(f, "btnOK").PerformClick(); });
 				Ui.Main.Gen_Act_Cmd(83);
 				Assert.Equal(new[] { "提示：指定されたフォルダは存在しません。" }, Ui.Messages.ToArray());
 				Ui.Messages.Clear();
-				On<DraroNo.form.common.frmPathInput>(f => { Ctl<TextBox>(f, "txtPath").Text = backup; Ctl<Button>(f, "btnOK").PerformClick(); });
+				Ui.OnModal<DraroNo.form.common.frmPathInput>(f => { Ui.Field<TextBox>(f, "txtPath").Text = backup; Ui.Field<Button>(f, "btnOK").PerformClick(); });
 				Ui.Main.Gen_Act_Cmd(83);
 				Assert.Equal(new[] { "提示：バックアップしました。" }, Ui.Messages.ToArray());
 				for (int i = 0; i < names.Length; i++)
@@ -292,7 +288,7 @@ namespace DraroNo.Tests
 				}
 				// 前回のフォルダが次の既定になる
 				string shown = null;
-				On<DraroNo.form.common.frmPathInput>(f => { shown = Ctl<TextBox>(f, "txtPath").Text; f.Close(); });
+				Ui.OnModal<DraroNo.form.common.frmPathInput>(f => { shown = Ui.Field<TextBox>(f, "txtPath").Text; f.Close(); });
 				Ui.Main.Gen_Act_Cmd(83);
 				Assert.Equal(backup, shown);
 			}

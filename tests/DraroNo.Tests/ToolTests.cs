@@ -23,7 +23,7 @@ namespace DraroNo.Tests
 			Ui.Reset();
 			if (launcher == 0)
 			{
-				foreach (MenuItem m in Get<ContextMenu>(Ui.Main, "ctxBenriFuncs").MenuItems) if (m.Text == menu) m.PerformClick();
+				foreach (MenuItem m in Ui.Field<ContextMenu>(Ui.Main, "ctxBenriFuncs").MenuItems) if (m.Text == menu) m.PerformClick();
 			}
 			else GRun.RunForm(launcher);
 			Application.DoEvents();
@@ -33,50 +33,11 @@ namespace DraroNo.Tests
 			return found;
 		}
 
-		/// <summary>画面（またはダイアログ）の private なフィールド</summary>
-		private static T Get<T>(object o, string name)
-		{
-			for (Type t = o.GetType(); t != null; t = t.BaseType)
-			{
-				FieldInfo fi = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
-				if (fi != null) return (T)fi.GetValue(o);
-			}
-			throw new ArgumentException(name);
-		}
 
 		private static void Click(Form f, string button)
 		{
-			Get<Button>(f, button).PerformClick();
+			Ui.Field<Button>(f, button).PerformClick();
 			Application.DoEvents();
-		}
-
-		/// <summary>次に出るファイル／フォルダ選択ダイアログ（Mono の CommonDialog）で path を選んで確定する。</summary>
-		private static void Pick(string path)
-		{
-			Ui.OnModal(f =>
-			{
-				FieldInfo fi = f.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance);
-				if (fi == null) return false;
-				object dlg = fi.GetValue(f);
-				FolderBrowserDialog fb = dlg as FolderBrowserDialog;
-				if (fb != null)
-				{
-					fb.SelectedPath = path;
-					Get<Button>(fb, "okButton").PerformClick();
-				}
-				else
-				{
-					Get<ComboBox>(dlg, "fileNameComboBox").Text = path;
-					Get<Button>(dlg, "openSaveButton").PerformClick();
-				}
-				return true;
-			});
-		}
-
-		/// <summary>次の「本当に…？」の確認に「はい」と答える（Ui の既定応答は、ボタンがまだ並んでいない Mono のメッセージボックスでは OK になる）。</summary>
-		private static void Yes()
-		{
-			Ui.OnModal(m => { if (!Ui.MessageText(m).StartsWith("本当に")) return false; Ui.Close(m, DialogResult.Yes); return true; });
 		}
 
 		/// <summary>子孫の中の最初の T</summary>
@@ -117,13 +78,12 @@ namespace DraroNo.Tests
 		{
 			string a = MakeDir("x.txt", "sub/y.txt"), b = MakeDir("z.log"), keep = MakeDir("k.txt");
 			frmFolderSouji f = Open<frmFolderSouji>("フォルダ掃除機", launcher);
-			TextBox list = Get<TextBox>(f, "txtContent");
+			TextBox list = Ui.Field<TextBox>(f, "txtContent");
 			list.Text = "";
 			Click(f, "btnOK");
 			Assert.Contains("：掃除フォルダがありません", Ui.Messages);
 
 			list.Text = a + "\r\n" + b + "\r\n";
-			Yes();
 			Click(f, "btnOK");
 			Assert.Equal("", Files(a));
 			Assert.Equal("", Files(b));
@@ -137,7 +97,7 @@ namespace DraroNo.Tests
 			Assert.Contains("del /F /S /Q \"" + a + "\"\r\ndel /F /S /Q \"" + b + "\"", bat.Text);
 			output.Close();
 
-			Get<MenuItem>(f, "mnuTempFolders").PerformClick();
+			Ui.Field<MenuItem>(f, "mnuTempFolders").PerformClick();
 			Assert.Contains(Path.GetTempPath() + "\r\n", list.Text);
 			f.Close();
 		}
@@ -149,12 +109,12 @@ namespace DraroNo.Tests
 		{
 			string dir = MakeDir("b.txt", "a.txt", "sub/c.txt");
 			frmFolderList f = Open<frmFolderList>("フォルダツリー", launcher);
-			TreeView tree = Get<TreeView>(f, "tvwFolder");
+			TreeView tree = Ui.Field<TreeView>(f, "tvwFolder");
 			Click(f, "btnShow");
 			Assert.Contains("提示：指定されたフォルダは存在しません。", Ui.Messages);
 
-			Get<TextBox>(f, "txtFolder").Text = "";
-			Pick(dir);
+			Ui.Field<TextBox>(f, "txtFolder").Text = "";
+			Ui.Pick(dir);
 			Click(f, "btnSelect");
 			TreeNode root = tree.Nodes[0];
 			Assert.Equal(dir, root.Text);
@@ -172,20 +132,20 @@ namespace DraroNo.Tests
 		{
 			string dir = MakeDir("a.txt", "b.cs", "c.log", "sub/d.txt");
 			frmFolderSubFilesContentReplace f = Open<frmFolderSubFilesContentReplace>("ファイルから内容置換", launcher);
-			TextBox folder = Get<TextBox>(f, "txtFolder"), from = Get<TextBox>(f, "txtReplaceFrom"), to = Get<TextBox>(f, "txtReplaceTo");
-			CheckBox sub = Get<CheckBox>(f, "chkSubFolder");
-			Get<ComboBox>(f, "cboType").SelectedIndex = 1;
+			TextBox folder = Ui.Field<TextBox>(f, "txtFolder"), from = Ui.Field<TextBox>(f, "txtReplaceFrom"), to = Ui.Field<TextBox>(f, "txtReplaceTo");
+			CheckBox sub = Ui.Field<CheckBox>(f, "chkSubFolder");
+			Ui.Field<ComboBox>(f, "cboType").SelectedIndex = 1;
 			folder.Text = "";
 			Click(f, "btnOK");
 			Assert.Contains("置換処理：検索フォルダを入力してください。", Ui.Messages);
 
 			// 一括置換：拡張子 .txt と .cs、サブフォルダなし
 			folder.Text = dir;
-			Get<TextBox>(f, "txtExtendNames").Text = ".txt;.cs";
+			Ui.Field<TextBox>(f, "txtExtendNames").Text = ".txt;.cs";
 			from.Text = "foo";
 			to.Text = "baz";
 			sub.Checked = false;
-			Get<CheckBox>(f, "chkUTF8").Checked = true;
+			Ui.Field<CheckBox>(f, "chkUTF8").Checked = true;
 			Click(f, "btnOK");
 			Assert.Equal("baz a.txt\r\nbar", File.ReadAllText(Path.Combine(dir, "a.txt")));
 			Assert.Equal("baz b.cs\r\nbar", File.ReadAllText(Path.Combine(dir, "b.cs")));
@@ -205,13 +165,13 @@ namespace DraroNo.Tests
 
 			// 設定は次に開いた時に戻り、ファイル一つの置換（既定のエンコーディング）もできる
 			f = Open<frmFolderSubFilesContentReplace>("ファイルから内容置換", launcher);
-			Assert.Equal(".txt;.cs", Get<TextBox>(f, "txtExtendNames").Text);
-			Assert.Equal(dir, Get<TextBox>(f, "txtFolder").Text);
-			Get<ComboBox>(f, "cboType").SelectedIndex = 0;
-			Get<TextBox>(f, "txtFolder").Text = Path.Combine(dir, "c.log");
-			Get<CheckBox>(f, "chkUTF8").Checked = false;
-			Get<TextBox>(f, "txtReplaceFrom").Text = "foo";
-			Get<TextBox>(f, "txtReplaceTo").Text = "ok";
+			Assert.Equal(".txt;.cs", Ui.Field<TextBox>(f, "txtExtendNames").Text);
+			Assert.Equal(dir, Ui.Field<TextBox>(f, "txtFolder").Text);
+			Ui.Field<ComboBox>(f, "cboType").SelectedIndex = 0;
+			Ui.Field<TextBox>(f, "txtFolder").Text = Path.Combine(dir, "c.log");
+			Ui.Field<CheckBox>(f, "chkUTF8").Checked = false;
+			Ui.Field<TextBox>(f, "txtReplaceFrom").Text = "foo";
+			Ui.Field<TextBox>(f, "txtReplaceTo").Text = "ok";
 			Click(f, "btnOK");
 			Assert.Equal("ok c.log\r\nbar", File.ReadAllText(Path.Combine(dir, "c.log")));
 			f.Close();
@@ -229,42 +189,42 @@ namespace DraroNo.Tests
 			File.SetLastWriteTime(Path.Combine(src, "same.txt"), new DateTime(2011, 1, 1));
 			File.SetLastWriteTime(Path.Combine(dst, "same.txt"), new DateTime(2011, 1, 1));
 			frmFolderRealSync f = Open<frmFolderRealSync>("フォルダ同期", launcher);
-			Get<TextBox>(f, "txtFolder1").Text = "";
+			Ui.Field<TextBox>(f, "txtFolder1").Text = "";
 			Click(f, "btnOK");
 			Assert.Contains("提示：更新元フォルダ①を入力してください。", Ui.Messages);
 
 			// .txt だけ、サブフォルダあり、空フォルダは作らない；同じ日時のファイルはそのまま
-			Get<TextBox>(f, "txtFolder1").Text = src;
-			Get<TextBox>(f, "txtFolder2").Text = dst;
-			Get<TextBox>(f, "txtExtNames").Text = ".txt";
-			Get<CheckBox>(f, "chkSubFolder").Checked = true;
-			Get<CheckBox>(f, "chkKaraFolder").Checked = false;
-			Get<CheckBox>(f, "chkDatetimeFilter").Checked = false;
-			Get<CheckBox>(f, "chkVersion").Checked = false;
-			Get<CheckBox>(f, "chkFileReWrite").Checked = false;
+			Ui.Field<TextBox>(f, "txtFolder1").Text = src;
+			Ui.Field<TextBox>(f, "txtFolder2").Text = dst;
+			Ui.Field<TextBox>(f, "txtExtNames").Text = ".txt";
+			Ui.Field<CheckBox>(f, "chkSubFolder").Checked = true;
+			Ui.Field<CheckBox>(f, "chkKaraFolder").Checked = false;
+			Ui.Field<CheckBox>(f, "chkDatetimeFilter").Checked = false;
+			Ui.Field<CheckBox>(f, "chkVersion").Checked = false;
+			Ui.Field<CheckBox>(f, "chkFileReWrite").Checked = false;
 			Click(f, "btnOK");
 			Assert.Equal("a.txt,same.txt,sub,sub/c.txt", Files(dst));
 			Assert.Equal("foo a.txt\r\nbar", File.ReadAllText(Path.Combine(dst, "a.txt")));
 			Assert.Equal("dst", File.ReadAllText(Path.Combine(dst, "same.txt")));
-			Assert.Contains(" 新規", Get<TextBox>(f, "txtLogMsg").Text);
+			Assert.Contains(" 新規", Ui.Field<TextBox>(f, "txtLogMsg").Text);
 			Assert.Equal(".txt", SystemUtil.FindKeyValue("FolderRealSync", "ExtNames"));
 
 			// 上書き確認に「いいえ」：更新されたファイルも置き換えない
 			File.WriteAllText(Path.Combine(src, "a.txt"), "new");
 			File.SetLastWriteTime(Path.Combine(src, "a.txt"), DateTime.Now.AddMinutes(1));
-			Get<CheckBox>(f, "chkFileReWrite").Checked = true;
+			Ui.Field<CheckBox>(f, "chkFileReWrite").Checked = true;
 			Ui.OnModal(m => { if (!Ui.MessageText(m).Contains("上書き")) return false; Ui.Close(m, DialogResult.No); return true; });
 			Click(f, "btnOK");
 			Assert.Equal("foo a.txt\r\nbar", File.ReadAllText(Path.Combine(dst, "a.txt")));
 
 			// 日付フォルダへ、更新日時が指定日以後のファイルだけ
 			File.SetLastWriteTime(Path.Combine(src, "a.txt"), new DateTime(2000, 1, 1));
-			Get<CheckBox>(f, "chkFileReWrite").Checked = false;
-			Get<CheckBox>(f, "chkVersion").Checked = true;
-			Get<CheckBox>(f, "chkDatetimeFilter").Checked = true;
-			Get<ComboBox>(f, "cboDateTimeType").SelectedIndex = 1;
-			Get<ComboBox>(f, "cboDankai").SelectedIndex = 2;
-			Get<DateTimePicker>(f, "dteFileDateTime").Value = new DateTime(2010, 1, 1);
+			Ui.Field<CheckBox>(f, "chkFileReWrite").Checked = false;
+			Ui.Field<CheckBox>(f, "chkVersion").Checked = true;
+			Ui.Field<CheckBox>(f, "chkDatetimeFilter").Checked = true;
+			Ui.Field<ComboBox>(f, "cboDateTimeType").SelectedIndex = 1;
+			Ui.Field<ComboBox>(f, "cboDankai").SelectedIndex = 2;
+			Ui.Field<DateTimePicker>(f, "dteFileDateTime").Value = new DateTime(2010, 1, 1);
 			Click(f, "btnOK");
 			string[] versions = Directory.GetDirectories(dst, "2*");
 			Assert.Single(versions);
@@ -283,17 +243,16 @@ namespace DraroNo.Tests
 			Click(f, "btnRun");
 			Assert.Contains("提示：処理ファイルを指定してください。", Ui.Messages);
 
-			Pick(dir);
+			Ui.Pick(dir);
 			Click(f, "btnFolder");
-			Assert.Equal(3, Get<ListBox>(f, "lstFiles").Items.Count);
+			Assert.Equal(3, Ui.Field<ListBox>(f, "lstFiles").Items.Count);
 			DateTime when = new DateTime(2001, 2, 3, 4, 5, 6);
-			Get<DateTimePicker>(f, "dtpLastWrite").Value = when;
-			Get<CheckBox>(f, "chkLastWrite").Checked = true;
-			Yes();
+			Ui.Field<DateTimePicker>(f, "dtpLastWrite").Value = when;
+			Ui.Field<CheckBox>(f, "chkLastWrite").Checked = true;
 			Click(f, "btnRun");
 			foreach (string name in new string[] { "a.txt", "b.txt", "c.txt" })
 				Assert.Equal(when, File.GetLastWriteTime(Path.Combine(dir, name)));
-			Assert.StartsWith(" 3 件", Get<TextBox>(f, "txtLog").Text);
+			Assert.StartsWith(" 3 件", Ui.Field<TextBox>(f, "txtLog").Text);
 			f.Close();
 		}
 
@@ -307,33 +266,30 @@ namespace DraroNo.Tests
 			Click(f, "btnRename");
 			Assert.Contains("提示：処理ファイルを指定してください。", Ui.Messages);
 
-			Pick("\"" + Path.Combine(dir, "c.txt") + "\" \"" + Path.Combine(dir, "a.txt") + "\" \"" + Path.Combine(dir, "b.txt") + "\"");
+			Ui.Pick("\"" + Path.Combine(dir, "c.txt") + "\" \"" + Path.Combine(dir, "a.txt") + "\" \"" + Path.Combine(dir, "b.txt") + "\"");
 			Click(f, "btnSelect");
-			Assert.Equal(3, Get<ListBox>(f, "lstFiles").Items.Count);
+			Assert.Equal(3, Ui.Field<ListBox>(f, "lstFiles").Items.Count);
 
 			// 連番：前文字 + 3 桁の番号 + 拡張子、選んだ順
 			Ui.OnModal<frmFileRenameSub>(s =>
 			{
-				Get<TextBox>(s, "txtPreWord").Text = "img";
-				Get<NumericUpDown>(s, "numKetasu").Value = 3;
-				Get<TextBox>(s, "txtExtName").Text = "jpg";
+				Ui.Field<TextBox>(s, "txtPreWord").Text = "img";
+				Ui.Field<NumericUpDown>(s, "numKetasu").Value = 3;
+				Ui.Field<TextBox>(s, "txtExtName").Text = "jpg";
 				Click(s, "btnOK");
 			});
-			Yes();
 			Click(f, "btnRename");
 			Assert.Equal("img001.jpg,img002.jpg,img003.jpg", Files(dir));
 			Assert.Equal("foo c.txt\r\nbar", File.ReadAllText(Path.Combine(dir, "img001.jpg")));
-			Assert.Equal("img001.jpg", Get<ListBox>(f, "lstFiles").Items[0]);
+			Assert.Equal("img001.jpg", Ui.Field<ListBox>(f, "lstFiles").Items[0]);
 
 			foreach (string[] step in new string[][] { new string[] { "btnENAdd", "bak" }, new string[] { "btnENRename", "txt" } })
 			{
 				string ext = step[1];
-				Ui.OnModal<frmNameInput>(n => { Get<TextBox>(n, "txtName").Text = ext; n.Gen_Act_Cmd(1); });
-				Yes();
+				Ui.OnModal<frmNameInput>(n => { Ui.Field<TextBox>(n, "txtName").Text = ext; n.Gen_Act_Cmd(1); });
 				Click(f, step[0]);
 			}
 			Assert.Equal("img001.jpg.txt,img002.jpg.txt,img003.jpg.txt", Files(dir));
-			Yes();
 			Click(f, "btnDelete");
 			Assert.Equal("img001.jpg,img002.jpg,img003.jpg", Files(dir));
 			f.Close();
@@ -351,9 +307,9 @@ namespace DraroNo.Tests
 			Click(f, "btnOK");
 			Assert.Contains("提示：VisualStudioからコンパイルしたXMLﾌｧｲﾙを入力してください。", Ui.Messages);
 
-			Get<TextBox>(f, "txtXmlPath").Text = xml;
-			Get<RadioButton>(f, mode).Checked = true;
-			Pick(xls);
+			Ui.Field<TextBox>(f, "txtXmlPath").Text = xml;
+			Ui.Field<RadioButton>(f, mode).Checked = true;
+			Ui.Pick(xls);
 			Click(f, "btnOK");
 			Assert.Contains("提示：[" + xls + "]は作成しました。", Ui.Messages);
 			Assert.True(f.IsDisposed);

@@ -14,6 +14,7 @@ namespace DraroNo.Tests
 		private static readonly List<Func<Form, bool>> handlers = new List<Func<Form, bool>>();
 		private static readonly List<Form> seen = new List<Form>();
 		private static readonly List<DateTime> shown = new List<DateTime>();
+		private static readonly List<Form> answered = new List<Form>();
 
 		/// <summary>表示されたメッセージボックスの「タイトル：本文」</summary>
 		public static readonly List<string> Messages = new List<string>();
@@ -63,10 +64,43 @@ namespace DraroNo.Tests
 			handlers.Add(handler);
 		}
 
-		/// <summary>型 T の画面が出たら action を行う（閉じるのは action の役目）。</summary>
+		/// <summary>型 T の画面が出たら action を行う（閉じるのは action の役目。画面は DisposeAnswered で捨てる）。</summary>
 		public static void OnModal<T>(Action<T> action) where T : Form
 		{
-			OnModal(f => { T t = f as T; if (t == null) return false; action(t); return true; });
+			OnModal(f => { T t = f as T; if (t == null) return false; answered.Add(t); action(t); return true; });
+		}
+
+		/// <summary>
+		/// OnModal&lt;T&gt; で答えた画面を捨てる（テストクラスの Dispose で呼ぶ）。プログラムは ShowDialog した画面を
+		/// Dispose しないので、残すとテストの終わり（GDI+ の終了後）にファイナライザーが落ちる。
+		/// </summary>
+		public static void DisposeAnswered()
+		{
+			foreach (Form f in answered) f.Dispose();
+			answered.Clear();
+		}
+
+		/// <summary>次に出るファイル／フォルダ選択ダイアログ（Mono の FileDialog / FolderBrowserDialog）で path を選んで確定する。</summary>
+		public static void Pick(string path)
+		{
+			OnModal(f =>
+			{
+				FieldInfo fi = f.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance);
+				if (fi == null) return false;
+				object dlg = fi.GetValue(f);
+				FolderBrowserDialog fb = dlg as FolderBrowserDialog;
+				if (fb != null)
+				{
+					fb.SelectedPath = path;
+					Field<Button>(fb, "okButton").PerformClick();
+				}
+				else
+				{
+					Field<ComboBox>(dlg, "fileNameComboBox").Text = path;
+					Field<Button>(dlg, "openSaveButton").PerformClick();
+				}
+				return true;
+			});
 		}
 
 		/// <summary>応答の登録とメッセージの記録を消す。</summary>
@@ -74,6 +108,28 @@ namespace DraroNo.Tests
 		{
 			handlers.Clear();
 			Messages.Clear();
+		}
+
+		private const BindingFlags Members = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly;
+
+		/// <summary>画面などの private フィールド（基底クラスのものも）</summary>
+		public static T Field<T>(object o, string name)
+		{
+			for (Type t = o.GetType(); t != null; t = t.BaseType)
+			{
+				FieldInfo fi = t.GetField(name, Members);
+				if (fi != null) return (T)fi.GetValue(o);
+			}
+			throw new MissingFieldException(name);
+		}
+
+		/// <summary>画面などの private メソッドを呼ぶ（基底クラスのものも）</summary>
+		public static object Call(object o, string name, params object[] args)
+		{
+			for (Type t = o.GetType(); t != null; t = t.BaseType)
+				foreach (MethodInfo m in t.GetMethods(Members))
+					if (m.Name == name && m.GetParameters().Length == args.Length) return m.Invoke(o, args);
+			throw new MissingMethodException(name);
 		}
 
 		/// <summary>メッセージボックスの本文</summary>

@@ -11,6 +11,7 @@ namespace DraroNo
 	/// データ辞書名称の入力画面です（frmDataDicTool2 の追加ボタン）。
 	/// Enter で確定すると RET_NM に前後の空白を除いた名称が入ります。Esc で閉じた時は RET_NM が空のままです。
 	/// 空、「,」（DataDicMenu の区切り）を含む名称、「DataDic」セクションに既にあるキーは受け付けません。
+	/// （Action0/Action1 は派生の frmTemplateNMAdd からも Gen_Act_Cmd で呼べるよう protected です。）
 	/// </summary>
 	internal class frmDataDicNMAdd : DraroNo.common.frmBaseForm
 	{
@@ -23,6 +24,10 @@ namespace DraroNo
 		/// 入力された名称（取消時は空）
 		/// </summary>
 		public string RET_NM = "";
+		/// <summary>
+		/// 名称の重複を調べるセクション
+		/// </summary>
+		protected string mstrSection = "DataDic";
 
 		public frmDataDicNMAdd()
 		{
@@ -88,7 +93,7 @@ namespace DraroNo
 		/// <summary>
 		/// 初期化時の処理
 		/// </summary>
-		private void Action0()
+		protected void Action0()
 		{
 			RET_NM = "";
 			this.txtNM.Focus();
@@ -102,7 +107,7 @@ namespace DraroNo
 		/// <summary>
 		/// 名称確定処理
 		/// </summary>
-		private void Action1()
+		protected void Action1()
 		{
 			string strNM = this.txtNM.Text.Trim();
 			bool blnExist = true;
@@ -121,7 +126,7 @@ namespace DraroNo
 			try
 			{
 				// FindKeyValue throws when the key is not in the section.
-				SystemUtil.FindKeyValue("DataDic", strNM);
+				SystemUtil.FindKeyValue(mstrSection, strNM);
 			}
 			catch
 			{
