@@ -1,4 +1,4 @@
-// Windows API の代わり（stubs/Win32Native）を通した INIUtil と かな変換（StringConverter）
+// Windows API の代わり（stubs/Win32Native）を通した INIUtil の読込（かな変換は SmallProgramTests のメニューから）
 using System;
 using System.IO;
 using com.drarono.util;
@@ -19,14 +19,6 @@ namespace DraroNo.Tests
 			Assert.Equal("x", util.ReadString("Other", "Name"));
 			Assert.Equal("", util.ReadString("Main", "Missing"));
 			Assert.Equal("", util.ReadString("NoSection", "Name"));
-		}
-
-		[Fact]
-		public void KanaConversionsUseTheLibrarysOwnTable()
-		{
-			Assert.Equal("トウキョウ", StringConverter.Kanji2Katakana("とうきょう", IntPtr.Zero));
-			Assert.Equal("toukyou", StringConverter.Kanji2Roma("とうきょう", IntPtr.Zero));
-			Assert.Equal("しゃしん", StringConverter.Kanji2Hiragana("しゃしん", IntPtr.Zero));
 		}
 	}
 }
