@@ -1,132 +1,18 @@
 namespace DraroNo
 {
-	using System;
-	using System.Drawing;
-	using System.ComponentModel;
-	using System.Windows.Forms;
-
-	using com.drarono.util ;
-
 	/// <summary>
 	/// マクロ 指定列英文字変換の列指定画面（マクロ編集のコマンド 10016）。
-	/// 英字項目名を作る列を、各行の項目の位置（1 から数える）で指定します。
+	/// 英字項目名を作る列を、各行の項目の位置（1 から数える）で一つ指定します（出力列指定画面 frmMacroShiteiColumns の一列版）。
 	/// 戻り値 ReturnString = 列番号1つの数字（例 "2"）。手順は「指定列英文字変換[2]」として保存されます。
-	/// 確定時 OKFlg = true。
 	/// </summary>
-	internal class frmMacroColumnToEngString : DraroNo.common.frmBaseForm
+	internal class frmMacroColumnToEngString : frmMacroShiteiColumns
 	{
-		private System.Windows.Forms.Label label1;
-		private System.Windows.Forms.TextBox txtColumns;
-
-		private System.ComponentModel.Container components = null;
-
 		public frmMacroColumnToEngString()
 		{
-			InitializeComponent();
-		}
-
-		/// <summary>
-		/// 使用されているリソースの後処理を実行します。
-		/// </summary>
-		protected override void Dispose( bool disposing )
-		{
-			if( disposing )
-			{
-				if (components != null)
-				{
-					components.Dispose();
-				}
-			}
-			base.Dispose( disposing );
-		}
-
-		private void InitializeComponent()
-		{
-			this.label1 = new System.Windows.Forms.Label();
-			this.txtColumns = new System.Windows.Forms.TextBox();
-			this.SuspendLayout();
-			// 
-			// label1
-			// 
-			this.label1.AutoSize = true;
-			this.label1.Dock = System.Windows.Forms.DockStyle.Top;
-			this.label1.Location = new System.Drawing.Point(0, 0);
-			this.label1.Name = "label1";
-			this.label1.Size = new System.Drawing.Size(280, 15);
-			this.label1.TabIndex = 0;
-			this.label1.Text = "英字項目名を作る列の番号（1から）";
-			// 
-			// txtColumns
-			// 
-			this.txtColumns.Dock = System.Windows.Forms.DockStyle.Top;
-			this.txtColumns.Font = new System.Drawing.Font("MS UI Gothic", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(128)));
-			this.txtColumns.Location = new System.Drawing.Point(0, 15);
-			this.txtColumns.Name = "txtColumns";
-			this.txtColumns.Size = new System.Drawing.Size(380, 23);
-			this.txtColumns.TabIndex = 1;
-			this.txtColumns.Text = "";
-			// 
-			// frmMacroColumnToEngString
-			// 
-			this.AutoScaleBaseSize = new System.Drawing.Size(5, 12);
-			this.ClientSize = new System.Drawing.Size(380, 38);
-			this.Controls.Add(this.txtColumns);
-			this.Controls.Add(this.label1);
-			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
-			this.KeyPreview = true;
+			mblnSingleColumn = true;
+			this.Controls["label1"].Text = "英字項目名を作る列の番号（1から）";
 			this.Name = "frmMacroColumnToEngString";
-			this.ShowInTaskbar = false;
-			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "英字項目名の列指定";
-			this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.frmMacroColumnToEngString_KeyDown);
-			this.Load += new System.EventHandler(this.frmMacroColumnToEngString_Load);
-			this.ResumeLayout(false);
-		}
-
-		/// <summary>
-		/// 初期化時の処理
-		/// </summary>
-		private void Action0()
-		{
-			this.txtColumns.Focus();
-		}
-
-		private void frmMacroColumnToEngString_Load(object sender, System.EventArgs e)
-		{
-			Gen_Act_Cmd(0);	//	初期化時の処理  0
-		}
-
-		/// <summary>
-		/// 列確定処理
-		/// </summary>
-		private void Action1()
-		{
-			string strCol = this.txtColumns.Text.Trim();
-			if (!NumberUtil.isNumber(strCol) || strCol.Length > 7 || int.Parse(strCol) < 1)
-			{
-				MessageBox.Show("列の番号には1以上の数字を入力してください。", "入力エラー", MessageBoxButtons.OK, MessageBoxIcon.Information);
-				this.txtColumns.Focus();
-				return;
-			}
-			this.ReturnString = int.Parse(strCol).ToString();
-			this.OKFlg = true;
-			this.Close();
-		}
-
-		/// <summary>
-		/// キー操作時の処理
-		/// </summary>
-		private void frmMacroColumnToEngString_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
-		{
-			if (e.KeyCode == Keys.Enter)
-			{
-				Gen_Act_Cmd(1);	//	列確定処理  1
-			}
-			else if (e.KeyCode == Keys.Escape)
-			{
-				// Escape closes without setting OKFlg.
-				this.Close();
-			}
 		}
 	}
 }

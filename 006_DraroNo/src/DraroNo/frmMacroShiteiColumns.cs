@@ -13,6 +13,7 @@ namespace DraroNo
 	/// 戻り値 ReturnString = 列番号を "#KM#"（GDataDic.DATADIC_KM、カンマの代わり）でつないだ文字列。
 	///   例 "3#KM#1#KM#5"（3列目、1列目、5列目の順に出力）、"2"（2列目だけ）。
 	/// 手順は「指定列抽出[3#KM#1#KM#5]」として保存されます（手順はカンマ区切りで保存されるため #KM# を使う）。
+	/// （Action0/Action1 は派生の frmMacroColumnToEngString からも Gen_Act_Cmd で呼べるよう protected です。）
 	/// 確定時 OKFlg = true。
 	/// </summary>
 	internal class frmMacroShiteiColumns : DraroNo.common.frmBaseForm
@@ -21,6 +22,11 @@ namespace DraroNo
 		private System.Windows.Forms.TextBox txtColumns;
 
 		private System.ComponentModel.Container components = null;
+
+		/// <summary>
+		/// 列を一つだけ受け付けるか（派生の frmMacroColumnToEngString）
+		/// </summary>
+		protected bool mblnSingleColumn = false;
 
 		public frmMacroShiteiColumns()
 		{
@@ -88,7 +94,7 @@ namespace DraroNo
 		/// <summary>
 		/// 初期化時の処理
 		/// </summary>
-		private void Action0()
+		protected void Action0()
 		{
 			this.txtColumns.Focus();
 		}
@@ -101,7 +107,7 @@ namespace DraroNo
 		/// <summary>
 		/// 列確定処理
 		/// </summary>
-		private void Action1()
+		protected void Action1()
 		{
 			string[] strCols = this.txtColumns.Text.Split(new char[] {',', ' '});
 			string strRet = "";
@@ -118,9 +124,9 @@ namespace DraroNo
 				}
 				strRet = strRet + (strRet.Length > 0 ? GDataDic.DATADIC_KM : "") + int.Parse(strCols[i]).ToString();
 			}
-			if (strRet.Length == 0)
+			if (strRet.Length == 0 || (mblnSingleColumn && strRet.IndexOf(GDataDic.DATADIC_KM) > -1))
 			{
-				MessageBox.Show("列の番号には1以上の数字を「,」区切りで入力してください。", "入力エラー", MessageBoxButtons.OK, MessageBoxIcon.Information);
+				MessageBox.Show(mblnSingleColumn ? "列の番号には1以上の数字を入力してください。" : "列の番号には1以上の数字を「,」区切りで入力してください。", "入力エラー", MessageBoxButtons.OK, MessageBoxIcon.Information);
 				this.txtColumns.Focus();
 				return;
 			}
