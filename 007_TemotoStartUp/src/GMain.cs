@@ -16,6 +16,7 @@ namespace TemotoStartUp
 		[STAThread]
 		static void Main()
 		{
+			DraroNo.common.frmBaseForm.InitForms();
 			try
 			{
 				//アプリケーションコア初期化処理

@@ -27,6 +27,7 @@ namespace DraroNo.Tests
 				if (main == null || main.IsDisposed)
 				{
 					TestEnv.Init();
+					DraroNo.common.frmBaseForm.InitForms();
 					// GMain が起動時に読む値
 					GVals.Custom_PreString = com.drarono.util.SystemUtil.FindKeyValueCutNull("Custom", "Pre");
 					GVals.Custom_BackString = com.drarono.util.SystemUtil.FindKeyValueCutNull("Custom", "Back");
@@ -152,6 +153,8 @@ namespace DraroNo.Tests
 
 		private static void Answer()
 		{
+			// A closed form is forgotten, so that it can be collected and, shown again, is answered again.
+			for (int i = seen.Count - 1; i >= 0; i--) if (!seen[i].Visible) { seen.RemoveAt(i); shown.RemoveAt(i); }
 			foreach (Form f in new List<Form>(FormsOpen()))
 			{
 				if (!f.Visible || !f.Modal) continue;

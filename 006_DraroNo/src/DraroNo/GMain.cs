@@ -14,6 +14,7 @@ namespace DraroNo
 		[STAThread]
 		public static void Main(string[] argv)
 		{
+			frmBaseForm.InitForms();
 			string inFileName= "";
 			bool ret= false;
 			// The mutex is created but never released or checked later, so a second instance still

@@ -418,7 +418,7 @@ namespace DraroNo
 	/// <summary>
 	/// DNS設置画面です。
 	/// </summary>
-	internal class frmDNS : System.Windows.Forms.Form
+	internal class frmDNS : DraroNo.common.frmBaseForm
 	{
 		private System.Windows.Forms.Label label1;
 		private System.Windows.Forms.TextBox txtDNSNM;

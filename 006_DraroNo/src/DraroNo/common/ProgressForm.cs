@@ -9,7 +9,7 @@ namespace DraroNo.common
     /// <summary>
     /// 進捗表示のフォーム
     /// </summary>
-    internal class ProgressForm : System.Windows.Forms.Form
+    internal class ProgressForm : frmBaseForm
     {
         private DraroNo.common.IProgress mobjExcData;
         private System.Windows.Forms.PictureBox pictureBox1;

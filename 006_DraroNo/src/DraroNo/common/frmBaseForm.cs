@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 
 using com.drarono.util;
@@ -63,6 +64,40 @@ namespace DraroNo.common
 			{
 				mblnRunFlg = false;
 			}
+		}
+
+		/// <summary>
+		/// 画面を出す前に各プログラムの Main で一度呼びます（Mono で Windows と同じ画面にするため）。
+		/// Mono はフォントの違いから AutoScaleBaseSize の画面を約 1.25 倍に広げますが、Resize 処理のずれや
+		/// ドッキングしたステータスバーはそのままなので、拡大を止めてデザイナの大きさのままにします。
+		/// また ShowDialog した画面（とその中で出たメッセージボックス）は Dispose されず、Mono のファイナライザが
+		/// UI スレッドの外の Dispose(false) で持ち主の画面をレイアウトしてプロセスごと落ちるので、閉じた画面の
+		/// ファイナライザは止めます。
+		/// </summary>
+		public static void InitForms()
+		{
+			Environment.SetEnvironmentVariable("MONO_MWF_SCALING", "disable");
+			List<Form> watched = new List<Form>();
+			System.Windows.Forms.Application.Idle += delegate
+			{
+				foreach (Form f in System.Windows.Forms.Application.OpenForms)
+				{
+					if (watched.Contains(f)) continue;
+					watched.Add(f);
+					f.FormClosed += delegate { watched.Remove(f); GC.SuppressFinalize(f); };
+				}
+			};
+		}
+
+		/// <summary>
+		/// ウィンドウを作った後もデザイナの ClientSize を保ちます。ControlBox = false の後で Text を設定すると、
+		/// Mono はタイトルバーの分だけ ClientSize を縮めます（Windows は保ちます）。
+		/// </summary>
+		protected override void OnHandleCreated(EventArgs e)
+		{
+			System.Drawing.Size size = this.ClientSize;
+			base.OnHandleCreated(e);
+			this.ClientSize = size;
 		}
 
 		/// <summary>
