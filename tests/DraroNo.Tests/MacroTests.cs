@@ -31,6 +31,56 @@ namespace DraroNo.Tests
 			Click(r, "btnAdd");
 		}
 
+		// パラメータをポップアップメニューから選ぶ手順。実際の操作と同じく ContextMenu.Show のメニューループが受け取る
+		// キー（↓ と Enter）を先に送っておき、先頭の項目を選ばせる（XplatUI.PostMessage は Mono の内部）
+		private static void Choose(frmRunMacro r, string command, string button)
+		{
+			Assembly swf = typeof(Form).Assembly;
+			Type msg = swf.GetType("System.Windows.Forms.Msg");
+			MethodInfo post = swf.GetType("System.Windows.Forms.XplatUI").GetMethod("PostMessage", BindingFlags.NonPublic | BindingFlags.Static,
+				null, new Type[] { typeof(IntPtr), msg, typeof(IntPtr), typeof(IntPtr) }, null);
+			foreach (Keys k in new Keys[] { Keys.Down, Keys.Enter })
+			{
+				post.Invoke(null, new object[] { r.Handle, Enum.ToObject(msg, 0x100), (IntPtr)(int)k, IntPtr.Zero });
+			}
+			Ui.Field<ListBox>(r, "lstCommands").SelectedItem = command;
+			Click(r, button);
+		}
+
+		// J23：変数の手順をポップアップメニューから追加・挿入する
+		[Fact]
+		public void StepsChosenFromThePopUpMenuAreAddedAndInserted()
+		{
+			Ui.Reset();
+			Ui.OnModal<frmMacroList>(l =>
+			{
+				Ui.Field<TextBox>(l, "txtMacroName").Text = "mcVar";
+				Ui.OnModal<frmRunMacro>(r =>
+				{
+					Add(r, "両側スペース削除");
+					Choose(r, "保存内容出力(主フォーム)", "btnAdd");
+					Later(r, delegate
+					{
+						Ui.Field<ListBox>(r, "lstMacro").SelectedIndex = 0;
+						Choose(r, "結果変数保存", "btnInsert");
+						Later(r, delegate { Click(r, "btnOK"); });
+					});
+				});
+				Later(l, delegate { Click(l, "btnEdit"); });
+			});
+			try
+			{
+				Assert.Equal(" x ", Ui.Run(60, " x "));
+				Assert.Equal("結果変数保存[変数1],両側スペース削除,保存内容出力(主フォーム)[変数1]", SystemUtil.FindKeyValue("Macro", "mcVar"));
+			}
+			finally
+			{
+				SystemUtil.SetKeyValue("Macro", "MacroMenu", "");
+				SystemUtil.DelKeyValue("Macro", "mcVar");
+				Ui.DisposeAnswered();
+			}
+		}
+
 		// J23：F10 のマクロリストで追加・編集（パラメータ画面つき）・保存して実行、Ctrl+F10 で再実行、名称変更・削除
 		[Fact]
 		public void MacroMadeInTheListIsSavedRunOnTheSheetAndRunAgainWithCtrlF10()

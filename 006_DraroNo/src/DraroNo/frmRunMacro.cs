@@ -389,7 +389,7 @@ namespace DraroNo
                                 mlst996[i].Click += new EventHandler(this.CtxMenuForNames_Click);
                                 // The insert mode travels on each item, because mblnInsertFlg is
                                 // reset in btnInsert_Click's finally block and would otherwise be
-                                // lost by the time an item is clicked.
+                                // lost by the time the chosen step is added.
                                 mlst996[i].InsertFlg = this.mblnInsertFlg;
                             }
                             this.CtxMenuForNames.MenuItems.AddRange(mlst996);
@@ -1097,18 +1097,23 @@ namespace DraroNo
 		/// <param name="e"></param>
 		private void CtxMenuForNames_Click(object sender, System.EventArgs e)
 		{
-            // The menu text becomes the bracketed parameter in Action7's display string.
-            this.mstrCtxShowName = ((SE_MenuItem)sender).Text;
-            this.mblnInsertFlg = ((SE_MenuItem)sender).InsertFlg;
-            try
+            // Mono raises the click inside ContextMenu.Show, while Action2 still runs and
+            // Gen_Act_Cmd would refuse Action7, so the step is added after Show has returned.
+            this.BeginInvoke((MethodInvoker)delegate
             {
-                this.Gen_Act_Cmd(7);
-            }
-            finally
-            {
-                // Reset even if Action7 throws, so the next add does not become an insert.
-                this.mblnInsertFlg = false;
-            }
+                // The menu text becomes the bracketed parameter in Action7's display string.
+                this.mstrCtxShowName = ((SE_MenuItem)sender).Text;
+                this.mblnInsertFlg = ((SE_MenuItem)sender).InsertFlg;
+                try
+                {
+                    this.Gen_Act_Cmd(7);
+                }
+                finally
+                {
+                    // Reset even if Action7 throws, so the next add does not become an insert.
+                    this.mblnInsertFlg = false;
+                }
+            });
         }
 
 		/// <summary>
