@@ -158,9 +158,10 @@ namespace DraroNo.Tests
 		[Fact]
 		public void KanaMenusTurnHiraganaToKatakanaAndRomaji()
 		{
-			Assert.Equal("トウキョウ", Ui.Run(53, "とうきょう"));
-			Assert.Equal("toukyou", Ui.Run(51, "とうきょう"));
-			Assert.Equal("とうきょう", Ui.Run(52, "とうきょう"));
+			// 全角カタカナは全角のまま（ローマ字へはカタカナもローマ字に）
+			Assert.Equal("トウキョウカタカナテスト", Ui.Run(53, "とうきょうカタカナテスト"));
+			Assert.Equal("toukyoukatakanatesuto", Ui.Run(51, "とうきょうカタカナテスト"));
+			Assert.Equal("とうきょうカタカナテスト", Ui.Run(52, "とうきょうカタカナテスト"));
 		}
 	}
 }

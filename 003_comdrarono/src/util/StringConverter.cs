@@ -79,9 +79,9 @@ namespace com.drarono.util {
 			int nSize = 32;
 			int nPos = 0;
 			System.Text.StringBuilder ret = new System.Text.StringBuilder();
-			// VbStrConv value 8 is Wide. It turns half-width characters into full-width ones
+			// VbStrConv value 4 is Wide. It turns half-width characters into full-width ones
 			// before they are sent to the IME.
-			content = Microsoft.VisualBasic.Strings.StrConv( content , (Microsoft.VisualBasic.VbStrConv)8 , 0 );
+			content = Microsoft.VisualBasic.Strings.StrConv( content , (Microsoft.VisualBasic.VbStrConv)4 , 0 );
 			for( nPos=0 ; nPos < content.Length ; nPos += nSize )
 			{
 				if( content.Substring( nPos ).Length < nSize )
