@@ -52,12 +52,12 @@ namespace DraroNo.Tests
 			GCom.ExecuteSQL("INSERT INTO db_item VALUES (1,'apple',120),(2,'banana',80),(3,'cherry',300)", false);
 		}
 
-		/// <summary>db_sale（主キーなし、3 行：品 1 に 2 行、品 3 に 1 行）を作り直す。</summary>
+		/// <summary>db_sale（主キーなし、3 行：品 1 に 2 行、品 3 に 1 行。日時の列 sold）を作り直す。</summary>
 		internal static void MakeSales()
 		{
 			GCom.ExecuteSQL("DROP TABLE IF EXISTS db_sale", false);
-			GCom.ExecuteSQL("CREATE TABLE db_sale (item_id INT, qty INT)", false);
-			GCom.ExecuteSQL("INSERT INTO db_sale VALUES (1,5),(1,2),(3,7)", false);
+			GCom.ExecuteSQL("CREATE TABLE db_sale (item_id INT, qty INT, sold " + (GVals.DBType == "MySQL" ? "DATETIME" : "TIMESTAMP") + ")", false);
+			GCom.ExecuteSQL("INSERT INTO db_sale VALUES (1,5,'2020-01-15 09:30:15'),(1,2,NULL),(3,7,'2021-12-31 23:59:59')", false);
 		}
 
 		/// <summary>リストの項目を選ぶ（無ければ何もしない）</summary>
@@ -254,6 +254,16 @@ namespace DraroNo.Tests
 			Assert.Equal("INSERT INTO db_item ( id ,name ,price ) VALUES ( 0 -- id ,'' -- name ,0 -- price )", Flat(sqls[1]));
 			Assert.Equal("UPDATE db_item SET price = 0 WHERE id = 0", Flat(sqls[2]));
 			Assert.Equal("DELETE FROM db_item WHERE id = 0", Flat(sqls[3]));
+			// 日時の列のある表の INSERT はそのまま流せる
+			MakeSales();
+			Ui.OnModal<frmSingleTableSQL>(f =>
+			{
+				Ui.Field<ComboBox>(f, "cmbTables").SelectedItem = "db_sale";
+				Ui.Field<TabControl>(f, "tabSQL").SelectedTab = Ui.Field<TabPage>(f, "tabInsert");
+				Click(f, "cmdOK");
+			});
+			Ui.Run(31, Ui.Run(24, ""));
+			Assert.Equal("1\n", Column("SELECT COUNT(*) FROM db_sale WHERE item_id = 0 AND sold IS NOT NULL"));
 			Assert.Empty(Ui.Messages);
 		}
 
@@ -428,12 +438,16 @@ namespace DraroNo.Tests
 			Assert.StartsWith("----------------------------------------\r\n-- TRUNCATE文", items);
 			Assert.EndsWith(File.ReadAllText(Path.Combine(dir, "db_item.sql")), items);
 			string sales = File.ReadAllText(Path.Combine(dir, "db_sale.sql"));
-			Assert.StartsWith("INSERT INTO db_sale  (item_id, qty)  VALUES (1, 5);", sales);
+			Assert.StartsWith("INSERT INTO db_sale  (item_id, qty, sold)  VALUES (1, 5, ", sales);
+			string sold = Column("SELECT sold FROM db_sale ORDER BY qty");
 			GCom.ExecuteSQL("INSERT INTO db_item VALUES (9,'stray',0)", false);
 			GCom.ExecuteSQL("DELETE FROM db_sale", false);
 			Ui.Run(31, items + sales);
 			Assert.Equal("apple\nbanana\ncherry\n", Column("SELECT name FROM db_item ORDER BY id"));
 			Assert.Equal("14\n", Column("SELECT SUM(qty) FROM db_sale"));
+			// 日時は時刻まで同じ値に戻る
+			Assert.Equal(sold, Column("SELECT sold FROM db_sale ORDER BY qty"));
+			Assert.Contains("23:59:59", sold);
 		}
 
 		// J15：データ編集（F7）：全分析で件数、行を直してコミット、主キーの無い表はプログラムの警告、表を空にする

@@ -2461,7 +2461,7 @@ namespace DraroNo
                                     case "MySQL":
                                         // MySQL uses a dash date format here, unlike the slash
                                         // format used by the other database types.
-                                        strDefault = "DATE('" + pobjDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "', '')";
+                                        strDefault = "DATE('" + pobjDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "')";
                                         break;
 
                                     default:

@@ -943,7 +943,7 @@ namespace DraroNo
 											break;
 										
 										case "MySQL": 
-											str01 = "DATE('" + mobjDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "', '')";
+											str01 = "DATE('" + mobjDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "')";
 											break;
 										
 										default: 

@@ -1956,6 +1956,12 @@ namespace com.drarono.util.sql
                                 case "TimeSpan":
                                     //日付だったら
                                     //データベースによってクエリ変換<ORACLE,SQLServer違う>
+                                    // A date is written in the form the mask below names, whatever
+                                    // the culture; a time of day (TimeSpan) as it is.
+                                    object date = dataSet.Tables[0].Rows[i][j];
+                                    if (date is DateTime) date = ((DateTime)date).ToString("yyyy/MM/dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
+                                    // PostgreSQL's TO_DATE drops the time, so it takes TO_TIMESTAMP.
+                                    string toDate = dbType == DBType.PostgreSQL ? "TO_TIMESTAMP('" : "TO_DATE('";
 
                                     switch (dbType)
                                     {
@@ -1965,13 +1971,11 @@ namespace com.drarono.util.sql
                                         case DBType.ODBC:
                                             if (j < dataSet.Tables[0].Columns.Count - 1)
                                             {
-                                                // Dates are written as the value's default string
-                                                // form inside quotes.
-                                                builder.Append(@"'" + dataSet.Tables[0].Rows[i][j] + @"', ");
+                                                builder.Append(@"'" + date + @"', ");
                                             }
                                             else
                                             {
-                                                builder.Append(@"'" + dataSet.Tables[0].Rows[i][j] + @"'");
+                                                builder.Append(@"'" + date + @"'");
                                             }
                                             break;
                                         case DBType.Oracle:
@@ -1979,14 +1983,14 @@ namespace com.drarono.util.sql
                                             if (j < dataSet.Tables[0].Columns.Count - 1)
                                             {
                                                 //ORACLEの時の日付型作成
-                                                builder.Append(@"TO_DATE('" + dataSet.Tables[0].Rows[i][j] + 
+                                                builder.Append(toDate + date + 
                                                     @"', 'yyyy/mm/dd hh24:mi:ss'), ");
                                             }
                                             else
                                             {
                                                 //ORACLEの時の日付型作成
-                                                builder.Append(@"TO_DATE('" +
-                                                    dataSet.Tables[0].Rows[i][j] + @"', 'yyyy/mm/dd hh24:mi:ss')");
+                                                builder.Append(toDate +
+                                                    date + @"', 'yyyy/mm/dd hh24:mi:ss')");
                                             }
                                             break;
                                         default:
