@@ -454,6 +454,7 @@ namespace DraroNo.Tests
 		[Theory]
 		[InlineData("MySQL")]
 		[InlineData("PostgreSQL")]
+		[InlineData("ODBC")]
 		public void DataEditorCountsEditsAndEmptiesTables(string type)
 		{
 			MakeItems(type);
@@ -592,7 +593,7 @@ namespace DraroNo.Tests
 			Assert.Equal("SELECT * FROM " + only.ToUpper(), sheet.Ctrl_txtSqlContent.Text);
 		}
 
-		// J18：DB別情報：テーブルの一覧、ダブルクリックでテーブルの列とデータ（ODBC は一覧まで：列一覧 GetAllColumns が ODBC を持たない）
+		// J18：DB別情報：テーブルの一覧、ダブルクリックでテーブルの列とデータ
 		[Theory]
 		[InlineData("MySQL")]
 		[InlineData("PostgreSQL")]
@@ -614,13 +615,13 @@ namespace DraroNo.Tests
 					rows = l.ListTableData.Tables[0].Rows.Count;
 					l.Close();
 				});
-				if (type != "ODBC") Ui.Call(f, "Gen_Act_Cmd", 2);
+				Ui.Call(f, "Gen_Act_Cmd", 2);
 				f.Close();
 			});
 			Ui.Main.Gen_Act_Cmd(26);
 			Assert.Equal(1, found);
-			Assert.Equal(type == "ODBC" ? 0 : 3, columns);
-			Assert.Equal(type == "ODBC" ? 0 : 3, rows);
+			Assert.Equal(3, columns);
+			Assert.Equal(3, rows);
 			Assert.Empty(Ui.Messages);
 		}
 	}

@@ -619,6 +619,12 @@ namespace DraroNo
                     objDataSet.Tables[0].Columns[0].ColumnName = "COLUMN_NAME";
                     break;
 
+                case "ODBC":
+                    // The database behind ODBC is not known: the INFORMATION_SCHEMA query of
+                    // DBMetaImplODBC, which the data editor runs.
+                    objDataSet = GetDataSet(component.dbmeta.DBMetaFactory.GetDBMeta().GETSCHEMA_COLUMNS(tablename));
+                    break;
+
                 case "AccessDB":
                     DataTable objDataTable= new DataTable("");
                     objDataTable.Columns.Add("ColumnName", typeof(string));
@@ -719,6 +725,11 @@ namespace DraroNo
                     strSQL.Append(" SELECT TABLENAME AS TABLE_NAME FROM pg_tables WHERE schemaname = 'public'");
                     strSQL.Append(" ");
                     objDataSet =  GetDataSet(strSQL.ToString());
+                    break;
+
+                case "ODBC":
+                    // As in GetAllColumns: the query of DBMetaImplODBC.
+                    objDataSet = GetDataSet(component.dbmeta.DBMetaFactory.GetDBMeta().GETSCHEMA_TABLES());
                     break;
 
                 case "AccessDB":
