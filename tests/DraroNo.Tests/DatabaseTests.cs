@@ -450,7 +450,7 @@ namespace DraroNo.Tests
 			Assert.Contains("23:59:59", sold);
 		}
 
-		// J15：データ編集（F7）：全分析で件数、行を直してコミット、主キーの無い表はプログラムの警告、表を空にする
+		// J15：データ編集（F7）：全分析で件数、行を直してコミット、主キーの無い表はプログラムの警告（成功とは言わない）、表を空にする
 		[Theory]
 		[InlineData("MySQL")]
 		[InlineData("PostgreSQL")]
@@ -483,6 +483,7 @@ namespace DraroNo.Tests
 				SetCell(view, "qty", 7, "qty", 8);
 				Click(view, "btnCommit");
 				Assert.Contains("警告：プライマリーキーが存在していないので、更新できない可能性もあります。", Ui.Messages);
+				Assert.Single(Ui.Messages.FindAll(m => m == "処理成功：コミットしました。"));
 
 				((Button)TableRow(list, "db_sale").SubItems[5].Control).PerformClick();
 				Assert.Contains("選択：【db_sale】のデータを削除しますか？", Ui.Messages);

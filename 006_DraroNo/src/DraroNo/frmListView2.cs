@@ -684,6 +684,8 @@ namespace DraroNo
                   MessageBox.Show(ex.Message, "警告", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                   RunFlg = false;
                   Gen_Act_Cmd(2);
+                  // Nothing was saved; set after the reload, which clears the flag.
+                  ErrorFlg = true;
                 }
 
                 break;
@@ -1018,8 +1020,8 @@ namespace DraroNo
       // DoEvents lets the status text paint before the commit, which may take some time.
       Application.DoEvents();
       Gen_Act_Cmd(4);
-      // The success message appears only if the commit did not set ErrorFlg. A primary-key warning
-      // does not set that flag.
+      // The success message appears only if the commit did not set ErrorFlg, which an error and
+      // the primary-key warning set.
       if (!ErrorFlg)
       {
         // コミット完了表示
