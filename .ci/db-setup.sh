@@ -1,7 +1,9 @@
 #!/usr/bin/env bash
 # テスト用データベースを 127.0.0.1 で起動し、データベース drarono / ユーザー drarono（パスワード drarono）を作る。
 set -e
-service mariadb start >/dev/null || service mysql start >/dev/null
+# 表名の大文字小文字を区別しない（Windows の MySQL と同じ。README）。サーバーが起動時に読むので、書いてから（再）起動する。
+printf '[mysqld]\nlower_case_table_names = 1\n' > /etc/mysql/mariadb.conf.d/60-drarono.cnf
+service mariadb restart >/dev/null || service mysql restart >/dev/null
 service postgresql start >/dev/null
 for i in $(seq 1 30); do mysqladmin ping -uroot >/dev/null 2>&1 && break; sleep 1; done
 mysql -uroot <<'SQL'

@@ -592,6 +592,15 @@ namespace DraroNo.Tests
 			Ui.Main.Gen_Act_Cmd(85);
 			Ui.Call(Ui.Field<Form>(sheet, "codeCompletionWindow"), "InsertSelected");
 			Assert.Equal("SELECT * FROM " + only.ToUpper(), sheet.Ctrl_txtSqlContent.Text);
+			Ui.Run(31, sheet.Ctrl_txtSqlContent.Text);
+			Assert.Empty(Ui.Messages);
+			if (type != "MySQL") return;
+			// 「テーブル名.」で列を補完する（MariaDB は表名の大文字小文字を区別しない設定で：README）
+			sheet.Ctrl_txtSqlContent.Text = "SELECT * FROM " + only + ".";
+			sheet.Ctrl_txtSqlContent.ActiveTextAreaControl.TextArea.Caret.Offset = sheet.Ctrl_txtSqlContent.Text.Length;
+			Ui.Call(sheet, "HandleKeyPress", '.');
+			Ui.Call(Ui.Field<Form>(sheet, "codeCompletionWindow"), "InsertSelected");
+			Assert.Equal("SELECT * FROM " + only + ".id", sheet.Ctrl_txtSqlContent.Text);
 		}
 
 		// J18：DB別情報：テーブルの一覧、ダブルクリックでテーブルの列とデータ

@@ -353,6 +353,15 @@ namespace DraroNo
 				{
 				}
 				
+				// An exception that no handler of the window catches: .NET shows its error dialog, but
+				// Mono, whose Environment.UserInteractive is always false, ends the program unless a
+				// handler is set. This one shows the dialog as .NET does (Abort ends the program).
+				if(!GConsole.IsConsoleMode)
+					System.Windows.Forms.Application.ThreadException += delegate(object sender, System.Threading.ThreadExceptionEventArgs e)
+					{
+						if(new System.Windows.Forms.ThreadExceptionDialog(e.Exception).ShowDialog() == System.Windows.Forms.DialogResult.Abort)
+							System.Windows.Forms.Application.Exit();
+					};
 				System.Windows.Forms.Application.Run(frm);
 			}
 			catch(Exception ex)
