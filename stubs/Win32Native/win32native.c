@@ -4,8 +4,9 @@
  * - GetPrivateProfileString / WritePrivateProfileString: real reading and writing of an INI file
  *   (sections, keys; names compared without case; values kept as the file's bytes).
  * - ImmGetContext / GetKeyboardLayout / ImmReleaseContext / ImmGetConversionList: a plain IME stand-in
- *   with no kanji dictionary: the reverse conversion gives the text itself, so the kana conversions
- *   that the library does from its own table (hiragana to katakana and to romaji) work.
+ *   with no kanji dictionary: the reverse conversion gives the reading of kana text (katakana become
+ *   hiragana, all other text, kanji included, stays as it is), so the kana conversions that the
+ *   library does from its own table (hiragana to katakana and to romaji) work.
  */
 #include <stdio.h>
 #include <stdlib.h>
@@ -144,7 +145,9 @@ void *ImmGetContext(void *hwnd) { return (void *)1; }
 void *GetKeyboardLayout(int thread) { return (void *)0x04110411; }
 int ImmReleaseContext(void *hwnd, void *himc) { return 1; }
 
-/* Reverse conversion: one candidate, the source text itself (no dictionary: kana stays kana). */
+/* Reverse conversion: one candidate, the reading. The text is UTF-8 (Mono's LPStr); katakana
+ * U+30A1-U+30F6 become their hiragana (U+3041-U+3096), both three bytes long. No dictionary:
+ * all other text stays as it is. */
 int ImmGetConversionList(void *hkl, void *himc, const char *src, char *dst, int len, int flag)
 {
 	int header = 7 * 4, n = (int)strlen(src), need = header + n + 2;
@@ -154,5 +157,14 @@ int ImmGetConversionList(void *hkl, void *himc, const char *src, char *dst, int 
 	memset(dst, 0, need);
 	hdr[0] = need; hdr[1] = 1; hdr[2] = 1; hdr[5] = 1; hdr[6] = header;
 	memcpy(dst + header, src, n);
+	for (unsigned char *p = (unsigned char *)dst + header; p + 2 < (unsigned char *)dst + header + n; p++) {
+		int c;
+		if (p[0] != 0xE3 || (p[1] & 0xC0) != 0x80 || (p[2] & 0xC0) != 0x80) continue;
+		c = 0x3000 | ((p[1] & 0x3F) << 6) | (p[2] & 0x3F);
+		if (c < 0x30A1 || c > 0x30F6) continue;
+		c -= 0x60;
+		p[1] = 0x80 | ((c >> 6) & 0x3F); p[2] = 0x80 | (c & 0x3F);
+		p += 2;
+	}
 	return need;
 }

@@ -594,8 +594,7 @@ namespace DraroNo.Tests
 			Assert.Equal("SELECT * FROM " + only.ToUpper(), sheet.Ctrl_txtSqlContent.Text);
 			Ui.Run(31, sheet.Ctrl_txtSqlContent.Text);
 			Assert.Empty(Ui.Messages);
-			if (type != "MySQL") return;
-			// 「テーブル名.」で列を補完する（MariaDB は表名の大文字小文字を区別しない設定で：README）
+			// 「テーブル名.」で列を補完する（MariaDB は表名の大文字小文字を区別しない設定で：README、PostgreSQL は小文字の表名を大文字小文字を区別せずに）
 			sheet.Ctrl_txtSqlContent.Text = "SELECT * FROM " + only + ".";
 			sheet.Ctrl_txtSqlContent.ActiveTextAreaControl.TextArea.Caret.Offset = sheet.Ctrl_txtSqlContent.Text.Length;
 			Ui.Call(sheet, "HandleKeyPress", '.');

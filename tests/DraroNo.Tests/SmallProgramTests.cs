@@ -161,7 +161,7 @@ namespace DraroNo.Tests
 			// 全角カタカナは全角のまま（ローマ字へはカタカナもローマ字に）
 			Assert.Equal("トウキョウカタカナテスト", Ui.Run(53, "とうきょうカタカナテスト"));
 			Assert.Equal("toukyoukatakanatesuto", Ui.Run(51, "とうきょうカタカナテスト"));
-			Assert.Equal("とうきょうカタカナテスト", Ui.Run(52, "とうきょうカタカナテスト"));
+			Assert.Equal("とうきょうかたかなてすと", Ui.Run(52, "とうきょうカタカナテスト"));
 		}
 	}
 }

@@ -612,8 +612,8 @@ namespace DraroNo
                 case "PostgreSQL":
                     // attnum > -1 drops system columns, which have negative numbers. The name is
                     // matched on relname alone, so same-named tables in different schemas are
-                    // merged.
-                    strSQL.Append(" select  pg_attribute.attname from  pg_attribute  ,pg_class where  pg_attribute.attrelid = pg_class.oid  and pg_attribute.attnum > -  1  and pg_class.relname = '" + tablename.Replace("'", "''") + "' ");
+                    // merged; it is compared without case, as PostgreSQL folds unquoted names.
+                    strSQL.Append(" select  pg_attribute.attname from  pg_attribute  ,pg_class where  pg_attribute.attrelid = pg_class.oid  and pg_attribute.attnum > -  1  and lower(pg_class.relname) = lower('" + tablename.Replace("'", "''") + "') ");
                     strSQL.Append(" ");
                     objDataSet = GetDataSet(strSQL.ToString());
                     objDataSet.Tables[0].Columns[0].ColumnName = "COLUMN_NAME";
