@@ -152,16 +152,15 @@ int ImmGetConversionList(void *hkl, void *himc, const char *src, char *dst, int 
 {
 	int header = 7 * 4, n = (int)strlen(src), need = header + n + 2;
 	int *hdr = (int *)dst;
+	unsigned char *p, *end = (unsigned char *)dst + header + n;
 	if (len == 0) return need;
 	if (len < need) return 0;
 	memset(dst, 0, need);
 	hdr[0] = need; hdr[1] = 1; hdr[2] = 1; hdr[5] = 1; hdr[6] = header;
 	memcpy(dst + header, src, n);
-	for (unsigned char *p = (unsigned char *)dst + header; p + 2 < (unsigned char *)dst + header + n; p++) {
-		int c;
-		if (p[0] != 0xE3 || (p[1] & 0xC0) != 0x80 || (p[2] & 0xC0) != 0x80) continue;
-		c = 0x3000 | ((p[1] & 0x3F) << 6) | (p[2] & 0x3F);
-		if (c < 0x30A1 || c > 0x30F6) continue;
+	for (p = (unsigned char *)dst + header; p + 2 < end; p++) {
+		int c = 0x3000 | ((p[1] & 0x3F) << 6) | (p[2] & 0x3F);	/* E3 xx xx: U+3000-U+3FFF */
+		if (p[0] != 0xE3 || c < 0x30A1 || c > 0x30F6) continue;
 		c -= 0x60;
 		p[1] = 0x80 | ((c >> 6) & 0x3F); p[2] = 0x80 | (c & 0x3F);
 		p += 2;
