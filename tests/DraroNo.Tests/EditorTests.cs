@@ -275,6 +275,16 @@ namespace DraroNo.Tests
 			}
 		}
 
+		// ツールバー2のアマゾンショップボタン：Action93 がブラウザーに URL を渡す（ブラウザーが無いのでヘルプ説明と同じエラー）
+		[Fact]
+		public void ShopButtonOfTheSecondToolbarOpensTheShopPage()
+		{
+			Assert.NotNull(Ui.Sheet);
+			Ui.Call(Ui.Main, "DraroNo2ToolBar2_ButtonClick", Ui.Main, new ToolBarButtonClickEventArgs(Ui.Field<ToolBarButton>(Ui.Main, "tbAmazon")));
+			Assert.Equal("実行異常", Status);
+			Assert.Equal(new[] { "エラー：Cannot find the specified file" }, Ui.Messages.ToArray());
+		}
+
 		[Fact]
 		public void J04FindNextAndReplaceWithAndWithoutCase()
 		{

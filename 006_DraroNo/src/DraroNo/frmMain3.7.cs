@@ -675,7 +675,7 @@ namespace DraroNo
                 case "内容表示":
                     ctxVarLoad.Show(DraroNo2ToolBar2, new Point(e.Button.Rectangle.X, e.Button.Rectangle.Y + e.Button.Rectangle.Height));
                     break;
-                case "BralerenSoftアマゾンショップ":
+                case "MelvoDorアマゾンショップ":
                     Gen_Act_Cmd(93);
                     break;
 
