@@ -31,7 +31,7 @@ namespace com.drarono.db.connpool
 		/// <summary>
 		/// コネクションプール配列
 		/// </summary>
-		protected  System.Collections.ArrayList connPool;
+		protected  System.Collections.ArrayList connPool = ArrayList.Synchronized(new ArrayList());
 
 
 		/// <summary>
@@ -93,8 +93,8 @@ namespace com.drarono.db.connpool
 			try
 			{
 				Connection lConnection;
-				// Connections are created up front, and the list is only allocated when the first
-				// one is added. With InitialCapacity 0, connPool stays null.
+				// Connections are created up front and added to the list.
+				// With InitialCapacity 0, connPool stays empty.
 				for(int i=0;i<soADONETConnectionPool.InitialCapacity;i++)
 				{
 					lConnection=this.getIConnection(this.soADONETConnectionPool);
@@ -180,27 +180,30 @@ namespace com.drarono.db.connpool
 				}
 				// Reached only when every existing slot is in use. At MaxCapacity no growth is
 				// possible.
-				if(connPool.Count>=soADONETConnectionPool.MaxCapacity)
+				lock(connPool.SyncRoot)
 				{
-					throw new Exception("最大コネクション接続数「"+soADONETConnectionPool.MaxCapacity+"」を超えました。");
-				}
-				//追加
-				if((connPool.Count+soADONETConnectionPool.CapacityIncrement)>soADONETConnectionPool.MaxCapacity)
-				{
-					iEnd=soADONETConnectionPool.MaxCapacity;
-				}
-				else
-				{
-					iEnd=connPool.Count+soADONETConnectionPool.CapacityIncrement;
-				}
-				for(i=connPool.Count;i<iEnd;i++)
-				{
-					loConnection=getIConnection(this.soADONETConnectionPool);
-					if(connPool==null)
+					if(connPool.Count>=soADONETConnectionPool.MaxCapacity)
 					{
-						connPool=new ArrayList();
+						throw new Exception("最大コネクション接続数「"+soADONETConnectionPool.MaxCapacity+"」を超えました。");
 					}
-					connPool.Add(loConnection);
+					//追加
+					if((connPool.Count+soADONETConnectionPool.CapacityIncrement)>soADONETConnectionPool.MaxCapacity)
+					{
+						iEnd=soADONETConnectionPool.MaxCapacity;
+					}
+					else
+					{
+						iEnd=connPool.Count+soADONETConnectionPool.CapacityIncrement;
+					}
+					for(i=connPool.Count;i<iEnd;i++)
+					{
+						loConnection=getIConnection(this.soADONETConnectionPool);
+						if(connPool==null)
+						{
+							connPool=new ArrayList();
+						}
+						connPool.Add(loConnection);
+					}
 				}
 				// Rescans the list, which now holds the new free connections. If other callers
 				// took them first, the pool grows again or hits the maximum.
