@@ -139,6 +139,8 @@ namespace com.drarono.db.meta
 				lsSqlString.Append(" SELECT COLUMN_NAME FROM INFORMATION_SCHEMA.KEY_COLUMN_USAGE ");
 				lsSqlString.Append(" WHERE ");
 				lsSqlString.Append("     TABLE_NAME='"+escapeLiteral(tableName)+"'");
+				lsSqlString.Append(" AND CONSTRAINT_NAME IN (SELECT CONSTRAINT_NAME FROM INFORMATION_SCHEMA.TABLE_CONSTRAINTS");
+				lsSqlString.Append("     WHERE CONSTRAINT_TYPE='PRIMARY KEY' AND TABLE_NAME=KEY_COLUMN_USAGE.TABLE_NAME)");
 				lsSqlString.Append(" ORDER BY ORDINAL_POSITION ASC");
 				lsSqlString.Append(" ");
 				
