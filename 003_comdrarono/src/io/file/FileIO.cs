@@ -271,8 +271,8 @@ namespace com.drarono.io.file
 				lock(this)
 				{
 					int i;
-					// Each pass opens a new stream. A failure only loops again when its message
-					// holds the fixed text checked below.
+					// Each pass opens a new stream. A failure only loops again when it is a
+					// sharing violation, as checked below.
 					for(i = 0; i < mintFileWriteRetryNum; i++)
 					{
 						try
@@ -327,15 +327,15 @@ namespace com.drarono.io.file
 							}
 
 							// The sleep runs before the message check, so even an error that is
-							// rethrown at once is delayed by 100 ms. Only a message containing the
-							// exact text below keeps the loop going.
+							// rethrown at once is delayed by 100 ms. Only a sharing violation, found by
+							// the text below or by its error code, keeps the loop going.
 							soFileStream = null;
 
 							//Wait
 							System.Threading.Thread.Sleep(mintFileSleepInterval);
 
 							//処理しない例外の場合、処理中断
-							if(ex.Message.IndexOf("このファイルは別のプロセスが使用中です") == -1)
+							if(ex.Message.IndexOf("このファイルは別のプロセスが使用中です") == -1 && (System.Runtime.InteropServices.Marshal.GetHRForException(ex) & 0xFFFF) != 32)
 							{
 								//例外再Throw
 								throw ex;
@@ -456,8 +456,8 @@ namespace com.drarono.io.file
 								}
 							}
 
-							// Same retry rule as OStringFileUTF8: only a message with this exact
-							// text is retried, after the 100 ms sleep.
+							// Same retry rule as OStringFileUTF8: only a sharing violation is retried,
+							// after the 100 ms sleep.
 							soFileStream = null;
 
 
@@ -467,7 +467,7 @@ namespace com.drarono.io.file
 							System.Threading.Thread.Sleep(mintFileSleepInterval);
 
 							//処理しない例外の場合、処理中断
-							if(ex.Message.IndexOf("このファイルは別のプロセスが使用中です") == -1)
+							if(ex.Message.IndexOf("このファイルは別のプロセスが使用中です") == -1 && (System.Runtime.InteropServices.Marshal.GetHRForException(ex) & 0xFFFF) != 32)
 							{
 								//例外再Throw
 								throw ex;
