@@ -287,7 +287,7 @@ namespace com.drarono.net.mail.smtp {
                 //認証パスワード設定
                 mail.Fields["http://schemas.microsoft.com/cdo/configuration/sendpassword"] = mstrPassword;
                 //SMTPポートの設定
-                mail.Fields["http://schemas.microsoft.com/cdo/configuration/smtpserverport"] = 587;
+                mail.Fields["http://schemas.microsoft.com/cdo/configuration/smtpserverport"] = mintPort;
             }
 
 			//送信
@@ -300,6 +300,8 @@ namespace com.drarono.net.mail.smtp {
                 tcp.Connect(smtpserver, mintPort);
             } catch (Exception e) {
                throw new SmtpException("SMTPサーバーエラー",e);
+            } finally {
+                tcp.Close();
             }
         }
 	}
