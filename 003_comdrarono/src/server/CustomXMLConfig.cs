@@ -496,16 +496,18 @@ namespace com.drarono.server
         }
 
         /// <summary>
-        /// The section is removed and then added again under the new name. When no section has the
-        /// old name, Name is set on a null reference and throws after the old entry is already
-        /// gone. When the new name is already taken, addCustomXMLSection ignores the add, so the
-        /// renamed section ends up in neither entry.
+        /// The section is removed and then added again under the new name. An unregistered old
+        /// name, or a new name already used by another section, throws before anything changes.
         /// </summary>
         public static void RenameSectionName(System.String oldname, System.String newname)
         {
             if (StringUtil.IsNullOrZeroLengthString(oldname) || StringUtil.IsNullOrZeroLengthString(newname))
                 throw new System.Exception("Section名称は空文字に設定できません。");
             CustomSection section = (CustomSection)soCustomSectiones[oldname];
+            if (section == null)
+                throw new System.Exception("Section「" + oldname + "」は存在していません。");
+            if (newname != oldname && soCustomSectiones.ContainsKey(newname))
+                throw new System.Exception("Section「" + newname + "」は既に存在しています。");
             soCustomSectiones.Remove(oldname);
             section.Name = newname;
             addCustomXMLSection(newname, section);
