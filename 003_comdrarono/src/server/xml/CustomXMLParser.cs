@@ -63,6 +63,8 @@ namespace com.drarono.server.xml
                                     }
                                     break;
 							}
+							//空要素は終了タグが来ないため、ここで終了処理を行う。
+							if (objParser.IsEmptyElement) goto case XmlNodeType.EndElement;
 							break;
 						case XmlNodeType.EndElement : 
                             switch (getCurPath().ToUpper()) {
