@@ -144,6 +144,10 @@ namespace com.drarono.server.xml
 									
 							}
 
+							if (reader.IsEmptyElement)
+							{
+								removeNode();
+							}
 							break;
 
 						case System.Xml.XmlNodeType.EndElement: 
