@@ -46,6 +46,9 @@ namespace com.drarono.server.xml
                                     objPageForwards.addForward(nameForward, objPageForward);
 									break;
 							}
+							if (objParser.IsEmptyElement) {
+								removeNode();
+							}
 							break;
 						case XmlNodeType.EndElement :
                             switch (getCurPath().ToUpper()) {
