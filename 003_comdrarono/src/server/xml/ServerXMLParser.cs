@@ -231,6 +231,10 @@ namespace com.drarono.server.xml
 									break;
 									
 							}
+							if (reader.IsEmptyElement)
+							{
+								removeNode();
+							}
 							break;
 						
 						case System.Xml.XmlNodeType.EndElement: 
