@@ -49,8 +49,12 @@ namespace com.drarono.util {
         eventLogName = EventLog.LogNameFromSourceName(source, ".");
         EventLog.DeleteEventSource(source);
         // Deletes the whole log the source wrote to, with every entry in it, including entries
-        // from other sources.
-        EventLog.Delete(eventLogName);
+        // from other sources, unless it is one of the shared system logs.
+        if (!string.Equals(eventLogName, "Application", System.StringComparison.OrdinalIgnoreCase)
+            && !string.Equals(eventLogName, "System", System.StringComparison.OrdinalIgnoreCase)
+            && !string.Equals(eventLogName, "Security", System.StringComparison.OrdinalIgnoreCase)) {
+          EventLog.Delete(eventLogName);
+        }
       }
     }
     /// <summary> 
