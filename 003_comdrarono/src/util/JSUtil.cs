@@ -54,12 +54,12 @@ public class JSUtil
 					case _SELF:
 					case _TOP:
 						// The four standard target names are passed straight to window.open.
-						js.Append("window.open('" + EncodeJsString(URLFile) + "?"+RandomUtil.StringValue(80)+"','" + EncodeJsString(Target) + "','" + EncodeJsString(features) + "')");
+						js.Append("window.open('" + EncodeJsString(URLFile) + ((URLFile != null && URLFile.IndexOf('?') >= 0) ? "&" : "?")+RandomUtil.StringValue(80)+"','" + EncodeJsString(Target) + "','" + EncodeJsString(features) + "')");
 						break;
 					default:
 						// Any other target is also emitted unescaped as a script variable name
 						// that receives the new window, so it must be a valid identifier.
-						js.Append(Target + " = window.open('" + EncodeJsString(URLFile) + "?"+RandomUtil.StringValue(80)+"','" + EncodeJsString(Target) + "','" + EncodeJsString(features) + "')");
+						js.Append(Target + " = window.open('" + EncodeJsString(URLFile) + ((URLFile != null && URLFile.IndexOf('?') >= 0) ? "&" : "?")+RandomUtil.StringValue(80)+"','" + EncodeJsString(Target) + "','" + EncodeJsString(features) + "')");
 						break;
 				}
 				js.Append("</script>");

@@ -44,7 +44,7 @@ namespace com.drarono.util
 				}
 				else
 				{
-					server.Transfer(strAppPath +pathFile+"?"+ RandomUtil.StringValue(128));
+					server.Transfer(strAppPath +pathFile+(pathFile.IndexOf('?') >= 0 ? "&" : "?")+ RandomUtil.StringValue(128));
 				}
 			}
 			catch(System.Threading.ThreadAbortException)
