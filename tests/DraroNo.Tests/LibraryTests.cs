@@ -347,7 +347,7 @@ namespace DraroNo.Tests
 			RegistryUtil.CurrentUserDeleteValue(@"Software\DraroNoLibTest\Sub", "Key");
 			Assert.Null(RegistryUtil.CurrentUserGet(@"Software\DraroNoLibTest\Sub", "Key"));
 			RegistryUtil.CurrentUserDeleteSubKeyTree(@"Software\DraroNoLibTest");
-			Assert.Throws<NullReferenceException>(() => RegistryUtil.CurrentUserGet(@"Software\DraroNoLibTest\Sub", "Key"));
+			Assert.Null(RegistryUtil.CurrentUserGet(@"Software\DraroNoLibTest\Sub", "Key"));
 
 			Assert.Equal("192.168.10.20", SystemUtil.GetLocalIPAddress(IPAddress.Parse("192.168.10.20")));
 			ArrayList src = new ArrayList { 1, "a" };

@@ -27,9 +27,10 @@ public class RegistryUtil
 		public static object CurrentUserGet(string subkeypath,string key)
 		{
 			object ovalue = null;
-			// OpenSubKey returns null when the path does not exist, so GetValue then throws
-			// NullReferenceException rather than returning null.
+			// OpenSubKey returns null when the path does not exist, and then null is
+			// returned.
 			RegistryKey regcu = Registry.CurrentUser.OpenSubKey(subkeypath,false);
+			if (regcu == null) return null;
 			ovalue = regcu.GetValue(key);
 			regcu.Close();
 			return ovalue;
@@ -70,6 +71,7 @@ public class RegistryUtil
 		{
 			object ovalue = null;
 			RegistryKey regcu = Registry.ClassesRoot.OpenSubKey(subkeypath,false);
+			if (regcu == null) return null;
 			ovalue = regcu.GetValue(key);
 			regcu.Close();
 			return ovalue;
@@ -103,6 +105,7 @@ public class RegistryUtil
 		{
 			object ovalue = null;
 			RegistryKey regcu = Registry.CurrentConfig.OpenSubKey(subkeypath,false);
+			if (regcu == null) return null;
 			ovalue = regcu.GetValue(key);
 			regcu.Close();
 			return ovalue;
@@ -140,6 +143,7 @@ public class RegistryUtil
 		{
 			object ovalue = null;
 			RegistryKey regcu = Registry.LocalMachine.OpenSubKey(subkeypath,false);
+			if (regcu == null) return null;
 			ovalue = regcu.GetValue(key);
 			regcu.Close();
 			return ovalue;
@@ -173,6 +177,7 @@ public class RegistryUtil
 		{
 			object ovalue = null;
 			RegistryKey regcu = Registry.Users.OpenSubKey(subkeypath,false);
+			if (regcu == null) return null;
 			ovalue = regcu.GetValue(key);
 			regcu.Close();
 			return ovalue;
