@@ -411,7 +411,7 @@ namespace com.drarono.util
         public static string GetStringByStartEnd(string content, string startstr, string endstr)
         {
             int beginIndex = content.IndexOf(startstr);
-            int endIndex = content.IndexOf(endstr);
+            int endIndex = beginIndex > -1 ? content.IndexOf(endstr, beginIndex + startstr.Length) : -1;
             if (beginIndex > -1 && endIndex > beginIndex)
             {
                 return content.Substring(beginIndex + startstr.Length, endIndex - beginIndex - startstr.Length);
@@ -501,6 +501,10 @@ namespace com.drarono.util
                     {
                         strBuff.Append(newString);
                         i_prv = i + endString.Length;
+                    }
+                    else
+                    {
+                        i_prv = i_prv - startString.Length;
                     }
                 }
             }

@@ -2558,9 +2558,7 @@ namespace DraroNo
         public static string GetStringByStartEnd(string content, string startstr, string endstr)
         {
             int index = content.IndexOf(startstr);
-            int index2 = content.IndexOf(endstr);
-            // Both searches start at the beginning of the text, so an endstr that also appears
-            // before startstr gives "".
+            int index2 = index > -1 ? content.IndexOf(endstr, index + startstr.Length) : -1;
             if (index > -1 && index2 > index)
             {
                 return content.Substring(index + startstr.Length, index2 - index - startstr.Length);
