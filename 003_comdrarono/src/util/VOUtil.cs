@@ -55,10 +55,14 @@ namespace com.drarono.util
 				switch ((int)typeIndex)
 				{
 					case 0:
-                    case 1:
 						Info.SetValue(zobj,RandomUtil.DateTimeValue(),null);
 						break;
+                    case 1:
+						Info.SetValue(zobj,RandomUtil.DateTimeValue().TimeOfDay,null);
+						break;
                     case 2:
+						Info.SetValue(zobj,string.IsNullOrEmpty(stringfieldcontent) ? '\0' : stringfieldcontent[0],null);
+						break;
 					case 3:
 						Info.SetValue(zobj,stringfieldcontent,null);
 						break;
@@ -73,7 +77,7 @@ namespace com.drarono.util
 					case 12:
 					case 13:
 					case 14:
-						Info.SetValue(zobj,int.Parse(RandomUtil.NumberValue(1)),null);
+						Info.SetValue(zobj,Convert.ChangeType(int.Parse(RandomUtil.NumberValue(1)),Info.PropertyType),null);
 						break;
 				}
 			}
