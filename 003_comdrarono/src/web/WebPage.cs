@@ -408,14 +408,13 @@ namespace com.drarono.web {
         /// <param name="key">キャッシュキー名</param>
         protected void addCache(string key) {
 
-            // DeclaredOnly looks only at fields declared on the concrete page class, not on
-            // WebPage or other base classes.
+            // Searches the runtime page class and its base classes, so public and protected
+            // fields of the code-behind class are found.
             FieldInfo field = this.GetType().GetField(
                 key,
                 BindingFlags.Instance |
                 BindingFlags.Public |
-                BindingFlags.NonPublic |
-                BindingFlags.DeclaredOnly);
+                BindingFlags.NonPublic);
 
             if (field != null) {
                 // Replacing the entry keeps one value per field name, holding the field's current
@@ -449,8 +448,7 @@ namespace com.drarono.web {
                     key,
                     BindingFlags.Instance |
                     BindingFlags.Public |
-                    BindingFlags.NonPublic |
-                    BindingFlags.DeclaredOnly);
+                    BindingFlags.NonPublic);
                 if (field != null) {
                     // Writes the saved value back into the field, so the page sees the state from
                     // its previous request.
