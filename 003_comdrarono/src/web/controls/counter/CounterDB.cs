@@ -46,7 +46,8 @@ namespace com.drarono.web.controls.counter
 					throw new Exception("フィールド名称は空値です。");
 				}
 				
-				OleDbConnection cnt=new OleDbConnection(connString);  
+				using(OleDbConnection cnt=new OleDbConnection(connString))
+				{
 				OleDbCommand aCmd = new OleDbCommand();
 				cnt.Open();
 
@@ -57,6 +58,7 @@ namespace com.drarono.web.controls.counter
 				aCmd.ExecuteNonQuery();
 
 				cnt.Close();
+				}
 			}
 			catch(Exception e)
 			{
@@ -90,13 +92,15 @@ namespace com.drarono.web.controls.counter
 					throw new Exception("フィールド名称は空値です。");
 				}
 				
-				OleDbConnection cnt=new OleDbConnection(connString);  
+				using(OleDbConnection cnt=new OleDbConnection(connString))
+				{
 				// Table and field names are spliced into the SQL text as given, so they must be
 				// valid identifiers for the provider.
 				OleDbCommand aCmd = new OleDbCommand("SELECT "+fieldName +" FROM "+ tableName ,cnt);
 				cnt.Open();
 
-				OleDbDataReader dr = aCmd.ExecuteReader();
+				using(OleDbDataReader dr = aCmd.ExecuteReader())
+				{
 				// Only the first row is read. An empty table leaves the count at 0.
 				if (dr.Read())
 				{
@@ -106,7 +110,9 @@ namespace com.drarono.web.controls.counter
 				}
                 
 				dr.Close();
+				}
 				cnt.Close();
+				}
 
 				return count;
 			}
