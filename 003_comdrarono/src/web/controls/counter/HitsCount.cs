@@ -337,7 +337,15 @@ namespace com.drarono.web.controls.counter
 			}
 
 			// カウンター 
-			this.Page.Application[HitsCount_NAME]=Count+increaseSeed;
+			this.Page.Application.Lock();
+			try
+			{
+				this.Page.Application[HitsCount_NAME]=Count+increaseSeed;
+			}
+			finally
+			{
+				this.Page.Application.UnLock();
+			}
 		}
 		private void persistCounter()
 		{
@@ -369,7 +377,14 @@ namespace com.drarono.web.controls.counter
 				// The thread sleeps before each save, so the first write comes one full cycle
 				// after startup.
 				Thread.Sleep(persistCycle*60*1000);
-				persistCounter();
+				try
+				{
+					persistCounter();
+				}
+				catch(Exception ex)
+				{
+					System.Diagnostics.Trace.WriteLine(ex.ToString());
+				}
 			}
 
 		}
