@@ -132,6 +132,9 @@ namespace com.drarono.web.controls.limittext
 				this.ViewState[maxLength_NAME] = value;
 				EnsureChildControls();
 				_limitTextBox.MaxLength = value;
+				// Without a character set the pattern stays the default one, which takes any text.
+				if (CharsetGroup.Length > 0)
+					this._regularExpressionValidator.ValidationExpression = getRegExp();
 			}
 		}
 		/// <summary>
@@ -312,7 +315,7 @@ namespace com.drarono.web.controls.limittext
         protected override void CreateChildControls() 
         {
             string _regExp = "";
-            _regExp = "\\d{}";
+            _regExp = ".*";
             // Clearing first keeps a second call from adding duplicate children.
             Controls.Clear();
             _limitTextBox = new com.drarono.web.controls.textbox.LZTextBox();
