@@ -69,12 +69,14 @@ namespace com.drarono.web.module
 		
 		
 		
+		private static readonly Object logLock = new Object();
+
 		private void LogOut(String content)
 		{
 			FileIO file = new FileIO();
-			// The lock is taken on a new object each call, so it never orders writes between
+			// The lock is taken on a shared object, so it orders writes between
 			// concurrent requests.
-			lock(file)
+			lock(logLock)
 			{
 				file.OStringFileDefault(getLogPath(), content, FileMode.Append);
 			}
@@ -86,7 +88,7 @@ namespace com.drarono.web.module
 
 			// Session is read on BeginRequest and Error too; early in the pipeline it may not be
 			// loaded yet.
-			for(int i = 0;i < application.Session.Contents.Count;i++)
+			for(int i = 0;null != application.Context.Session && i < application.Context.Session.Contents.Count;i++)
 			{
 				content += application.Session.Contents.Keys[i] + "|";
 			}
