@@ -1946,16 +1946,16 @@ namespace DraroNo
             //WHERE以降の単語を付け足す
             for (int i = 0; i < wordArr.Count; i++)
             {
-                wordl = wordArr[i].ToString().Trim().ToUpper();
-                if (wordl == "WHERE")
+                wordl = wordArr[i].ToString().Trim();
+                if (wordl.ToUpper() == "WHERE")
                 {
                     wherecanselect = true;
                 }
                 if (wherecanselect)
                 {
-                    // Every word from WHERE to the end is copied upper-cased, literals included.
+                    // Every word from WHERE to the end is copied as written, literals included.
                     // For example "UPDATE t SET a=1 WHERE name='x'" gives "SELECT * FROM t WHERE
-                    // NAME='X' ".
+                    // name='x' ".
                     stringBuilder.Append(wordl + " ");
                 }
             }
@@ -1982,6 +1982,7 @@ namespace DraroNo
                 if (linetext.Trim().ToUpper().StartsWith("INSERT"))
                 {
                     banmenArr.Clear();
+                    ht.Clear();
                     ipcount = 0;
                     // Takes everything after "INSERT INTO" on the line as the table name and
                     // starts the SELECT with WHERE 1=1, so each later column test can be added as
@@ -1997,9 +1998,8 @@ namespace DraroNo
                         {
                             case "System.DateTime":
                             case "System.TimeSpan":
-                                // Hashtable.Add throws on a duplicate key, so a second INSERT line
-                                // into a table with the same date column name in one input makes
-                                // this throw.
+                                // ht is emptied at each INSERT line, so it holds only the date
+                                // columns of the current table.
                                 ht.Add(objDataSet.Tables[0].Columns[i].ColumnName, objDataSet.Tables[0].Columns[i].ColumnName);
                                 break;
                         }
