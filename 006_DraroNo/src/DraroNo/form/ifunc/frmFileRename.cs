@@ -361,6 +361,33 @@ namespace DraroNo.form.ifunc
 
 					strFilePath = "";
 
+					// 変更前に、重複選択と変更後ファイル名の衝突を確認する
+					for(i=0; i<mobjFileArrayList.Count; i++){
+
+						strFilePath = 
+							System.IO.Path.GetDirectoryName( mobjFileArrayList[i].ToString() )
+							+ "\\" 
+							+ oFrm.PreWord
+							+ StringUtil.leftZero( (i + 1).ToString(), oFrm.Ketasu)
+							+ oFrm.BackWord
+							+ oFrm.ExtName;
+
+						bool blnFreed = ( String.Compare(mobjFileArrayList[i].ToString(), strFilePath, true) == 0 );
+						for(int j=0; j<i; j++){
+							if( String.Compare(mobjFileArrayList[j].ToString(), mobjFileArrayList[i].ToString(), true) == 0 ){
+								GCom.ShowInfoMessageBox("同じファイルが複数選択されています。");
+								return;
+							}
+							if( String.Compare(mobjFileArrayList[j].ToString(), strFilePath, true) == 0 ){
+								blnFreed = true;
+							}
+						}
+						if( !blnFreed && ( System.IO.File.Exists(strFilePath) || System.IO.Directory.Exists(strFilePath) ) ){
+							GCom.ShowInfoMessageBox("変更後のファイル名が既存のファイルと重複しています。");
+							return;
+						}
+					}
+
 					k = 1;
 					for(i=0; i<mobjFileArrayList.Count; i++){
 
