@@ -718,7 +718,7 @@ namespace DraroNo.form.ifunc
 				Application.DoEvents();
 			}
 			//下位フォルダの空の場合、削除
-			if (!(chkKaraFolder.Checked) && desfolder != txtFolder2.Text) {
+			if (!(chkKaraFolder.Checked) && desfolder != txtFolder2.Text && desfolder != txtFolder1.Text && desfolder != txtFolder11.Text) {
 				folders = new ArrayList();
 				files = new ArrayList();
 				if (FileUtil.IsDirExist(desfolder)) {
