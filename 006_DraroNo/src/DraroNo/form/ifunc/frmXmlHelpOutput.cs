@@ -633,7 +633,13 @@ namespace DraroNo.form.ifunc
 
             for (int i = 0; i < arrayListNameSpace.Count; i++)
             {
-                myWorksheet = myXlsDoc.Workbook.Worksheets.AddNamed(arrayListNameSpace[i].ToString());
+                // The workbook format allows at most 31 characters in a sheet name.
+                string strSheetName = arrayListNameSpace[i].ToString();
+                if (strSheetName.Length > 31)
+                {
+                    strSheetName = strSheetName.Substring(0, 31);
+                }
+                myWorksheet = myXlsDoc.Workbook.Worksheets.AddNamed(strSheetName);
                 cellXF.HorizontalAlignment = MyXls.HorizontalAlignments.Centered;
                 cellXF.PatternColorIndex = 50;
                 MakeSheet(myXlsDoc, myWorksheet, cellXF, (ArrayList)htNameSpace[arrayListNameSpace[i].ToString()]);
