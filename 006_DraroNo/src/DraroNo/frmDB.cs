@@ -282,12 +282,18 @@ namespace DraroNo
 				GVals.DBString = txtDBString.Text;
 				GVals.DBType   = cmbDB.SelectedItem.ToString();
                 GVals.DBIndex  = cmbDB.SelectedIndex;
-                GVals.DNSIndex = trvDNS.SelectedNode.Index;
+                if (trvDNS.SelectedNode != null)
+                {
+                    GVals.DNSIndex = trvDNS.SelectedNode.Index;
+                }
                 GVals.IsDBValid = true;
 
-                SystemUtil.SetKeyValue(cmbDB.SelectedItem.ToString().Trim(),
-                                       trvDNS.SelectedNode.Text,
-                                       txtDBString.Text);
+                if (trvDNS.SelectedNode != null)
+                {
+                    SystemUtil.SetKeyValue(cmbDB.SelectedItem.ToString().Trim(),
+                                           trvDNS.SelectedNode.Text,
+                                           txtDBString.Text);
+                }
 
                 // This flag is reset on every load and set only here, so it is true only after a
                 // successful confirm.
