@@ -539,10 +539,10 @@ namespace DraroNo
 				this.Activate();
                 
 
-				// Yes saves through the parent's action 3 and still closes unless that save sets
-				// SaveCancelFlg. No closes again with ForceToCloseFlg set, so this handler returns
-				// at once on the nested close. Cancel sets SaveCancelFlg, which the parent can
-				// check to stop its own close sequence.
+				// Yes saves through the parent's action 3 and still closes unless that save throws
+				// or sets SaveCancelFlg; a throw sets SaveCancelFlg too. No closes again with
+				// ForceToCloseFlg set, so this handler returns at once on the nested close. Cancel
+				// sets SaveCancelFlg, which the parent can check to stop its own close sequence.
 				if (ChangeFlg == true)
 				{
 					switch(System.Windows.Forms.MessageBox.Show("【" + Title + "】への変更を保存しますか？","DraroNo",
@@ -558,6 +558,9 @@ namespace DraroNo
 								{
 									this.txtMsg.Text = this.txtMsg.Text + "\r\n" + ex.Message;
 									mobjLogMsgContent.Append("\r\n" + ex.Message);
+									frm.SaveCancelFlg = true;
+									e.Cancel = true;
+									return;
 								}
 								if (frm.SaveCancelFlg) 
 								{
@@ -700,9 +703,9 @@ namespace DraroNo
 				case System.Windows.Forms.Keys.Right:
 				case System.Windows.Forms.Keys.Left:
 				case System.Windows.Forms.Keys.Down:
-					// Runs display_position on a worker thread, which reads the caret and calls
-					// into the parent form off the UI thread.
-					new System.Threading.Thread(new System.Threading.ThreadStart(this.display_position)).Start();
+					// Runs display_position on the UI thread, which reads the caret and calls
+					// into the parent form.
+					this.display_position();
 					break;
 			}
 		}
@@ -747,9 +750,8 @@ namespace DraroNo
 
 		private void frmDraroNoDataSheet2_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			// Ctrl+Shift+digit stores the selection in a slot. With Ctrl held, the second block
-			// below also runs for the same key, so the slot is read straight back over the
-			// selection.
+			// Ctrl+Shift+digit stores the selection in a slot. Ctrl+digit without Shift reads
+			// the slot back over the selection.
 			if (e.Control && e.Shift)
 			{
 				switch(e.KeyCode)
@@ -779,7 +781,7 @@ namespace DraroNo
 					}							
 				}
 			}
-			if (e.Control)
+			else if (e.Control)
 			{
 				switch(e.KeyCode)
 				{
