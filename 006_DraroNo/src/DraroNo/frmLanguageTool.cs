@@ -584,7 +584,7 @@ namespace DraroNo
 				{
 					// Matching uses the trimmed entry. The replaced entry is written with the new
 					// name, and the other entries keep their original spacing.
-					if(NameList[i].Trim() == trvLangNames.SelectedNode.Text)
+					if(NameList[i].Trim() == trvLangNames.SelectedNode.Text.Trim())
 						NameList[i]= objfrmLanguageNM.InputtedName;				
 
 					if(i==0)
@@ -595,7 +595,7 @@ namespace DraroNo
 				// The menu list, the section name and the node text are all changed here, so the
 				// list entry, the section and the tree node keep the same name.
 				SystemUtil.SetKeyValue("Language","LanguageMenu",lw_TMP);
-				SystemUtil.RenameSectionName(trvLangNames.SelectedNode.Text,objfrmLanguageNM.InputtedName);
+				SystemUtil.RenameSectionName(trvLangNames.SelectedNode.Text.Trim(),objfrmLanguageNM.InputtedName);
 				trvLangNames.SelectedNode.Text = objfrmLanguageNM.InputtedName;
 				// Keeps lastNoteNM on the renamed section, so the next selection change does not
 				// save into the old name.
