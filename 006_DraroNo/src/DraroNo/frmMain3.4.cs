@@ -721,12 +721,14 @@ namespace DraroNo
                 GetfrmDraroNoDataSheet2Obj();
             // The text is loaded into the window returned by GetfrmDraroNoDataSheet2Obj, and
             // ChangeFlg is reset after the load so setting Text does not leave the document marked
-            // modified.
+            // modified. The file name is set only after the read, so a window whose read failed
+            // has none and a later Save cannot write over the file.
             frmDraroNoDataSheet2Obj.Ctrl_txtSqlContent.Text = 
                 myfile.IFileString(fileName, encoding);
 			frmDraroNoDataSheet2Obj.ChangeFlg = false;
             frmDraroNoDataSheet2Obj.SaveFileLength = 
                 GCom.GetFileSize(fileName);
+			frmDraroNoDataSheet2Obj.SaveFileNM = fileName;
 		}
 
 		public void OpenMRUFile(string fileName, System.Text.Encoding encoding)
@@ -865,8 +867,6 @@ namespace DraroNo
 						#endregion
 						mstrLastOpenedFolder = Path.GetDirectoryName(
                             fileNameArr[i]);
-						frmDraroNoDataSheet2Obj.SaveFileNM = 
-                            fileNameArr[i];
 						frmDraroNoDataSheet2Obj.Title = 
                             Path.GetFileName(fileNameArr[i]);
 						SetIHighlightingStrategy(fileNameArr[i]);
@@ -1070,39 +1070,39 @@ namespace DraroNo
 				printingText = frmDraroNoDataSheet2Obj.Ctrl_txtSqlContent.Text;
 				printFont = GVals.ContentFont;
 
-				// The dialog starts from fresh printer settings. The page settings are copied from
-				// GVals onto the editor's current PrinterSettings, but the PrinterSettings
-				// assignment after them replaces that object with the dialog's settings.
+				// The dialog starts from fresh printer settings. The dialog's settings are applied
+				// to the editor first, and the page settings are then copied from GVals onto its
+				// default page settings.
 				printDialog001.PrinterSettings = new System.Drawing.Printing.PrinterSettings();
 				printDialog001.AllowPrintToFile = true;
 				printDialog001.AllowSelection = true;
 				printDialog001.AllowSomePages = true;
 				if (printDialog001.ShowDialog() == DialogResult.OK)
 				{
+					frmDraroNoDataSheet2Obj.Ctrl_txtSqlContent.PrintDocument.PrinterSettings =
+						printDialog001.PrinterSettings;
+
 					frmDraroNoDataSheet2Obj.Ctrl_txtSqlContent.PrintDocument.
-                        PrinterSettings.DefaultPageSettings.Color =
+                        DefaultPageSettings.Color =
                         GVals.DefaultPageSettings.Color;
 
 					frmDraroNoDataSheet2Obj.Ctrl_txtSqlContent.PrintDocument.
-                        PrinterSettings.DefaultPageSettings.Landscape = 
+                        DefaultPageSettings.Landscape = 
                         GVals.DefaultPageSettings.Landscape;
 
                     frmDraroNoDataSheet2Obj.Ctrl_txtSqlContent.PrintDocument.
-                        PrinterSettings.DefaultPageSettings.Margins = 
+                        DefaultPageSettings.Margins = 
                         GVals.DefaultPageSettings.Margins;
 
 					frmDraroNoDataSheet2Obj.Ctrl_txtSqlContent.PrintDocument.
-                        PrinterSettings.DefaultPageSettings.PaperSize =
+                        DefaultPageSettings.PaperSize =
                         GVals.DefaultPageSettings.PaperSize;
 
-					frmDraroNoDataSheet2Obj.Ctrl_txtSqlContent.PrintDocument.PrinterSettings.DefaultPageSettings.PrinterResolution =
+					frmDraroNoDataSheet2Obj.Ctrl_txtSqlContent.PrintDocument.DefaultPageSettings.PrinterResolution =
 						GVals.DefaultPageSettings.PrinterResolution;
 
-					frmDraroNoDataSheet2Obj.Ctrl_txtSqlContent.PrintDocument.PrinterSettings.DefaultPageSettings.PrinterSettings =
+					frmDraroNoDataSheet2Obj.Ctrl_txtSqlContent.PrintDocument.DefaultPageSettings.PrinterSettings =
 						GVals.DefaultPageSettings.PrinterSettings;
-
-					frmDraroNoDataSheet2Obj.Ctrl_txtSqlContent.PrintDocument.PrinterSettings =
-						printDialog001.PrinterSettings;
 
 					frmDraroNoDataSheet2Obj.Ctrl_txtSqlContent.PrintDocument.Print();
 				}

@@ -740,7 +740,6 @@ namespace DraroNo
                     // The folder of the last dropped file becomes the starting folder for later
                     // opens.
                     mstrLastOpenedFolder =  Path.GetDirectoryName(name);
-                    frm.SaveFileNM = name ;
                     frm.Title = Path.GetFileName(name) ;
 
                     SetIHighlightingStrategy(name);

@@ -44,7 +44,9 @@ namespace DraroNo
                         if (MessageBox.Show("ファイルを保存せずに再ロードしてよろしいでしょうか？", "確認", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                         {
                             // Reloading always uses Encoding.Default, whatever encoding the file
-                            // was first opened with.
+                            // was first opened with. The file's own window is made active first,
+                            // because the text is loaded into the active window.
+                            frm.Activate();
                             LoadFileContent(filepath.Trim(), Encoding.Default);
                         }
                     }
@@ -87,7 +89,6 @@ namespace DraroNo
                             // Read ActiveMdiChild again because Action1 may have replaced the
                             // sheet fetched just above.
                             frm = (frmDraroNoDataSheet2)this.ActiveMdiChild;
-                            frm.SaveFileNM = frmFileList.FileListArrayList[i].ToString();
                             frm.Title = frmFileList.WindowShowNameArrayList[i].ToString();
 
                             // The highlighting is picked from the file path, so it must be set
@@ -109,7 +110,6 @@ namespace DraroNo
                         }
 
                         frm = (frmDraroNoDataSheet2)this.ActiveMdiChild;
-                        frm.SaveFileNM = frmFileList.ReturnString;
                         frm.Title = (frmFileList.ReturnString01);
 
                         SetIHighlightingStrategy(frmFileList.ReturnString);

@@ -108,7 +108,7 @@ namespace MRU
 		private void RecentFile_Click(object sender, EventArgs e)
 		{
 			string file = mobjFiles[((MenuItem)sender).Index].ToString();
-			// frmMain3.OpenMRUFile only loads the text into the active sheet (its callers prepare the
+			// frmMain3.OpenMRUFile only loads the file into the active sheet (its callers prepare the
 			// sheet first), so the main window opens a recent file like a dropped one: own sheet, file name, title.
 			if (mobjOwner is DraroNo.frmMain3)
 			{
