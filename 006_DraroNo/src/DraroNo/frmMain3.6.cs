@@ -75,9 +75,9 @@ namespace DraroNo {
 						blnIsSelected = true;
 						sbClip.Append("<TR VALIGN=TOP>\r\n");
 						for (int j = 0; j < objfrmDraroNoDataSheet2.ShowDataSet.Tables[0].DefaultView[i].Row.ItemArray.Length; j++) {
-							// Spaces become &nbsp; so the paste keeps runs of spaces. No other
-							// HTML escaping is applied to the cell text.
-							strCellValue = objfrmDraroNoDataSheet2.ShowDataSet.Tables[0].DefaultView[i].Row.ItemArray[j].ToString().Replace(" ", "&nbsp;");
+							// Spaces become &nbsp; so the paste keeps runs of spaces. "&", "<" and
+							// ">" are also escaped so the cell text cannot break the table markup.
+							strCellValue = objfrmDraroNoDataSheet2.ShowDataSet.Tables[0].DefaultView[i].Row.ItemArray[j].ToString().Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;").Replace(" ", "&nbsp;");
 							// 先頭が"0"の場合(String）、Excel側で数値に変換されないよう"&nbsp;"を付加する
 							if (objfrmDraroNoDataSheet2.ShowDataSet.Tables[0].Columns[j].DataType.Name == "String" && strCellValue.Trim().StartsWith("0")) {
 								strCellValue = strCellValue + "&nbsp;";
@@ -104,7 +104,7 @@ namespace DraroNo {
 					for (int i = 0; i < intRowCount; i++) {
 						sbClip.Append("<TR VALIGN=TOP>\r\n");
 						for (int j = 0; j < objfrmDraroNoDataSheet2.ShowDataSet.Tables[0].DefaultView[i].Row.ItemArray.Length; j++) {
-							strCellValue = objfrmDraroNoDataSheet2.ShowDataSet.Tables[0].DefaultView[i].Row.ItemArray[j].ToString().Replace(" ", "&nbsp;");
+							strCellValue = objfrmDraroNoDataSheet2.ShowDataSet.Tables[0].DefaultView[i].Row.ItemArray[j].ToString().Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;").Replace(" ", "&nbsp;");
 							// 先頭が"0"の場合(String）、Excel側で数値に変換されないよう"&nbsp;"を付加する
 							if (objfrmDraroNoDataSheet2.ShowDataSet.Tables[0].Columns[j].DataType.Name == "String" && strCellValue.Trim().StartsWith("0")) {
 								strCellValue = strCellValue + "&nbsp;";
