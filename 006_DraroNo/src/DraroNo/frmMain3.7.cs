@@ -196,10 +196,10 @@ namespace DraroNo
                                 // t".
                                 builSql.Append(str.TrimEnd().Substring(0, str.TrimEnd().Length - 1));
                                 frmSqlData.SetMsgByBackground(builSql.ToString());
-                                // Only INSERT and UPDATE in upper case run as non-queries in a
-                                // batch. DELETE, lower-case keywords and other DML go through
-                                // GetDataSet, unlike the single-statement path.
-                                if (builSql.ToString().Trim().StartsWith("INSERT") || builSql.ToString().Trim().StartsWith("UPDATE")) {
+                                // INSERT, UPDATE and DELETE in any case run as non-queries in a
+                                // batch. Other DML goes through GetDataSet, unlike the
+                                // single-statement path.
+                                if (builSql.ToString().Trim().ToUpper().StartsWith("INSERT") || builSql.ToString().Trim().ToUpper().StartsWith("UPDATE") || builSql.ToString().Trim().ToUpper().StartsWith("DELETE")) {
                                     GCom.ExecuteSQL(builSql.ToString(), this.chkKariRunSql.Checked);
                                 }else{
                                     GCom.GetDataSet(builSql.ToString());
@@ -217,7 +217,7 @@ namespace DraroNo
                     //最後一行に「；」がない場合もある
                     if (builSql.ToString().Trim().Length > 0) {
                                 frmSqlData.SetMsgByBackground(builSql.ToString());
-                                if (builSql.ToString().Trim().StartsWith("INSERT") || builSql.ToString().Trim().StartsWith("UPDATE")) {
+                                if (builSql.ToString().Trim().ToUpper().StartsWith("INSERT") || builSql.ToString().Trim().ToUpper().StartsWith("UPDATE") || builSql.ToString().Trim().ToUpper().StartsWith("DELETE")) {
                                     GCom.ExecuteSQL(builSql.ToString(), this.chkKariRunSql.Checked);
                                 } else {
                                     GCom.GetDataSet(builSql.ToString());
