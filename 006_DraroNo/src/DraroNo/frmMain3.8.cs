@@ -529,6 +529,10 @@ namespace DraroNo
             }
             catch (System.Exception e)
             {
+                if (e.InnerException == null)
+                {
+                    throw;
+                }
                 throw e.InnerException;
             }
             finally
