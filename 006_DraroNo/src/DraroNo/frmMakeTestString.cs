@@ -351,11 +351,11 @@ namespace DraroNo
 			}
 			else if(i < Math.Pow(CharDef.Alphas.Length, 3))
 			{
-				// Indexes below n³ give a leading letter and then recurse on i-n². Indexes from n³
+				// Indexes below n³ give a leading letter and then recurse on the middle letter index. Indexes from n³
 				// up return an empty string.
-				a = (i - i%CharDef.Alphas.Length)/((int)(Math.Pow(CharDef.Alphas.Length, 2))) - 1;
+				a = ((i - i%CharDef.Alphas.Length)/CharDef.Alphas.Length - 1)/CharDef.Alphas.Length - 1;
 				
-				int 	duri = i - ((int)(Math.Pow(CharDef.Alphas.Length, 2)));
+				int 	duri = ((i - i%CharDef.Alphas.Length)/CharDef.Alphas.Length - 1) % CharDef.Alphas.Length;
 				if(duri >= CharDef.Alphas.Length)
 				{
 					duri = (duri - duri%CharDef.Alphas.Length)/CharDef.Alphas.Length - 1;
@@ -427,7 +427,7 @@ namespace DraroNo
 			}
 			else if(i < Math.Pow(pobjArrayListOutputType.Count, 3) + pobjArrayListOutputType.Count)
 			{
-				int 	a = (i - i%pobjArrayListOutputType.Count)/((int)(Math.Pow(pobjArrayListOutputType.Count, 2))) - 1;
+				int 	a = ((i - i%pobjArrayListOutputType.Count)/pobjArrayListOutputType.Count - 1)/pobjArrayListOutputType.Count - 1;
 				// The clamps to 0 stop a negative index near the lower edge of the three-character
 				// range.
 				if(a < 0)
@@ -435,8 +435,8 @@ namespace DraroNo
 					a = 0;
 				}
 
-				int 	bbb = i - (i%((int)Math.Pow(pobjArrayListOutputType.Count, 2)));
-				bbb = (bbb-bbb%pobjArrayListOutputType.Count)/pobjArrayListOutputType.Count - 1;
+				int 	bbb = (i - i%pobjArrayListOutputType.Count)/pobjArrayListOutputType.Count - 1;
+				bbb = bbb%pobjArrayListOutputType.Count;
 				if(bbb < 0)
 				{
 					bbb = 0;
