@@ -1036,6 +1036,10 @@ namespace DraroNo
             {
                 frmMacroOutputNM frm = new frmMacroOutputNM();
                 frm.ShowDialog();
+                if (!frm.OKFlg)
+                {
+                    return;
+                }
                 if (this.mblnInsertFlg)
                 {
                     this.mobjMacroCommands.Insert(this.lstMacro.SelectedIndex, this.lstCommands.SelectedIndex.ToString());
