@@ -478,8 +478,8 @@ namespace DraroNo
 
 							// The list is patched in place rather than reloaded. This keeps the
 							// current filter and row positions intact. The row is found through
-							// TRUNCATE_TABLE_ROWINDEX, which the button handlers take from the
-							// control's TabIndex.
+							// TRUNCATE_TABLE_ROWINDEX, which the button handlers look up by the
+							// table name in the rows as currently ordered.
 							this.glstTables.Items[TRUNCATE_TABLE_ROWINDEX].SubItems[COLUMN_RECORDCOUNT].Text = "0";
 							((System.Windows.Forms.ProgressBar)this.glstTables.Items[TRUNCATE_TABLE_ROWINDEX].SubItems[COLUMN_RECORDCOUNTPROGRESSBAR].Control).Value = 0;
 						}
@@ -647,6 +647,21 @@ namespace DraroNo
 			stsShowBar.Text = pstrContent;
 		}
 
+		/// <summary>
+		/// 表示中の並び順でテーブル名の行位置を取得
+		/// </summary>
+		private int GetRowIndex(string pstrTableName, int pintDefault)
+		{
+			for(int i = 0;i < this.glstTables.Items.Count;i++)
+			{
+				if (this.glstTables.Items[i].SubItems[COLUMN_TABLENAME].Text.Trim() == pstrTableName.Trim())
+				{
+					return i;
+				}
+			}
+			return pintDefault;
+		}
+
 		private void objProgressBar_DoubleClick(object sender, System.EventArgs e)
 		{
 			// Double-clicking a bar opens the column editor, the same action as the edit button.
@@ -678,7 +693,7 @@ namespace DraroNo
 			// Every row button stores the target in the shared TRUNCATE_* fields before
 			// dispatching. The commands read only those fields.
 			this.TRUNCATE_TABLE_NAME = ((System.Windows.Forms.Button)sender).Name;
-			this.TRUNCATE_TABLE_ROWINDEX = ((System.Windows.Forms.Button)sender).TabIndex;
+			this.TRUNCATE_TABLE_ROWINDEX = GetRowIndex(this.TRUNCATE_TABLE_NAME, ((System.Windows.Forms.Button)sender).TabIndex);
 			this.glstTables.Items[this.TRUNCATE_TABLE_ROWINDEX].Selected = true;
 			Gen_Act_Cmd(3);
 		}
@@ -704,7 +719,7 @@ namespace DraroNo
 		private void btnTruncate_Click(object sender, System.EventArgs e)
 		{
 			this.TRUNCATE_TABLE_NAME = ((System.Windows.Forms.Button)sender).Name;
-			this.TRUNCATE_TABLE_ROWINDEX = ((System.Windows.Forms.Button)sender).TabIndex;
+			this.TRUNCATE_TABLE_ROWINDEX = GetRowIndex(this.TRUNCATE_TABLE_NAME, ((System.Windows.Forms.Button)sender).TabIndex);
 			this.glstTables.Items[this.TRUNCATE_TABLE_ROWINDEX].Selected = true;
 			Gen_Act_Cmd(1);
 		}
