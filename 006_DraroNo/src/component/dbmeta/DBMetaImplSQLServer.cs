@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using System.Collections;
+using System.Text.RegularExpressions;
 using com.drarono.util;
 
 namespace component.dbmeta
@@ -137,10 +138,9 @@ namespace component.dbmeta
 
 			if (!StringUtil.IsNullOrZeroLengthString(select_sqlcontent))
 			{	
-				// Inserting TOP into every SELECT lets an ORDER BY stay legal inside the derived
-				// table. The whole text is upper-cased first, so string literals in the query
-				// change case too.
-				select_sqlcontent = select_sqlcontent.ToUpper().Replace("SELECT", " SELECT TOP " + 999999999 + " ");
+				// Inserting TOP into the leading SELECT lets an ORDER BY stay legal inside the derived
+				// table. The rest of the text is kept as written.
+				select_sqlcontent = InsertTop(select_sqlcontent);
 
 				// SQL Server requires an alias on a derived table; an empty or null input returns
 				// an empty string.
@@ -148,6 +148,16 @@ namespace component.dbmeta
 			}
 
 			return bufsql.ToString ();
+		}
+
+		private static string InsertTop(string sql)
+		{
+			Match m = Regex.Match(sql, @"^\s*SELECT\b(\s+(DISTINCT|ALL)\b)?\s*", RegexOptions.IgnoreCase);
+			if (!m.Success || Regex.IsMatch(sql.Substring(m.Length), @"^TOP\b", RegexOptions.IgnoreCase))
+			{
+				return sql;
+			}
+			return sql.Substring(0, m.Length) + " TOP " + 999999999 + " " + sql.Substring(m.Length);
 		}
 
 		/// <summary>
