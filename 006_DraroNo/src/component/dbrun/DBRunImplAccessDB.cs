@@ -86,14 +86,16 @@ namespace component.dbrun
 			}
 			catch (DBConcurrencyException)
 			{
-				// A concurrency conflict gets one more attempt and any error from it is swallowed,
-				// so the caller sees success.
+				// A concurrency conflict gets one more attempt and any error from it is passed
+				// on to the caller.
 				try
 				{
 					mobjDataAdapter.Update(pobjDataSet);
 				}
 				catch
-				{}
+				{
+					throw;
+				}
 			}
 
 		}
