@@ -92,7 +92,9 @@ namespace component.dbrun
 					mobjDataAdapter.Update(pobjDataSet);
 				}
 				catch
-				{}
+				{
+					throw;
+				}
 			}
 			finally 
 			{
