@@ -83,13 +83,15 @@ namespace component.dbrun
 			}
 			catch (DBConcurrencyException)
 			{
-				// On a concurrency conflict a single retry runs and its failures are ignored.
+				// On a concurrency conflict a single retry runs and its failures are passed to the caller.
 				try
 				{
 					mobjDataAdapter.Update(pobjDataSet);
 				}
 				catch
-				{}
+				{
+					throw;
+				}
 			}
 
 		}
