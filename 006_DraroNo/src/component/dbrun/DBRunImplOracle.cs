@@ -82,13 +82,15 @@ namespace component.dbrun
 			}
 			catch (DBConcurrencyException)
 			{
-				// Concurrency conflicts are retried once and never surfaced to the caller.
+				// Concurrency conflicts are retried once and surfaced to the caller if the retry fails.
 				try
 				{
 					mobjDataAdapter.Update(pobjDataSet);
 				}
 				catch
-				{}
+				{
+					throw;
+				}
 			}
 		}
 		#endregion
