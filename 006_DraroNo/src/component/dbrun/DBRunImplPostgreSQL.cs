@@ -83,13 +83,15 @@ namespace component.dbrun
 			}
 			catch (DBConcurrencyException)
 			{
-				// One retry is made on a concurrency conflict and its errors are discarded.
+				// One retry is made on a concurrency conflict and its errors are passed to the caller.
 				try
 				{
 					mobjDataAdapter.Update(pobjDataSet);
 				}
 				catch
-				{}
+				{
+					throw;
+				}
 			}
 
 		}
