@@ -81,14 +81,15 @@ namespace component.dbrun
 			}
 			catch (DBConcurrencyException)
 			{
-				// One retry is made and any error is swallowed, so conflicting edits can be lost
-				// without notice.
+				// One retry is made and any error from it is passed on to the caller.
 				try
 				{
 					mobjDataAdapter.Update(pobjDataSet);
 				}
 				catch
-				{}
+				{
+					throw;
+				}
 			}
 
 		}
