@@ -176,11 +176,19 @@ namespace DraroNo.Tests
 			Ui.Run(31, "UPDATE db_item SET price = 999 WHERE id = 1");
 			Assert.Equal("999\n", Column("SELECT price FROM db_item WHERE id = 1"));
 			Assert.Equal(1, Ui.Sheet.ShowDataSet.Tables[0].Rows.Count);
+			// 更新した行の検索は条件の文字列をそのまま使う
+			Ui.Run(31, "UPDATE db_item SET price = 999 WHERE name = 'apple'");
+			Assert.Equal(1, Ui.Sheet.ShowDataSet.Tables[0].Rows.Count);
 			Ui.Run(31, "INSERT INTO db_item VALUES (4,'date',50);\r\nDELETE FROM db_item WHERE id = 2;\r\nUPDATE db_item SET name = 'fig' WHERE id = 3;\r\n");
 			Assert.Equal("apple\nfig\ndate\n", Column("SELECT name FROM db_item ORDER BY id"));
 			Ui.Run(31, "INSERT INTO db_item VALUES (5,'egg',1),(1,'dup',1)");
 			Assert.Contains(Ui.Messages, m => m.StartsWith("エラー："));
 			Assert.Equal("1\n3\n4\n", Column("SELECT id FROM db_item ORDER BY id"));
+			// 仮実行の連続実行：DELETE と小文字の文も仮実行で、何も残さない
+			kari.Checked = true;
+			try { Ui.Run(31, "delete from db_item where id = 4;\r\nupdate db_item set price = 2 where id = 1;\r\n"); }
+			finally { kari.Checked = false; }
+			Assert.Equal("999\n300\n50\n", Column("SELECT price FROM db_item ORDER BY id"));
 		}
 
 		// J09：基幹Sql > CREATE > テーブル
@@ -478,6 +486,12 @@ namespace DraroNo.Tests
 				Click(view, "btnCommit");
 				Assert.Equal("555\n", Column("SELECT price FROM db_item WHERE id = 2"));
 				Assert.Contains("処理成功：コミットしました。", Ui.Messages);
+				// 読んだ後に他で変えられた行：コミットはエラーになり、成功とは言わない
+				SetCell(view, "id", 3, "price", 301);
+				GCom.ExecuteSQL("UPDATE db_item SET price = 302 WHERE id = 3", false);
+				Click(view, "btnCommit");
+				Assert.Contains(Ui.Messages, m => m.StartsWith("エラー："));
+				Assert.Equal("302\n", Column("SELECT price FROM db_item WHERE id = 3"));
 
 				view = Edit(editor, list, "db_sale");
 				SetCell(view, "qty", 7, "qty", 8);

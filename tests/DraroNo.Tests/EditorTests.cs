@@ -90,6 +90,37 @@ namespace DraroNo.Tests
 			Assert.Equal("あいう\r\nabc", Ui.Sheet.Ctrl_txtSqlContent.Text);
 			Assert.Equal("Unicode", Ui.Field<StatusBarPanel>(Ui.Main, "StatusBarShowEncode").Text);
 			Ui.Main.Gen_Act_Cmd(5);
+			// 読めなかったファイル（他が使用中）はシートの名前にならず、保存は名前を聞く
+			using (new FileStream(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+			{
+				Ui.Main.Gen_Act_Cmd(1);
+				Ui.Pick(file);
+				Ui.Main.Gen_Act_Cmd(2);
+			}
+			Assert.Contains(Ui.Messages, m => m.StartsWith("警告："));
+			Ui.Sheet.Ctrl_txtSqlContent.Text = "typed";
+			Ui.Pick(Path.Combine(dir, "c.sql"));
+			Ui.Main.Gen_Act_Cmd(3);
+			Assert.Equal("select 1", File.ReadAllText(file));
+			Assert.Equal("typed", File.ReadAllText(Path.Combine(dir, "c.sql")));
+			// 閉じるときの保存が失敗したシートは閉じない
+			Ui.Sheet.Ctrl_txtSqlContent.Text = "kept";
+			Ui.Sheet.SaveFileNM = Path.Combine(dir, "none", "c.sql");
+			count = Ui.Main.MdiChildren.Length;
+			Ui.OnModal(f => { if (!Ui.MessageText(f).EndsWith("保存しますか？")) return false; Ui.Close(f, DialogResult.Yes); return true; });
+			Ui.Main.Gen_Act_Cmd(5);
+			Assert.Equal(count, Ui.Main.MdiChildren.Length);
+			Assert.Equal("kept", Ui.Sheet.Ctrl_txtSqlContent.Text);
+			// 変更のあるシートのファイルをまた開いて読み直す：読み直すのはそのシートで、他のシートはそのまま
+			DropFile(file);
+			frmDraroNoDataSheet2 first = Ui.Sheet;
+			first.Ctrl_txtSqlContent.Text = "edited";
+			Ui.Main.Gen_Act_Cmd(1);
+			Ui.Sheet.Ctrl_txtSqlContent.Text = "other";
+			Ui.Pick(file);
+			Ui.Main.Gen_Act_Cmd(2);
+			Assert.Equal("select 1", first.Ctrl_txtSqlContent.Text);
+			Assert.Contains(Ui.Main.MdiChildren, f => ((frmDraroNoDataSheet2)f).Ctrl_txtSqlContent.Text == "other");
 		}
 
 		[Fact]

@@ -230,6 +230,15 @@ namespace DraroNo.Tests
 			Assert.Single(versions);
 			Assert.Matches(new Regex(@"^\d{8}_\d{6}$"), Path.GetFileName(versions[0]));
 			Assert.Equal("same.txt,sub,sub/c.txt", Files(versions[0]));
+
+			// ①から②へ、合うファイルが無い：空の下位フォルダは消すが、選んだ②のフォルダは残す
+			string two = TestEnv.NewDir();
+			Ui.Field<TextBox>(f, "txtFolder11").Text = two;
+			Ui.Field<TextBox>(f, "txtExtNames").Text = ".csv";
+			Ui.Field<CheckBox>(f, "chkVersion").Checked = false;
+			Click(f, "btnOntToTwo");
+			Assert.True(Directory.Exists(two));
+			Assert.Equal("", Files(two));
 			f.Close();
 		}
 
