@@ -34,6 +34,8 @@ namespace com.drarono.server.xml
 									attrLogName = "";
 									break;
 							}
+							//空要素は終了タグが来ないため、ここで終了処理を行う。
+							if (objParser.IsEmptyElement) goto case XmlNodeType.EndElement;
 							break;
                         case XmlNodeType.CDATA:
                             attrLogContent = objParser.Value;
