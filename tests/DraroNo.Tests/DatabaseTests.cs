@@ -1,4 +1,4 @@
-// データベースの仕事（J06-J18）：主画面から MariaDB / PostgreSQL / ODBC（unixODBC と PostgreSQL ODBC ドライバ）に対して行う
+// データベースの仕事：主画面から MariaDB / PostgreSQL / ODBC（unixODBC と PostgreSQL ODBC ドライバ）に対して行う
 using System;
 using System.Data;
 using System.IO;
@@ -87,7 +87,7 @@ namespace DraroNo.Tests
 			return s;
 		}
 
-		// J06：接続文字列の追加・誤ったパスワードの決定・名称変更・削除、接続なしの Sql実行
+		// 接続文字列の追加・誤ったパスワードの決定・名称変更・削除、接続なしの Sql実行
 		[Fact]
 		public void ConnectionStringsAddTestRenameDelete()
 		{
@@ -135,7 +135,7 @@ namespace DraroNo.Tests
 			Assert.Contains("情報：アクセスDBに接続してください。", Ui.Messages);
 		}
 
-		// J07：SELECT は結果グリッドへ（件数は最大検索件数で確認）
+		// SELECT は結果グリッドへ（件数は最大検索件数で確認）
 		[Theory]
 		[InlineData("MySQL")]
 		[InlineData("PostgreSQL")]
@@ -161,7 +161,7 @@ namespace DraroNo.Tests
 			Assert.Empty(Ui.Messages.FindAll(m => m.StartsWith("エラー")));
 		}
 
-		// J07：UPDATE は仮実行ならロールバック、INSERT/DELETE、; 区切りの連続実行、失敗した文は何も残さない
+		// UPDATE は仮実行ならロールバック、INSERT/DELETE、; 区切りの連続実行、失敗した文は何も残さない
 		[Theory]
 		[InlineData("MySQL")]
 		[InlineData("PostgreSQL")]
@@ -191,7 +191,7 @@ namespace DraroNo.Tests
 			Assert.Equal("999\n300\n50\n", Column("SELECT price FROM db_item ORDER BY id"));
 		}
 
-		// J09：基幹Sql > CREATE > テーブル
+		// 基幹Sql > CREATE > テーブル
 		[Theory]
 		[InlineData("MySQL")]
 		[InlineData("PostgreSQL")]
@@ -205,7 +205,7 @@ namespace DraroNo.Tests
 			GCom.ExecuteSQL("DROP TABLE db_skel", false);
 		}
 
-		// J10：シングルテーブルSql設計（テーブルフィルター、SELECT の列と条件）
+		// シングルテーブルSql設計（テーブルフィルター、SELECT の列と条件）
 		[Theory]
 		[InlineData("MySQL")]
 		[InlineData("PostgreSQL")]
@@ -275,7 +275,7 @@ namespace DraroNo.Tests
 			Assert.Empty(Ui.Messages);
 		}
 
-		// J11：マルチテーブルSql設計：内部結合（frmJoinRelationAdd）と外部結合を画面の順に作る
+		// マルチテーブルSql設計：内部結合（frmJoinRelationAdd）と外部結合を画面の順に作る
 		[Theory]
 		[InlineData("MySQL")]
 		[InlineData("PostgreSQL")]
@@ -345,7 +345,7 @@ namespace DraroNo.Tests
 			return Ui.Run(25, "");
 		}
 
-		// J12：CSV出力（F8）：直前の SELECT の結果を、区切り・見出しを選んでファイルへ
+		// CSV出力（F8）：直前の SELECT の結果を、区切り・見出しを選んでファイルへ
 		[Theory]
 		[InlineData("MySQL")]
 		[InlineData("PostgreSQL")]
@@ -368,7 +368,7 @@ namespace DraroNo.Tests
 			Assert.Equal(new string[] { "出力成功：[" + path + "]は出力成功しました。" }, Ui.Messages.ToArray());
 		}
 
-		// J13：Excel書式コピー（F11、列を選ぶ）とグリッドの Ctrl+C（選んだ行だけ）：HTML の表をクリップボードへ
+		// Excel書式コピー（F11、列を選ぶ）とグリッドの Ctrl+C（選んだ行だけ）：HTML の表をクリップボードへ
 		[Fact]
 		public void ExcelFormatCopyPutsHtmlTableOnClipboard()
 		{
@@ -397,7 +397,7 @@ namespace DraroNo.Tests
 			Assert.Empty(Ui.Messages);
 		}
 
-		// J14：データ出力（F12）：一つのテーブル（frmSQLData）と複数のテーブルを INSERT 文の .sql ファイルへ。
+		// データ出力（F12）：一つのテーブル（frmSQLData）と複数のテーブルを INSERT 文の .sql ファイルへ。
 		// 書いた文を Sql実行 で流し直すと同じ行に戻る。
 		[Theory]
 		[InlineData("MySQL")]
@@ -458,7 +458,7 @@ namespace DraroNo.Tests
 			Assert.Contains("23:59:59", sold);
 		}
 
-		// J15：データ編集（F7）：全分析で件数、行を直してコミット、主キーの無い表はプログラムの警告（成功とは言わない）、表を空にする
+		// データ編集（F7）：全分析で件数、行を直してコミット、主キーの無い表はプログラムの警告（成功とは言わない）、表を空にする
 		[Theory]
 		[InlineData("MySQL")]
 		[InlineData("PostgreSQL")]
@@ -543,7 +543,7 @@ namespace DraroNo.Tests
 			grid.BindingContext[grid.DataSource, grid.DataMember].EndCurrentEdit();
 		}
 
-		// J16：データブラウザー（F6）：テーブルフィルターの後のメニューでテーブルを選ぶと、WHERE の雛形付きの SELECT
+		// データブラウザー（F6）：テーブルフィルターの後のメニューでテーブルを選ぶと、WHERE の雛形付きの SELECT
 		[Theory]
 		[InlineData("MySQL")]
 		[InlineData("PostgreSQL")]
@@ -589,7 +589,7 @@ namespace DraroNo.Tests
 			Assert.Empty(Ui.Messages);
 		}
 
-		// J17：テーブル一覧（Ctrl+J）で入力途中のテーブル名を補完する（接続し直すと一覧もその DB のもの）
+		// テーブル一覧（Ctrl+J）で入力途中のテーブル名を補完する（接続し直すと一覧もその DB のもの）
 		[Theory]
 		[InlineData("MySQL")]
 		[InlineData("PostgreSQL")]
@@ -616,7 +616,7 @@ namespace DraroNo.Tests
 			Assert.Equal("SELECT * FROM " + only + ".id", sheet.Ctrl_txtSqlContent.Text);
 		}
 
-		// J18：DB別情報：テーブルの一覧、ダブルクリックでテーブルの列とデータ
+		// DB別情報：テーブルの一覧、ダブルクリックでテーブルの列とデータ
 		[Theory]
 		[InlineData("MySQL")]
 		[InlineData("PostgreSQL")]

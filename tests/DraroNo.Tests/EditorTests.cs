@@ -1,4 +1,4 @@
-// 主画面のファイル・編集・文字列のジョブ（J01 ファイル、J02 ファイルリスト、J03 編集、J04 検索/置換、J05 Excel貼付、J08 Sqlツール、J25 文字列変換、J26 テスト文字列）
+// 主画面のファイル・編集・文字列のジョブ（ファイル、ファイルリスト、編集、検索/置換、Excel貼付、Sqlツール、文字列変換、テスト文字列）
 using System;
 using System.IO;
 using System.Reflection;
@@ -39,7 +39,7 @@ namespace DraroNo.Tests
 		}
 
 		[Fact]
-		public void J01NewSaveAsSaveCloseOpenRecentDropAndEncoding()
+		public void NewSaveAsSaveCloseOpenRecentDropAndEncoding()
 		{
 			string dir = TestEnv.NewDir();
 			string file = Path.Combine(dir, "a.sql");
@@ -124,7 +124,7 @@ namespace DraroNo.Tests
 		}
 
 		[Fact]
-		public void J01PrintGoesThroughThePrintDialogAndAProfileSheetStartsFromTheSample()
+		public void PrintGoesThroughThePrintDialogAndAProfileSheetStartsFromTheSample()
 		{
 			Ui.Run(6, "");
 			Assert.Equal("印刷内容ありません。", Status);
@@ -166,7 +166,7 @@ namespace DraroNo.Tests
 		}
 
 		[Fact]
-		public void J02FileListAddRemoveAndOpenEntries()
+		public void FileListAddRemoveAndOpenEntries()
 		{
 			string dir = TestEnv.NewDir();
 			string[] files = new string[3];
@@ -198,7 +198,7 @@ namespace DraroNo.Tests
 		}
 
 		[Fact]
-		public void J03EditUndoRedoCutCopyPasteCaseCommentJump()
+		public void EditUndoRedoCutCopyPasteCaseCommentJump()
 		{
 			Assert.Equal("SELECT A,B\r\nFROM T\r\nWHERE A=1", Ui.Run(14, Lines));
 			Assert.Equal(Lines, Ui.Run(15, "SELECT A,B\r\nFROM T\r\nWHERE A=1"));
@@ -233,7 +233,7 @@ namespace DraroNo.Tests
 		}
 
 		[Fact]
-		public void J03FontQuickHintWindowModesAndParameterBar()
+		public void FontQuickHintWindowModesAndParameterBar()
 		{
 			// フォント：ダイアログ（既定は GVals の字体）を OK で閉じるとその字体が編集欄に入る
 			Ui.Sheet.Ctrl_txtSqlContent.Font = new System.Drawing.Font(System.Drawing.FontFamily.GenericSerif, 20);
@@ -317,7 +317,7 @@ namespace DraroNo.Tests
 		}
 
 		[Fact]
-		public void J04FindNextAndReplaceWithAndWithoutCase()
+		public void FindNextAndReplaceWithAndWithoutCase()
 		{
 			string text = "-- q\r\nSelect a\r\nfrom t\r\nwhere a in (select a from u)";
 			Ui.OnModal<frmFind>(f => { Ui.Field<TextBox>(f, "txtFindContent").Text = "select"; Ui.Field<CheckBox>(f, "chkDaisyoMoji").Checked = false; Ui.Field<Button>(f, "btnFind").PerformClick(); });
@@ -339,7 +339,7 @@ namespace DraroNo.Tests
 		}
 
 		[Fact]
-		public void J05ExcelPasteTurnsTabsIntoCommasAtTheCaret()
+		public void ExcelPasteTurnsTabsIntoCommasAtTheCaret()
 		{
 			DataObject data = new DataObject();
 			data.SetData("XML Spreadsheet", "<Workbook/>");
@@ -358,7 +358,7 @@ namespace DraroNo.Tests
 		}
 
 		[Fact]
-		public void J08SqlToolsRestoreFormatOptionsOneLineClearAndCut()
+		public void SqlToolsRestoreFormatOptionsOneLineClearAndCut()
 		{
 			CheckBox comma = Ui.Field<CheckBox>(Ui.Main, "chkCommaPosition");
 			NumericUpDown indent = Ui.Field<NumericUpDown>(Ui.Main, "txtIndentCountUpDown");
@@ -398,7 +398,7 @@ namespace DraroNo.Tests
 		}
 
 		[Fact]
-		public void J25StringConversions()
+		public void StringConversions()
 		{
 			// 全角へ・半角へ（Microsoft.VisualBasic の StrConv）
 			Assert.Equal("ａｂｃ　１２３\r\nアイウ", Ui.Run(58, "abc 123\r\nｱｲｳ"));
@@ -421,7 +421,7 @@ namespace DraroNo.Tests
 		}
 
 		[Fact]
-		public void J26TestStringsOfEachKindLengthLinesAndPadding()
+		public void TestStringsOfEachKindLengthLinesAndPadding()
 		{
 			string[] got = new string[4];
 			for (int k = 0; k < 4; k++)

@@ -1,4 +1,4 @@
-// マクロ（J23：マクロリスト・編集・実行と手順の解釈 Action60）、ﾊﾞｯﾁ実行（J24：SqlERun）、コンソールモード（J37：StartUpConsole.exe）
+// マクロ（マクロリスト・編集・実行と手順の解釈 Action60）、ﾊﾞｯﾁ実行（SqlERun）、コンソールモード（StartUpConsole.exe）
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -47,7 +47,7 @@ namespace DraroNo.Tests
 			Click(r, button);
 		}
 
-		// J23：変数の手順をポップアップメニューから追加・挿入する
+		// 変数の手順をポップアップメニューから追加・挿入する
 		[Fact]
 		public void StepsChosenFromThePopUpMenuAreAddedAndInserted()
 		{
@@ -81,7 +81,7 @@ namespace DraroNo.Tests
 			}
 		}
 
-		// J23：F10 のマクロリストで追加・編集（パラメータ画面つき）・保存して実行、Ctrl+F10 で再実行、名称変更・削除
+		// F10 のマクロリストで追加・編集（パラメータ画面つき）・保存して実行、Ctrl+F10 で再実行、名称変更・削除
 		[Fact]
 		public void MacroMadeInTheListIsSavedRunOnTheSheetAndRunAgainWithCtrlF10()
 		{
@@ -179,7 +179,7 @@ namespace DraroNo.Tests
 			Assert.Contains("エラー：[" + Path.Combine(dir, "none.txt") + "]ファイルは存在しません。", Ui.Messages);
 		}
 
-		// J24：ﾊﾞｯﾁ実行（Ctrl+Shift+F10）で build XML の手順を実行。GUI では誤った手順で止まる
+		// ﾊﾞｯﾁ実行（Ctrl+Shift+F10）で build XML の手順を実行。GUI では誤った手順で止まる
 		[Fact]
 		public void BatchRunOfABuildXmlRunsTheMacroAndFileStepsAndStopsAtABadStep()
 		{
@@ -242,7 +242,7 @@ namespace DraroNo.Tests
 			}
 		}
 
-		// J37：StartUpConsole.exe build.xml は画面を待たずに実行し、sqlecon.log を書いて 0（不正な XML は 1）で終わる
+		// StartUpConsole.exe build.xml は画面を待たずに実行し、sqlecon.log を書いて 0（不正な XML は 1）で終わる
 		[Fact]
 		public void ConsoleBuildRunsUnattendedWritesSqleconLogAndExitsWithItsCode()
 		{

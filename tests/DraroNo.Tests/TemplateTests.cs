@@ -1,4 +1,4 @@
-// 主画面の設定を使うテキストのジョブ（J19 言語作成、J20 テンプレート、J21 データ辞書、J22 テンプレートバックアップ）
+// 主画面の設定を使うテキストのジョブ（言語作成、テンプレート、データ辞書、テンプレートバックアップ）
 using System;
 using System.IO;
 using System.Windows.Forms;
@@ -48,7 +48,7 @@ namespace DraroNo.Tests
 		}
 
 		[Fact]
-		public void J19LanguageCodeFromSqlPerFormatTypeAndTheLanguageTool()
+		public void LanguageCodeFromSqlPerFormatTypeAndTheLanguageTool()
 		{
 			string sql = "select a\r\nfrom t where b = 'x\"y\\z'";
 			Ui.Sheet.Ctrl_txtSqlContent.Text = sql;
@@ -138,7 +138,7 @@ namespace DraroNo.Tests
 		}
 
 		[Fact]
-		public void J20TemplateToolAndApplyingATemplateToTheLines()
+		public void TemplateToolAndApplyingATemplateToTheLines()
 		{
 			Ui.OnModal<frmTemplateTool2>(f => f.BeginInvoke(new MethodInvoker(delegate
 			{
@@ -207,7 +207,7 @@ namespace DraroNo.Tests
 		}
 
 		[Fact]
-		public void J21DataDictionaryToolLookupAndAddColumn()
+		public void DataDictionaryToolLookupAndAddColumn()
 		{
 			Ui.OnModal<frmDataDicTool2>(f => f.BeginInvoke(new MethodInvoker(delegate
 			{
@@ -256,7 +256,7 @@ namespace DraroNo.Tests
 		}
 
 		[Fact]
-		public void J22TemplateBackupCopiesTheSetupFilesBesideTheExe()
+		public void TemplateBackupCopiesTheSetupFilesBesideTheExe()
 		{
 			// プログラムは実行ファイル（ここではテストランナー）の横の setup と templateadd.exe を読むので、そこに置く
 			string exeDir = Path.GetDirectoryName(Application.ExecutablePath);
@@ -307,7 +307,7 @@ namespace DraroNo.Tests
 		}
 
 		[Fact]
-		public void J20TemplateTagsNumberingCaseSpacingMustChecksAndOtherTemplates()
+		public void TemplateTagsNumberingCaseSpacingMustChecksAndOtherTemplates()
 		{
 			TestEnv.Init();
 			SystemUtil.SetKeyValue("Template", "Separator", ",");
