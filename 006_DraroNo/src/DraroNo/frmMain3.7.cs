@@ -527,10 +527,10 @@ namespace DraroNo
                     Gen_Act_Cmd(23);
                     break;
                 case "データ編集":
-                    Gen_Act_Cmd(49);
+                    Gen_Act_Cmd(EActCmd.eTableEditor);
                     break;
                 case "データブラウザー":
-                    Gen_Act_Cmd(87);
+                    Gen_Act_Cmd(EActCmd.eDataBrowser);
                     break;
                 case "単一テーブルSql設計":
                     Gen_Act_Cmd(24);
@@ -568,7 +568,7 @@ namespace DraroNo
                     ctxCustomPattern.Show(DraroNo2ToolBar, new Point(e.Button.Rectangle.X, e.Button.Rectangle.Y + e.Button.Rectangle.Height));
                     break;
                 case "言語作成":
-                    Gen_Act_Cmd(62);
+                    Gen_Act_Cmd(EActCmd.eLanguageSetup);
                     break;
                 case "列追加":
                     Gen_Act_Cmd(42);
@@ -583,7 +583,7 @@ namespace DraroNo
                     Gen_Act_Cmd(7);
                     break;
                 case "保存せず終了":
-                    Gen_Act_Cmd(86);
+                    Gen_Act_Cmd(EActCmd.eExitRightNow);
                     break;
 
                 default:
@@ -607,13 +607,13 @@ namespace DraroNo
                     Gen_Act_Cmd(53);
                     break;
                 case "全角への変換":
-                    Gen_Act_Cmd(58);
+                    Gen_Act_Cmd(EActCmd.eToZenkaku);
                     break;
                 case "半角への変換":
-                    Gen_Act_Cmd(59);
+                    Gen_Act_Cmd(EActCmd.eToHankaku);
                     break;
                 case "頭文字を大文字に変換":
-                    Gen_Act_Cmd(57);
+                    Gen_Act_Cmd(EActCmd.eFirstToUpper);
                     break;
                 case "文字数計算":
                     Gen_Act_Cmd(38);
@@ -622,52 +622,52 @@ namespace DraroNo
                     Gen_Act_Cmd(39);
                     break;
                 case "文字列DISTINCT":
-                    Gen_Act_Cmd(56);
+                    Gen_Act_Cmd(EActCmd.eStringDistinct);
                     break;
                 case "マクロ編集":
-                    Gen_Act_Cmd(60);
+                    Gen_Act_Cmd(EActCmd.eMacroSetup);
                     break;
                 case "Sql切り出し":
-                    Gen_Act_Cmd(63);
+                    Gen_Act_Cmd(EActCmd.eGetSqlFromCode);
                     break;
                 case "手元機能":
                     ctxBenriFuncs.Show(DraroNo2ToolBar2, new Point(e.Button.Rectangle.X, e.Button.Rectangle.Y + e.Button.Rectangle.Height));
                     break;
                 case "ブロック取得":
-                    Gen_Act_Cmd(65);
+                    Gen_Act_Cmd(EActCmd.eBlockGet);
                     break;
                 case "テスト文字列作成":
-                    Gen_Act_Cmd(66);
+                    Gen_Act_Cmd(EActCmd.eMakeTestString);
                     break;
                 case "ウィンドウ表示名称変更(Ctrl+B)":
-                    Gen_Act_Cmd(67);
+                    Gen_Act_Cmd(EActCmd.eWindowLableUpdate);
                     break;
                 case "コメント(Ctrl+/)":
-                    Gen_Act_Cmd(71);
+                    Gen_Act_Cmd(EActCmd.eComment);
                     break;
                 case "空行削除":
-                    Gen_Act_Cmd(69);
+                    Gen_Act_Cmd(EActCmd.eKaraLineDelete);
                     break;
                 case "文法ハイライト":
                     ctxHighLightItems.Show(DraroNo2ToolBar2, new Point(e.Button.Rectangle.X, e.Button.Rectangle.Y + e.Button.Rectangle.Height));
                     break;
                 case "全画面モード":
-                    Gen_Act_Cmd(76);
+                    Gen_Act_Cmd(EActCmd.eFullScreenMode);
                     break;
                 case "全機能モード":
-                    Gen_Act_Cmd(77);
+                    Gen_Act_Cmd(EActCmd.eFullFunctionMode);
                     break;
                 case "Sqlデバッグモード":
-                    Gen_Act_Cmd(88);
+                    Gen_Act_Cmd(EActCmd.eSqlDebugMode);
                     break;
                 case "Excel内容整理貼付":
-                    Gen_Act_Cmd(80);
+                    Gen_Act_Cmd(EActCmd.eExcelPaste);
                     break;
                 case "ﾊﾞｯﾁ実行":
-                    Gen_Act_Cmd(81);
+                    Gen_Act_Cmd(EActCmd.eBatchSqlScript);
                     break;
                 case "テンプレートバックアップ":
-                    Gen_Act_Cmd(83);
+                    Gen_Act_Cmd(EActCmd.eTemplateBackup);
                     break;
                 case "内容保存":
                     ctxVarSave.Show(DraroNo2ToolBar2, new Point(e.Button.Rectangle.X, e.Button.Rectangle.Y + e.Button.Rectangle.Height));
