@@ -88,14 +88,7 @@ namespace component.dbrun
 			{
 				// A concurrency conflict gets one more attempt and any error from it is passed
 				// on to the caller.
-				try
-				{
-					mobjDataAdapter.Update(pobjDataSet);
-				}
-				catch
-				{
-					throw;
-				}
+				mobjDataAdapter.Update(pobjDataSet);
 			}
 
 		}

@@ -87,14 +87,7 @@ namespace component.dbrun
 			}
 			catch (DBConcurrencyException)
 			{
-				try
-				{
-					mobjDataAdapter.Update(pobjDataSet);
-				}
-				catch
-				{
-					throw;
-				}
+				mobjDataAdapter.Update(pobjDataSet);
 			}
 			finally 
 			{

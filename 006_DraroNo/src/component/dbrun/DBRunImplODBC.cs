@@ -84,14 +84,7 @@ namespace component.dbrun
 			catch (DBConcurrencyException)
 			{
 				// On a concurrency conflict a single retry runs and its failures are passed to the caller.
-				try
-				{
-					mobjDataAdapter.Update(pobjDataSet);
-				}
-				catch
-				{
-					throw;
-				}
+				mobjDataAdapter.Update(pobjDataSet);
 			}
 
 		}

@@ -83,14 +83,7 @@ namespace component.dbrun
 			catch (DBConcurrencyException)
 			{
 				// Concurrency conflicts are retried once and surfaced to the caller if the retry fails.
-				try
-				{
-					mobjDataAdapter.Update(pobjDataSet);
-				}
-				catch
-				{
-					throw;
-				}
+				mobjDataAdapter.Update(pobjDataSet);
 			}
 		}
 		#endregion

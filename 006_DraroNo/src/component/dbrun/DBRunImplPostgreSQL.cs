@@ -84,14 +84,7 @@ namespace component.dbrun
 			catch (DBConcurrencyException)
 			{
 				// One retry is made on a concurrency conflict and its errors are passed to the caller.
-				try
-				{
-					mobjDataAdapter.Update(pobjDataSet);
-				}
-				catch
-				{
-					throw;
-				}
+				mobjDataAdapter.Update(pobjDataSet);
 			}
 
 		}

@@ -82,14 +82,7 @@ namespace component.dbrun
 			catch (DBConcurrencyException)
 			{
 				// One retry is made and any error from it is passed on to the caller.
-				try
-				{
-					mobjDataAdapter.Update(pobjDataSet);
-				}
-				catch
-				{
-					throw;
-				}
+				mobjDataAdapter.Update(pobjDataSet);
 			}
 
 		}
