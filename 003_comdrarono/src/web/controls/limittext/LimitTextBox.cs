@@ -314,8 +314,7 @@ namespace com.drarono.web.controls.limittext
 		/// </summary>
         protected override void CreateChildControls() 
         {
-            string _regExp = "";
-            _regExp = ".*";
+            string _regExp = ".*";
             // Clearing first keeps a second call from adding duplicate children.
             Controls.Clear();
             _limitTextBox = new com.drarono.web.controls.textbox.LZTextBox();
