@@ -48,12 +48,12 @@ namespace DraroNo
 		/// <summary>
 		/// テーブル名
 		/// </summary>
-		protected string TRUNCATE_TABLE_NAME = "";
+		protected string TARGET_TABLE_NAME = "";
 
 		/// <summary>
 		/// テーブル行
 		/// </summary>
-		protected int TRUNCATE_TABLE_ROWINDEX = 0;
+		protected int TARGET_TABLE_ROWINDEX = 0;
 		private GlacialComponents.Controls.GlacialList glstTables;
 		private System.Windows.Forms.StatusBar stsShowBar;
 		private System.Windows.Forms.Panel pnlTop;
@@ -251,11 +251,11 @@ namespace DraroNo
 
 				// A leading space is added for display. Readers of this text call Trim before
 				// using it as a table name.
-				item.SubItems[1].Text = " " + objInfo.TABLENAME;
+				item.SubItems[COLUMN_TABLENAME].Text = " " + objInfo.TABLENAME;
 
-				item.SubItems[2].Text = objInfo.COLUMNCOUNT;
+				item.SubItems[COLUMN_COLUMNCOUNT].Text = objInfo.COLUMNCOUNT;
 
-				item.SubItems[3].Text = objInfo.RECORDCOUNT;
+				item.SubItems[COLUMN_RECORDCOUNT].Text = objInfo.RECORDCOUNT;
 
 				System.Windows.Forms.ProgressBar objProgressBar = new System.Windows.Forms.ProgressBar();
 				// Every bar shares one scale. For example, with MaxCount 1000, a table with 250
@@ -282,7 +282,7 @@ namespace DraroNo
 				objProgressBar.TabIndex = i;
 				objProgressBar.Click +=new EventHandler(this.objProgressBar_Click);
 				objProgressBar.DoubleClick +=new EventHandler(this.objProgressBar_DoubleClick);
-				item.SubItems[4].Control = objProgressBar;
+				item.SubItems[COLUMN_RECORDCOUNTPROGRESSBAR].Control = objProgressBar;
 
 				Button objBtnTruncate = new Button();
 				objBtnTruncate.Text = "削除";
@@ -290,7 +290,7 @@ namespace DraroNo
 				objBtnTruncate.Name = objInfo.TABLENAME;
 				objBtnTruncate.TabIndex =i;
 				objBtnTruncate.Click +=new EventHandler(this.btnTruncate_Click);
-				item.SubItems[5].Control = objBtnTruncate;
+				item.SubItems[COLUMN_BTN_DELETE].Control = objBtnTruncate;
 
 
 				Button objBtnEdit = new Button();
@@ -299,7 +299,7 @@ namespace DraroNo
 				objBtnEdit.Name = objInfo.TABLENAME;
 				objBtnEdit.TabIndex =i;
 				objBtnEdit.Click +=new EventHandler(this.btnEdit_Click);
-				item.SubItems[6].Control = objBtnEdit;
+				item.SubItems[COLUMN_BTN_EDIT].Control = objBtnEdit;
 
 				Button objBtnAnalysis = new Button();
 				objBtnAnalysis.Text = "計算";
@@ -307,7 +307,7 @@ namespace DraroNo
 				objBtnAnalysis.Name = objInfo.TABLENAME;
 				objBtnAnalysis.TabIndex =i;
 				objBtnAnalysis.Click +=new EventHandler(this.btnAnalysis_Click);
-				item.SubItems[7].Control = objBtnAnalysis;
+				item.SubItems[COLUMN_BTN_ANALISIS].Control = objBtnAnalysis;
 
 			}
 			glstTables.Refresh();
@@ -453,13 +453,13 @@ namespace DraroNo
 						// The table name is concatenated straight into the SQL below. It must be
 						// non-empty and consist only of word characters, '$', '#' or '.', so that
 						// spaces, quotes and semicolons never reach the statement.
-						if (StringUtil.IsNullOrZeroLengthString(this.TRUNCATE_TABLE_NAME) || !IsSafeTableName(this.TRUNCATE_TABLE_NAME))
+						if (StringUtil.IsNullOrZeroLengthString(this.TARGET_TABLE_NAME) || !IsSafeTableName(this.TARGET_TABLE_NAME))
 						{
 							MessageBox.Show("テーブル名は無効です。","エラー",MessageBoxButtons.OK,MessageBoxIcon.Error);
 							return;
 						}
 						
-						DialogResult rs = MessageBox.Show("【" + this.TRUNCATE_TABLE_NAME + "】のデータを削除しますか？","選択",MessageBoxButtons.OKCancel,MessageBoxIcon.Question);
+						DialogResult rs = MessageBox.Show("【" + this.TARGET_TABLE_NAME + "】のデータを削除しますか？","選択",MessageBoxButtons.OKCancel,MessageBoxIcon.Question);
 						if (rs == DialogResult.OK) 
 						{
 							// Access has no TRUNCATE TABLE, so its tables are emptied with DELETE
@@ -467,10 +467,10 @@ namespace DraroNo
 							switch(GVals.DBType)
 							{
 								case "AccessDB":
-									GCom.ExecuteSQL("DELETE FROM " + this.TRUNCATE_TABLE_NAME,false);
+									GCom.ExecuteSQL("DELETE FROM " + this.TARGET_TABLE_NAME,false);
 									break;
 								default:
-									GCom.ExecuteSQL("TRUNCATE TABLE " + this.TRUNCATE_TABLE_NAME,false);
+									GCom.ExecuteSQL("TRUNCATE TABLE " + this.TARGET_TABLE_NAME,false);
 									break;
 							}
 
@@ -478,10 +478,10 @@ namespace DraroNo
 
 							// The list is patched in place rather than reloaded. This keeps the
 							// current filter and row positions intact. The row is found through
-							// TRUNCATE_TABLE_ROWINDEX, which the button handlers look up by the
+							// TARGET_TABLE_ROWINDEX, which the button handlers look up by the
 							// table name in the rows as currently ordered.
-							this.glstTables.Items[TRUNCATE_TABLE_ROWINDEX].SubItems[COLUMN_RECORDCOUNT].Text = "0";
-							((System.Windows.Forms.ProgressBar)this.glstTables.Items[TRUNCATE_TABLE_ROWINDEX].SubItems[COLUMN_RECORDCOUNTPROGRESSBAR].Control).Value = 0;
+							this.glstTables.Items[TARGET_TABLE_ROWINDEX].SubItems[COLUMN_RECORDCOUNT].Text = "0";
+							((System.Windows.Forms.ProgressBar)this.glstTables.Items[TARGET_TABLE_ROWINDEX].SubItems[COLUMN_RECORDCOUNTPROGRESSBAR].Control).Value = 0;
 						}
 
 						break;
@@ -496,7 +496,7 @@ namespace DraroNo
 							if (objFrom is frmListView2) 
 							{
 								objList = ((frmListView2)objFrom);
-								if (objList.GetTitle() == this.TRUNCATE_TABLE_NAME)
+								if (objList.GetTitle() == this.TARGET_TABLE_NAME)
 								{
 									objList.Activate();
 									blnFindFlg = true;
@@ -510,16 +510,16 @@ namespace DraroNo
 							objList.MdiParent = this.ParentForm;
 							// The title is set before any lookup so later searches by GetTitle can
 							// find this window.
-							objList.SetTitle(this.TRUNCATE_TABLE_NAME);
+							objList.SetTitle(this.TARGET_TABLE_NAME);
 
 							DataSet objDS = null;
 							switch(GVals.DBType)
 							{
 								case "AccessDB":
-									objDS = DBUtil.CutDBNullFromDataSetByString(GCom.GetAllColumns(this.TRUNCATE_TABLE_NAME));
+									objDS = DBUtil.CutDBNullFromDataSetByString(GCom.GetAllColumns(this.TARGET_TABLE_NAME));
 									break;
 								default:
-									objDS = DBUtil.CutDBNullFromDataSetByString(GCom.GetDataSet(gDBMeta.GETSCHEMA_COLUMNS(this.TRUNCATE_TABLE_NAME)));
+									objDS = DBUtil.CutDBNullFromDataSetByString(GCom.GetDataSet(gDBMeta.GETSCHEMA_COLUMNS(this.TARGET_TABLE_NAME)));
 									break;
 							}
 						
@@ -534,10 +534,10 @@ namespace DraroNo
 						switch(GVals.DBType)
 						{
 							case "AccessDB":
-								objDSAnalyse = GCom.GetAllColumns(this.TRUNCATE_TABLE_NAME);
+								objDSAnalyse = GCom.GetAllColumns(this.TARGET_TABLE_NAME);
 								break;
 							default:
-								objDSAnalyse = GCom.GetDataSet(gDBMeta.GETSCHEMA_COLUMNS(this.TRUNCATE_TABLE_NAME));
+								objDSAnalyse = GCom.GetDataSet(gDBMeta.GETSCHEMA_COLUMNS(this.TARGET_TABLE_NAME));
 								break;
 						}
 						
@@ -547,18 +547,18 @@ namespace DraroNo
 						{
 							// The column count is refreshed from the schema query. If nothing
 							// comes back, the cell is left blank rather than showing zero.
-							this.glstTables.Items[TRUNCATE_TABLE_ROWINDEX].SubItems[COLUMN_COLUMNCOUNT].Text = objDSAnalyse.Tables[0].Rows.Count.ToString();
+							this.glstTables.Items[TARGET_TABLE_ROWINDEX].SubItems[COLUMN_COLUMNCOUNT].Text = objDSAnalyse.Tables[0].Rows.Count.ToString();
 						}
 						else 
 						{
-							this.glstTables.Items[TRUNCATE_TABLE_ROWINDEX].SubItems[COLUMN_COLUMNCOUNT].Text = "";
+							this.glstTables.Items[TARGET_TABLE_ROWINDEX].SubItems[COLUMN_COLUMNCOUNT].Text = "";
 						}
 
-						DataSet objDSCount = GCom.GetDataSet(gDBMeta.GetRecordCount(this.TRUNCATE_TABLE_NAME));
+						DataSet objDSCount = GCom.GetDataSet(gDBMeta.GetRecordCount(this.TARGET_TABLE_NAME));
 						if (!DBUtil.IsDataSetNull(objDSCount))
 						{
-							this.glstTables.Items[TRUNCATE_TABLE_ROWINDEX].SubItems[COLUMN_RECORDCOUNT].Text = objDSCount.Tables[0].Rows[0][0].ToString();
-							System.Windows.Forms.ProgressBar objProgressBar = (System.Windows.Forms.ProgressBar)this.glstTables.Items[TRUNCATE_TABLE_ROWINDEX].SubItems[COLUMN_RECORDCOUNTPROGRESSBAR].Control;
+							this.glstTables.Items[TARGET_TABLE_ROWINDEX].SubItems[COLUMN_RECORDCOUNT].Text = objDSCount.Tables[0].Rows[0][0].ToString();
+							System.Windows.Forms.ProgressBar objProgressBar = (System.Windows.Forms.ProgressBar)this.glstTables.Items[TARGET_TABLE_ROWINDEX].SubItems[COLUMN_RECORDCOUNTPROGRESSBAR].Control;
 							
 							// The count comes back as the first cell of the first row. Its text is
 							// checked before parsing because providers may return it as a decimal
@@ -586,8 +586,8 @@ namespace DraroNo
 						else 
 						{
 							// If the count query returns nothing, the row is shown as empty.
-							this.glstTables.Items[TRUNCATE_TABLE_ROWINDEX].SubItems[COLUMN_RECORDCOUNT].Text = "0";
-							((System.Windows.Forms.ProgressBar)this.glstTables.Items[TRUNCATE_TABLE_ROWINDEX].SubItems[COLUMN_RECORDCOUNTPROGRESSBAR].Control).Value = 0;
+							this.glstTables.Items[TARGET_TABLE_ROWINDEX].SubItems[COLUMN_RECORDCOUNT].Text = "0";
+							((System.Windows.Forms.ProgressBar)this.glstTables.Items[TARGET_TABLE_ROWINDEX].SubItems[COLUMN_RECORDCOUNTPROGRESSBAR].Control).Value = 0;
 						}
 						break;
 					case 4 :
@@ -665,9 +665,9 @@ namespace DraroNo
 		private void objProgressBar_DoubleClick(object sender, System.EventArgs e)
 		{
 			// Double-clicking a bar opens the column editor, the same action as the edit button.
-			this.TRUNCATE_TABLE_NAME = ((System.Windows.Forms.ProgressBar)sender).Name;
-			this.TRUNCATE_TABLE_ROWINDEX = ((System.Windows.Forms.ProgressBar)sender).TabIndex;
-			this.glstTables.Items[this.TRUNCATE_TABLE_ROWINDEX].Selected = true;
+			this.TARGET_TABLE_NAME = ((System.Windows.Forms.ProgressBar)sender).Name;
+			this.TARGET_TABLE_ROWINDEX = ((System.Windows.Forms.ProgressBar)sender).TabIndex;
+			this.glstTables.Items[this.TARGET_TABLE_ROWINDEX].Selected = true;
 			Gen_Act_Cmd(2);
 		}
 
@@ -677,9 +677,9 @@ namespace DraroNo
 		/// </summary>
 		private void objProgressBar_Click(object sender, System.EventArgs e)
 		{
-			this.TRUNCATE_TABLE_NAME = ((System.Windows.Forms.ProgressBar)sender).Name;
-			this.TRUNCATE_TABLE_ROWINDEX = ((System.Windows.Forms.ProgressBar)sender).TabIndex;
-			this.glstTables.Items[this.TRUNCATE_TABLE_ROWINDEX].Selected = true;
+			this.TARGET_TABLE_NAME = ((System.Windows.Forms.ProgressBar)sender).Name;
+			this.TARGET_TABLE_ROWINDEX = ((System.Windows.Forms.ProgressBar)sender).TabIndex;
+			this.glstTables.Items[this.TARGET_TABLE_ROWINDEX].Selected = true;
 		}
 
 
@@ -692,9 +692,9 @@ namespace DraroNo
 		{
 			// Every row button stores the target in the shared TRUNCATE_* fields before
 			// dispatching. The commands read only those fields.
-			this.TRUNCATE_TABLE_NAME = ((System.Windows.Forms.Button)sender).Name;
-			this.TRUNCATE_TABLE_ROWINDEX = GetRowIndex(this.TRUNCATE_TABLE_NAME, ((System.Windows.Forms.Button)sender).TabIndex);
-			this.glstTables.Items[this.TRUNCATE_TABLE_ROWINDEX].Selected = true;
+			this.TARGET_TABLE_NAME = ((System.Windows.Forms.Button)sender).Name;
+			this.TARGET_TABLE_ROWINDEX = GetRowIndex(this.TARGET_TABLE_NAME, ((System.Windows.Forms.Button)sender).TabIndex);
+			this.glstTables.Items[this.TARGET_TABLE_ROWINDEX].Selected = true;
 			Gen_Act_Cmd(3);
 		}
 
@@ -705,9 +705,9 @@ namespace DraroNo
 		/// <param name="e"></param>
 		private void btnEdit_Click(object sender, System.EventArgs e)
 		{
-			this.TRUNCATE_TABLE_NAME = ((System.Windows.Forms.Button)sender).Name;
-			this.TRUNCATE_TABLE_ROWINDEX = ((System.Windows.Forms.Button)sender).TabIndex;
-			this.glstTables.Items[this.TRUNCATE_TABLE_ROWINDEX].Selected = true;
+			this.TARGET_TABLE_NAME = ((System.Windows.Forms.Button)sender).Name;
+			this.TARGET_TABLE_ROWINDEX = ((System.Windows.Forms.Button)sender).TabIndex;
+			this.glstTables.Items[this.TARGET_TABLE_ROWINDEX].Selected = true;
 			Gen_Act_Cmd(2);
 		}
 
@@ -718,9 +718,9 @@ namespace DraroNo
 		/// <param name="e"></param>
 		private void btnTruncate_Click(object sender, System.EventArgs e)
 		{
-			this.TRUNCATE_TABLE_NAME = ((System.Windows.Forms.Button)sender).Name;
-			this.TRUNCATE_TABLE_ROWINDEX = GetRowIndex(this.TRUNCATE_TABLE_NAME, ((System.Windows.Forms.Button)sender).TabIndex);
-			this.glstTables.Items[this.TRUNCATE_TABLE_ROWINDEX].Selected = true;
+			this.TARGET_TABLE_NAME = ((System.Windows.Forms.Button)sender).Name;
+			this.TARGET_TABLE_ROWINDEX = GetRowIndex(this.TARGET_TABLE_NAME, ((System.Windows.Forms.Button)sender).TabIndex);
+			this.glstTables.Items[this.TARGET_TABLE_ROWINDEX].Selected = true;
 			Gen_Act_Cmd(1);
 		}
 
@@ -732,8 +732,8 @@ namespace DraroNo
 					if (this.glstTables.SelectedItems.Count >0) 
 					{
 						GLItem objItem = (GLItem)this.glstTables.SelectedItems[0];
-						this.TRUNCATE_TABLE_NAME = objItem.SubItems[1].Text.Trim();
-						this.TRUNCATE_TABLE_ROWINDEX = int.Parse(objItem.Text);
+						this.TARGET_TABLE_NAME = objItem.SubItems[COLUMN_TABLENAME].Text.Trim();
+						this.TARGET_TABLE_ROWINDEX = int.Parse(objItem.Text);
 
 						Gen_Act_Cmd(2);
 					}
@@ -749,8 +749,8 @@ namespace DraroNo
 				if (objGlacialList.SelectedItems.Count >0) 
 				{
 					GLItem objItem = (GLItem)objGlacialList.SelectedItems[0];
-					this.TRUNCATE_TABLE_NAME = objItem.SubItems[1].Text.Trim();
-					this.TRUNCATE_TABLE_ROWINDEX = int.Parse(objItem.Text);
+					this.TARGET_TABLE_NAME = objItem.SubItems[COLUMN_TABLENAME].Text.Trim();
+					this.TARGET_TABLE_ROWINDEX = int.Parse(objItem.Text);
 
 					Gen_Act_Cmd(2);
 				}
