@@ -355,13 +355,13 @@ namespace DraroNo
 				// up return an empty string.
 				a = ((i - i%CharDef.Alphas.Length)/CharDef.Alphas.Length - 1)/CharDef.Alphas.Length - 1;
 				
-				int 	duri = ((i - i%CharDef.Alphas.Length)/CharDef.Alphas.Length - 1) % CharDef.Alphas.Length;
-				if(duri >= CharDef.Alphas.Length)
+				int 	middle = ((i - i%CharDef.Alphas.Length)/CharDef.Alphas.Length - 1) % CharDef.Alphas.Length;
+				if(middle >= CharDef.Alphas.Length)
 				{
-					duri = (duri - duri%CharDef.Alphas.Length)/CharDef.Alphas.Length - 1;
+					middle = (middle - middle%CharDef.Alphas.Length)/CharDef.Alphas.Length - 1;
 				}
 
-				return CharDef.Alphas[a] + GetString03(duri);
+				return CharDef.Alphas[a] + GetString03(middle);
 			}
 			
 			return "";
@@ -435,13 +435,13 @@ namespace DraroNo
 					a = 0;
 				}
 
-				int 	bbb = (i - i%pobjArrayListOutputType.Count)/pobjArrayListOutputType.Count - 1;
-				bbb = bbb%pobjArrayListOutputType.Count;
-				if(bbb < 0)
+				int 	middle = (i - i%pobjArrayListOutputType.Count)/pobjArrayListOutputType.Count - 1;
+				middle = middle%pobjArrayListOutputType.Count;
+				if(middle < 0)
 				{
-					bbb = 0;
+					middle = 0;
 				}
-				ret = pobjArrayListOutputType[a].ToString() + pobjArrayListOutputType[bbb].ToString() + pobjArrayListOutputType[i%pobjArrayListOutputType.Count].ToString();					
+				ret = pobjArrayListOutputType[a].ToString() + pobjArrayListOutputType[middle].ToString() + pobjArrayListOutputType[i%pobjArrayListOutputType.Count].ToString();					
 			}
 			
 			return ret;
