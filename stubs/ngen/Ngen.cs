@@ -1,7 +1,7 @@
 // Stand-in for ngen.exe (the .NET Framework native image generator) under Mono.
 // "ngen [/nologo] [/silent] <assembly>" compiles the assembly ahead of time with Mono's own
 // AOT compiler ("mono --aot"), which writes the native image <assembly>.so beside it.
-// 005_SpeedUp starts it as <runtime directory>\ngen.exe; the README says where to install it.
+// SpeedUp starts it as <runtime directory>\ngen.exe; the README says where to install it.
 using System;
 using System.Diagnostics;
 

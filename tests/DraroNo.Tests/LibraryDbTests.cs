@@ -1,4 +1,4 @@
-// ライブラリ 003 の DB の仕事：プール（server.xml の ADONETConnectionPool）、DBExe / DataReader、トランザクション、
+// ライブラリ comdrarono の DB の仕事：プール（server.xml の ADONETConnectionPool）、DBExe / DataReader、トランザクション、
 // DBMethodAction と ZOPool、VO からの SQL 文（SQLUtil）、SQL Server のメタ情報（DBMetaMSSQL、問い合わせまで）
 using System;
 using System.Data;

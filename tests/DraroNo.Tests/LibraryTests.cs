@@ -1,4 +1,4 @@
-// ライブラリ 003（com.drarono.*）の DraroNo が呼ばない仕事：ログ、イベントログ、メール、ファイル、補助クラス、README の例
+// ライブラリ comdrarono（com.drarono.*）の DraroNo が呼ばない仕事：ログ、イベントログ、メール、ファイル、補助クラス、README の例
 using System;
 using System.Collections;
 using System.Data;

@@ -1,4 +1,4 @@
-// 手元機能：各ツール画面を主画面の「手元機能」メニューと 007 の GRun.RunForm から開き、テストが作るフォルダで実行する
+// 手元機能：各ツール画面を主画面の「手元機能」メニューと TemotoStartUp の GRun.RunForm から開き、テストが作るフォルダで実行する
 using System;
 using System.IO;
 using System.Reflection;
