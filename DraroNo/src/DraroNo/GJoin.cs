@@ -16,13 +16,13 @@ namespace DraroNo
 
 		public static System.Collections.ArrayList LastSelectTables= new System.Collections.ArrayList();
 
-		public static int LastJoinType= 0;
+		public static int LastJoinType= JoinType_INNER;
 
 		public const int JoinType_INNER= 0;
 
 		public const int JoinType_OUTTER= 1;
 
-		public static int JoinType= 0;
+		public static int JoinType= JoinType_INNER;
 
 		/// <summary>
 		/// Close status: -1 closed with the window button, 0 go back, 1 confirmed.
@@ -33,7 +33,7 @@ namespace DraroNo
 
 		public const int QuitSTS_KAKUTEI= 1;
 
-		public static int QuitSTS= 0;
+		public static int QuitSTS= QuitSTS_Modoru;
 		
 		public static string OUTTER_JOIN_MainTable= "";
 		public static string OUTTER_JOIN_JoinTable= "";

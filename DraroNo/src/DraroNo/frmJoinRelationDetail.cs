@@ -281,7 +281,7 @@ namespace DraroNo
         {
             if (mblnBATSU)
             {
-                DraroNo.GJoin.QuitSTS = 0;
+                DraroNo.GJoin.QuitSTS = DraroNo.GJoin.QuitSTS_Modoru;
             }
         }
 
@@ -318,12 +318,12 @@ namespace DraroNo
                         }
                         // A value of 1 tells the caller the conditions were confirmed. It must be
                         // set before Gen_Act_Cmd(1), which closes the form.
-                        DraroNo.GJoin.QuitSTS = 1;
+                        DraroNo.GJoin.QuitSTS = DraroNo.GJoin.QuitSTS_KAKUTEI;
                         Gen_Act_Cmd(1);
                         break;
                     case 3:
                         this.Visible = false;
-                        DraroNo.GJoin.QuitSTS = 0;
+                        DraroNo.GJoin.QuitSTS = DraroNo.GJoin.QuitSTS_Modoru;
                         Gen_Act_Cmd(1);
                         break;
                     case 4:
@@ -373,11 +373,11 @@ namespace DraroNo
                         // JOIN main table as table ① and the joined table as table ②.
                         switch (DraroNo.GJoin.JoinType)
                         {
-                            case 0:
+                            case DraroNo.GJoin.JoinType_INNER:
                                 lblTable1.Text = DraroNo.GJoin.INNER_JOIN_Table1;
                                 lblTable2.Text = DraroNo.GJoin.INNER_JOIN_Table2;
                                 break;
-                            case 1:
+                            case DraroNo.GJoin.JoinType_OUTTER:
                                 lblTable1.Text = DraroNo.GJoin.OUTTER_JOIN_MainTable;
                                 lblTable2.Text = DraroNo.GJoin.OUTTER_JOIN_JoinTable;
                                 break;

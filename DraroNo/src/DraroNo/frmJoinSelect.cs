@@ -115,17 +115,17 @@ namespace DraroNo
 						this.Visible = false;
 						// Switching from the other join type discards the content of the previous
 						// join before the new type is recorded.
-						if (DraroNo.GJoin.LastJoinType == 1)
+						if (DraroNo.GJoin.LastJoinType == DraroNo.GJoin.JoinType_OUTTER)
 						{
 							DraroNo.GCom.ClearLastJoinContent();
 						}
-						DraroNo.GJoin.JoinType = 0;
-						DraroNo.GJoin.LastJoinType = 0;
+						DraroNo.GJoin.JoinType = DraroNo.GJoin.JoinType_INNER;
+						DraroNo.GJoin.LastJoinType = DraroNo.GJoin.JoinType_INNER;
 						new DraroNo.frmSelectTables().ShowDialog();
 						Gen_Act_Cmd(4);
 						// If no tables were picked, or the table dialog set QuitSTS to -1, this
 						// chooser is shown again instead of going on.
-						if (DraroNo.GVals.SelectedTables.Count == 0 || DraroNo.GJoin.QuitSTS == -1)
+						if (DraroNo.GVals.SelectedTables.Count == 0 || DraroNo.GJoin.QuitSTS == DraroNo.GJoin.QuitSTS_BATSU)
 						{
 							this.Visible = true;
 						}
@@ -135,7 +135,7 @@ namespace DraroNo
 							// QuitSTS 0 means the next dialog was backed out of, so the chooser
 							// reappears. Any other value finishes the selection and closes this
 							// form.
-							if (DraroNo.GJoin.QuitSTS == 0)
+							if (DraroNo.GJoin.QuitSTS == DraroNo.GJoin.QuitSTS_Modoru)
 							{
 								this.Visible = true;
 							}
@@ -148,22 +148,22 @@ namespace DraroNo
 					case 3:
                         
 						this.Visible = false;
-						if (DraroNo.GJoin.LastJoinType == 0)
+						if (DraroNo.GJoin.LastJoinType == DraroNo.GJoin.JoinType_INNER)
 						{
 							DraroNo.GCom.ClearLastJoinContent();
 						}
-						DraroNo.GJoin.JoinType = 1;
-						DraroNo.GJoin.LastJoinType = 1;
+						DraroNo.GJoin.JoinType = DraroNo.GJoin.JoinType_OUTTER;
+						DraroNo.GJoin.LastJoinType = DraroNo.GJoin.JoinType_OUTTER;
 						new DraroNo.frmSelectTables().ShowDialog();
 						Gen_Act_Cmd(4);
-						if (DraroNo.GVals.SelectedTables.Count == 0 || DraroNo.GJoin.QuitSTS == -1)
+						if (DraroNo.GVals.SelectedTables.Count == 0 || DraroNo.GJoin.QuitSTS == DraroNo.GJoin.QuitSTS_BATSU)
 						{
 							this.Visible = true;
 						}
 						else
 						{
 							new DraroNo.frmJoinSelectMainTable().ShowDialog();
-							if (DraroNo.GJoin.QuitSTS == 0)
+							if (DraroNo.GJoin.QuitSTS == DraroNo.GJoin.QuitSTS_Modoru)
 							{
 								this.Visible = true;
 							}

@@ -231,7 +231,7 @@ namespace DraroNo
 						{
 							GJoin.SelectFields.Add(lstDesFields.Items[i].ToString());
 						}
-						GJoin.QuitSTS = 1;
+						GJoin.QuitSTS = GJoin.QuitSTS_KAKUTEI;
 						this.Gen_Act_Cmd(1);
 						break;
 						//	初期表示
@@ -302,7 +302,7 @@ namespace DraroNo
 			// OK and the title-bar close both leave QuitSTS at 1; only OK stores the picks.
 			if (mblnBATSU == true)
 			{
-				GJoin.QuitSTS = 1;
+				GJoin.QuitSTS = GJoin.QuitSTS_KAKUTEI;
 			}
 		}
 

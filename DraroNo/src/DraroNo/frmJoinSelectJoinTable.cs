@@ -154,7 +154,7 @@ namespace DraroNo
 						//	戻る
 					case 3:
 						this.Visible = false;
-						GJoin.QuitSTS = 0;
+						GJoin.QuitSTS = GJoin.QuitSTS_Modoru;
 						this.Gen_Act_Cmd(1);
 						break;
 						//	初期表示
@@ -182,7 +182,7 @@ namespace DraroNo
 		{
 			if (mblnBATSU == true)
 			{
-				GJoin.QuitSTS = -1;
+				GJoin.QuitSTS = GJoin.QuitSTS_BATSU;
 			}
 		}
 

@@ -174,7 +174,7 @@ namespace DraroNo
 		{
 			if(mblnBATSU)
 			{
-				GJoin.QuitSTS = -1;
+				GJoin.QuitSTS = GJoin.QuitSTS_BATSU;
 			}
 		}
 
@@ -201,13 +201,13 @@ namespace DraroNo
 						
 						GJoin.LastJoinType = GJoin.JoinType;
 						GJoin.LastSelectTables = GVals.SelectedTables;
-						GJoin.QuitSTS = 1;
+						GJoin.QuitSTS = GJoin.QuitSTS_KAKUTEI;
 
 						Gen_Act_Cmd(1);
 						break;
 					case (3): //戻る
 						base.Visible = false;
-						GJoin.QuitSTS = 0;
+						GJoin.QuitSTS = GJoin.QuitSTS_Modoru;
 						Gen_Act_Cmd(1);
 						break;
 					case (4): //フィールド編集
@@ -217,10 +217,10 @@ namespace DraroNo
 						// redisplays the fields, and any other value leaves this form hidden.
 						switch( GJoin.QuitSTS )
 						{
-							case (-1): //終了要求
+							case GJoin.QuitSTS_BATSU: //終了要求
 								Gen_Act_Cmd(1);
 								break;
-							case ( 1): //(作成ボタン)
+							case GJoin.QuitSTS_KAKUTEI: //(作成ボタン)
 								base.Visible = true;
 								Gen_Act_Cmd(7);
 								break;
@@ -230,10 +230,10 @@ namespace DraroNo
 						base.Visible = false;
 						switch( GJoin.JoinType )
 						{
-							case (0): //内部結合
+							case GJoin.JoinType_INNER: //内部結合
 								new frmJoinRelationAdd().ShowDialog ();
 								break;
-							case (1): //外部結合
+							case GJoin.JoinType_OUTTER: //外部結合
 								new frmJoinSelectJoinTable().ShowDialog ();
 								break;
 						}
@@ -241,11 +241,11 @@ namespace DraroNo
 						// closes it.
 						switch( GJoin.QuitSTS )
 						{
-							case (-1): //終了要求
+							case GJoin.QuitSTS_BATSU: //終了要求
 								Gen_Act_Cmd(1);
 								break;
-							case ( 0): //戻るボタン 
-							case ( 1): //(作成ボタン)
+							case GJoin.QuitSTS_Modoru: //戻るボタン 
+							case GJoin.QuitSTS_KAKUTEI: //(作成ボタン)
 								base.Visible = true;
 								Gen_Act_Cmd(8);
 								break;
@@ -304,7 +304,7 @@ namespace DraroNo
 	switch( GJoin.JoinType )
 	{
 		// Inner join: tables are listed comma separated and every condition goes into WHERE below.
-		case (0): //(形式１）
+		case GJoin.JoinType_INNER: //(形式１）
 			for(int q = 0 ; q < GVals.SelectedTables.Count ; q++)
 			{
 				if(q == 0)
@@ -318,7 +318,7 @@ namespace DraroNo
 			}
 			
 			break;
-		case (1): //（形式２）　LEFT JOIN
+		case GJoin.JoinType_OUTTER: //（形式２）　LEFT JOIN
 
 			//メインテーブルを指定する。
 			w_Sb.Append(GJoin.OUTTER_JOIN_MainTable + " ");
@@ -369,7 +369,7 @@ namespace DraroNo
 
 	switch( GJoin.JoinType )
 	{
-		case (0): //(形式１）
+		case GJoin.JoinType_INNER: //(形式１）
 				
 			//条件区
 			for(int q = 0 ; q < GJoin.SelectJyoken.Count ; q++)
@@ -386,7 +386,7 @@ namespace DraroNo
 				}
 			}
 			break;
-		case (1): //（形式２）　LEFT JOIN
+		case GJoin.JoinType_OUTTER: //（形式２）　LEFT JOIN
 			
 			//条件区
 			bool w_where = true;

@@ -305,7 +305,7 @@ namespace DraroNo
 						}
 
 						//後処理よりの背景だ
-						GJoin.QuitSTS	= 1;
+						GJoin.QuitSTS	= GJoin.QuitSTS_KAKUTEI;
 						mblnBATSU		= false;
 						//終了
 						base.Close();
@@ -502,7 +502,7 @@ namespace DraroNo
 			// A close without OK, such as the title bar X, reports -1 as cancelled.
 			if (mblnBATSU)
 			{
-				GJoin.QuitSTS	= -1;
+				GJoin.QuitSTS	= GJoin.QuitSTS_BATSU;
 			}
 		}
 

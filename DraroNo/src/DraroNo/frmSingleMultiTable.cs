@@ -121,7 +121,7 @@ namespace DraroNo
                         new frmSelectTables().ShowDialog();
                         // Without at least one selected table, or when QuitSTS is -1, the option
                         // and folder dialogs are skipped and the form goes straight to closing.
-                        if (GVals.SelectedTables.Count > 0 && GJoin.QuitSTS != -1)
+                        if (GVals.SelectedTables.Count > 0 && GJoin.QuitSTS != GJoin.QuitSTS_BATSU)
                         {
                             frmMultiTableDataOutputOption f1 = new frmMultiTableDataOutputOption();
                             f1.ShowDialog();
