@@ -79,9 +79,9 @@ namespace com.drarono.util {
 			int nSize = 32;
 			int nPos = 0;
 			System.Text.StringBuilder ret = new System.Text.StringBuilder();
-			// VbStrConv value 4 is Wide. It turns half-width characters into full-width ones
-			// before they are sent to the IME.
-			content = Microsoft.VisualBasic.Strings.StrConv( content , (Microsoft.VisualBasic.VbStrConv)4 , 0 );
+			// Wide turns half-width characters into full-width ones before they are sent to the
+			// IME.
+			content = Microsoft.VisualBasic.Strings.StrConv( content , Microsoft.VisualBasic.VbStrConv.Wide , 0 );
 			for( nPos=0 ; nPos < content.Length ; nPos += nSize )
 			{
 				if( content.Substring( nPos ).Length < nSize )

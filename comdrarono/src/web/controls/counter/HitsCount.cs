@@ -219,9 +219,9 @@ namespace com.drarono.web.controls.counter
 			}
 			set
 			{
-				// Only the numeric values 0 to 2 are accepted. A cast enum value outside that
+				// Only the values ByApplication to ByFile are accepted. A cast enum value outside that
 				// range throws.
-				if((int)value<0 || (int)value>2)
+				if((int)value<(int)CounterEnum.ByApplication || (int)value>(int)CounterEnum.ByFile)
 				{
 					throw new Exception("カウンターモードは間違います。");
 				}

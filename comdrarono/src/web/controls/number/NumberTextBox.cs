@@ -156,7 +156,7 @@ namespace com.drarono.web.controls.number
 			{
 				// Rejects casts of integers outside the three defined modes, since an enum setter
 				// accepts any int.
-				if (0 > (int)value || 2 < (int)value)
+				if ((int)FillZeroEnum.FillNone > (int)value || (int)FillZeroEnum.FillBack < (int)value)
 				{
 					throw new Exception("補充ゼルモードは間違います。");
 				}

@@ -43,7 +43,7 @@ namespace com.drarono.web.controls.textbox
 			set
 			{
 				// Rejects ints cast to the enum that lie outside Left to Right.
-				if (0 > (int)value || 2 < (int)value)
+				if ((int)AlignmentEnum.Left > (int)value || (int)AlignmentEnum.Right < (int)value)
 				{
 					throw new Exception("配列モードは間違います。");
 				}
