@@ -661,7 +661,7 @@ namespace DraroNo
             // ブロック選択範囲の文字を返す
 
             frmDraroNoDataSheet2 tFrm ;
-            tFrm = (frmDraroNoDataSheet2)this.GetfrmDraroNoDataSheet2Obj();
+            tFrm = this.GetfrmDraroNoDataSheet2Obj();
             if (StringUtil.IsNullOrZeroLengthString(tFrm.Ctrl_txtSqlContent.Text))
             {
                 this.DraroNo2StatusBar.Text = "入力内容はありません。";

@@ -63,7 +63,7 @@ namespace com.drarono.db.connpool
 				ConnectionPool lConnectionPool;
 				// The Hashtable indexer returns null for a name that was never registered, so the
 				// call below then throws NullReferenceException.
-				lConnectionPool = (ConnectionPool)soConnectionPool[(string)ptConnectionPoolName];
+				lConnectionPool = (ConnectionPool)soConnectionPool[ptConnectionPoolName];
 				lConnectionPool.releaseConnection(poConnection);
 			}
 			catch(System.Exception lpoException)
@@ -81,7 +81,7 @@ namespace com.drarono.db.connpool
 			try
 			{
 				ConnectionPool lConnectionPool;
-				lConnectionPool = (ConnectionPool)soConnectionPool[(string)ptConnectionPoolName];
+				lConnectionPool = (ConnectionPool)soConnectionPool[ptConnectionPoolName];
 				lConnectionPool.emptyPool();
 				// The entry is removed only after its connections are emptied, so later lookups by
 				// this name get null.
@@ -108,7 +108,7 @@ namespace com.drarono.db.connpool
 						{
 							// Pools are looked up by configured names, and names with no
 							// registered pool are skipped.
-							lConnectionPool = (ConnectionPool)soConnectionPool[(string)lpoConnetionPoolName];
+							lConnectionPool = (ConnectionPool)soConnectionPool[lpoConnetionPoolName];
 							if(lConnectionPool!=null)
 							{
 								lConnectionPool.emptyPool();
@@ -135,7 +135,7 @@ namespace com.drarono.db.connpool
 			try
 			{
 				ConnectionPool lConnectionPool;
-				lConnectionPool = (ConnectionPool)soConnectionPool[(string)ptConnectionPoolName];
+				lConnectionPool = (ConnectionPool)soConnectionPool[ptConnectionPoolName];
 				return lConnectionPool.getConnection();
 			}
 			catch(System.Exception lpoException)
@@ -154,7 +154,7 @@ namespace com.drarono.db.connpool
 			try
 			{
 				ConnectionPool lConnectionPool;
-				lConnectionPool = (ConnectionPool)soConnectionPool[(string)ptConnectionPoolName];
+				lConnectionPool = (ConnectionPool)soConnectionPool[ptConnectionPoolName];
 				return lConnectionPool.getConnectionInUseCount();
 			}
 			catch(System.Exception lpoException)

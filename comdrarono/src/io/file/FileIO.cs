@@ -46,7 +46,7 @@ namespace com.drarono.io.file
 
 				lock(this)
 				{
-					lnLength = (int) soFileStream.Read(lab, 0, lnLength);
+					lnLength = soFileStream.Read(lab, 0, lnLength);
 					soFileStream.Close();
 				}
 

@@ -459,7 +459,7 @@ namespace DraroNo.form.ifunc
         /// <param name="eventArgs"></param>
         private void frmFolderSubFilesContentReplace_KeyDown(System.Object eventSender, System.Windows.Forms.KeyEventArgs eventArgs)
         {
-            Keys KeyCode = (Keys)eventArgs.KeyCode;
+            Keys KeyCode = eventArgs.KeyCode;
 
             // KeyPreview is on, so Escape closes the form whatever control has focus.
             if (KeyCode == Keys.Escape)

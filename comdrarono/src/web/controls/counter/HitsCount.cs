@@ -163,7 +163,7 @@ namespace com.drarono.web.controls.counter
 		{
 			get
 			{
-				Object isCounterInit=(Object)this.Page.Application[isCounterInit_NAME];
+				Object isCounterInit=this.Page.Application[isCounterInit_NAME];
 				if(isCounterInit == null || (bool)isCounterInit)
 				{
 					return true;

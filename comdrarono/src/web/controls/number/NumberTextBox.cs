@@ -337,7 +337,7 @@ namespace com.drarono.web.controls.number
 			_lzTextBox.CopyBaseAttributes(this);
 			// Padding is applied again here because Text may have been set before FillZero or
 			// maxLength changed.
-			_lzTextBox.Text = _lzTextBox.Text.Trim().Length < minLength ? _lzTextBox.Text.Trim() : getFillZero((string)_lzTextBox.Text.Trim());
+			_lzTextBox.Text = _lzTextBox.Text.Trim().Length < minLength ? _lzTextBox.Text.Trim() : getFillZero(_lzTextBox.Text.Trim());
 			// 表示
 			_lzTextBox.RenderControl(writer);
 			// This attribute is queued after the box is written, so it lands on the validator's
