@@ -403,7 +403,7 @@ namespace com.drarono.util.sql
                     if (intCount == 1)
                     {
                         // The offset of a literal's opening quote is recorded. Its closing quote
-                        // is recorded at 396 or 403.
+                        // is recorded by one of the two Add calls below.
                         objArrayList.Add(i);
                     }
 
