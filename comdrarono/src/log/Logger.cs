@@ -398,8 +398,8 @@ namespace com.drarono.log
 		/// <summary>
 		/// Output EventLog file
 		/// </summary>
-		/// <param name="ex_message"></param>
-		internal static void EventLogOutput(System.Exception ex_message)
+		/// <param name="ex"></param>
+		internal static void EventLogOutput(System.Exception ex)
 		{
 			//イベントログ記録
 					
@@ -407,7 +407,7 @@ namespace com.drarono.log
 			{		
 				// Failures while adding the event entry are swallowed, so the caller still gets
 				// the original exception.
-				com.drarono.util.EventLogUtil.AddEvent(ex_message.Message, ex_message.Source, "localhost", ex_message.StackTrace, System.Diagnostics.EventLogEntryType.Error);
+				com.drarono.util.EventLogUtil.AddEvent(ex.Message, ex.Source, "localhost", ex.StackTrace, System.Diagnostics.EventLogEntryType.Error);
 			}
 			catch
 			{

@@ -17,7 +17,7 @@ namespace com.drarono.server
 	public class Application
 	{
 		internal static System.String AppServerLogPath = "/log/";
-		const System.String DefaultAppServerLogPath = "appserver.log";
+		const System.String AppServerLogFileName = "appserver.log";
 		
 		public static com.drarono.log.LogHandling moLogHandling;
 		
@@ -132,7 +132,7 @@ namespace com.drarono.server
 			{
 				com.drarono.util.FileUtil.createDirectory(AppServerLogPathREAL);
 			}
-			return AppServerLogPathREAL + DefaultAppServerLogPath;
+			return AppServerLogPathREAL + AppServerLogFileName;
 		}
 		
 		/// <summary>

@@ -171,10 +171,10 @@ namespace com.drarono.server
         /// </summary>
         public static void AddKeyValue(System.String key, System.String keyvalue)
         {
-            CustomProperty section = new CustomProperty();
-            section.Key = key;
-            section.Value = keyvalue;
-            CustomXMLSection.addProperty(key, section);
+            CustomProperty property = new CustomProperty();
+            property.Key = key;
+            property.Value = keyvalue;
+            CustomXMLSection.addProperty(key, property);
             AddKeyValueToFile("", key, keyvalue);
         }
 
@@ -298,7 +298,7 @@ namespace com.drarono.server
             System.Xml.XmlNode rootNode = doc.DocumentElement;
             // This flag becomes false once the matching section has been handled, so only the
             // first matching section element is ever searched.
-            bool isBreak = true;
+            bool keepSearching = true;
             foreach (System.Xml.XmlNode childNode in rootNode.ChildNodes)
             {
                 if (childNode.Name.Trim().ToUpper() == "SECTION")
@@ -343,10 +343,10 @@ namespace com.drarono.server
                                 }
                             }
                         }
-                        isBreak = false;
+                        keepSearching = false;
                     }
                 }
-                if (!isBreak)
+                if (!keepSearching)
                     break;
             }
         }
@@ -373,7 +373,7 @@ namespace com.drarono.server
             }
 
             System.Xml.XmlNode rootNode = doc.DocumentElement;
-            bool isBreak = true;
+            bool keepSearching = true;
             foreach (System.Xml.XmlNode childNode in rootNode.ChildNodes)
             {
                 if (childNode.Name.Trim().ToUpper() == "SECTION")
@@ -414,10 +414,10 @@ namespace com.drarono.server
                                 }
                             }
                         }
-                        isBreak = false;
+                        keepSearching = false;
                     }
                 }
-                if (!isBreak)
+                if (!keepSearching)
                     break;
             }
         }
@@ -444,7 +444,7 @@ namespace com.drarono.server
             }
 
             System.Xml.XmlNode rootNode = doc.DocumentElement;
-            bool isBreak = true;
+            bool keepSearching = true;
             foreach (System.Xml.XmlNode childNode in rootNode.ChildNodes)
             {
                 if (childNode.Name.Trim().ToUpper() == "SECTION")
@@ -463,18 +463,18 @@ namespace com.drarono.server
                     {
                         flag = false;
 
-                        XmlNode tmpNode = doc.CreateNode(System.Xml.XmlNodeType.Element, "property", "");
+                        XmlNode propertyNode = doc.CreateNode(System.Xml.XmlNodeType.Element, "property", "");
                         // The inner text is a line break followed by the padding that rightSpace
                         // builds, so the new element is written in open and close form.
-                        tmpNode.InnerText = "\r\n" + StringUtil.rightSpace("",4);
-                        XmlAttribute tmpAttribute = doc.CreateAttribute("Key");
-                        tmpAttribute.Value = key;
-                        tmpNode.Attributes.Append(tmpAttribute);
-                        XmlAttribute tmpAttribute1 = doc.CreateAttribute("Value");
-                        tmpAttribute1.Value = keyvalue;
-                        tmpNode.Attributes.Append(tmpAttribute1);
+                        propertyNode.InnerText = "\r\n" + StringUtil.rightSpace("",4);
+                        XmlAttribute keyAttribute = doc.CreateAttribute("Key");
+                        keyAttribute.Value = key;
+                        propertyNode.Attributes.Append(keyAttribute);
+                        XmlAttribute valueAttribute = doc.CreateAttribute("Value");
+                        valueAttribute.Value = keyvalue;
+                        propertyNode.Attributes.Append(valueAttribute);
 
-                        childNode.AppendChild(tmpNode);
+                        childNode.AppendChild(propertyNode);
 
                         if (StringUtil.IsNullOrZeroLengthString(section))
                         {
@@ -487,10 +487,10 @@ namespace com.drarono.server
                             else
                                 doc.Save(((com.drarono.server.config.CustomSection)soCustomSectiones[section]).Path);
                         }
-                        isBreak = false;
+                        keepSearching = false;
                     }
                 }
-                if (!isBreak)
+                if (!keepSearching)
                     break;
             }
         }
@@ -592,7 +592,7 @@ namespace com.drarono.server
             }
 
             System.Xml.XmlNode rootNode = doc.DocumentElement;
-            bool isBreak = true;
+            bool keepSearching = true;
             foreach (System.Xml.XmlNode childNode in rootNode.ChildNodes)
             {
                 if (childNode.Name.Trim().ToUpper() == "SECTION")
@@ -634,10 +634,10 @@ namespace com.drarono.server
                                 }
                             }
                         }
-                        isBreak = false;
+                        keepSearching = false;
                     }
                 }
-                if (!isBreak)
+                if (!keepSearching)
                     break;
             }
         }

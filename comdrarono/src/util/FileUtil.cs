@@ -259,14 +259,14 @@ namespace com.drarono.util {
     /// <returns>file arraylist (file name only)</returns>
     public static ArrayList getSubFiles(string dirName) {
       try {
-        ArrayList dirlist = new ArrayList();
+        ArrayList fileList = new ArrayList();
         if (dirName != null && dirName.Trim().Length != 0) {
           DirectoryInfo dirInfo = new DirectoryInfo(dirName);
           foreach (FileInfo fi in dirInfo.GetFiles()) {
-            dirlist.Add(fi.Name);
+            fileList.Add(fi.Name);
           }
         }
-        return dirlist;
+        return fileList;
       } catch (Exception e) {
         throw e;
       }
@@ -300,9 +300,9 @@ namespace com.drarono.util {
     public static bool IsDirExist(string dirName) {
       try {
         if (dirName != null && dirName.Trim().Length != 0) {
-          DirectoryInfo fileInfo = new DirectoryInfo(dirName);
+          DirectoryInfo dirInfo = new DirectoryInfo(dirName);
           // This is false for a file with the same name.
-          return fileInfo.Exists;
+          return dirInfo.Exists;
         } else {
           return false;
         }

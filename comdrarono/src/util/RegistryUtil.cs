@@ -20,36 +20,36 @@ public class RegistryUtil
 		/// </summary>
 		public static void CurrentUserWrite(string subkeypath,string key,object keyvalue)
 		{
-			RegistryKey regcu = Registry.CurrentUser.CreateSubKey(subkeypath);
-			regcu.SetValue(key,keyvalue);
-			regcu.Close();
+			RegistryKey regKey = Registry.CurrentUser.CreateSubKey(subkeypath);
+			regKey.SetValue(key,keyvalue);
+			regKey.Close();
 		}
 		public static object CurrentUserGet(string subkeypath,string key)
 		{
 			object ovalue = null;
 			// OpenSubKey returns null when the path does not exist, and then null is
 			// returned.
-			RegistryKey regcu = Registry.CurrentUser.OpenSubKey(subkeypath,false);
-			if (regcu == null) return null;
-			ovalue = regcu.GetValue(key);
-			regcu.Close();
+			RegistryKey regKey = Registry.CurrentUser.OpenSubKey(subkeypath,false);
+			if (regKey == null) return null;
+			ovalue = regKey.GetValue(key);
+			regKey.Close();
 			return ovalue;
 		}
 		public static void CurrentUserDeleteValue(string subkeypath,string key)
 		{
-			RegistryKey regcu = Registry.CurrentUser.OpenSubKey(subkeypath,true);
+			RegistryKey regKey = Registry.CurrentUser.OpenSubKey(subkeypath,true);
 			// DeleteValue throws if the value does not exist.
-			regcu.DeleteValue(key);
-			regcu.Close();
+			regKey.DeleteValue(key);
+			regKey.Close();
 		}
 		
 		public static void CurrentUserDeleteSubKey(string subkeypath,string key)
 		{
-			RegistryKey regcu = Registry.CurrentUser.OpenSubKey(subkeypath,true);
+			RegistryKey regKey = Registry.CurrentUser.OpenSubKey(subkeypath,true);
 			// DeleteSubKey throws if the subkey still has children; use the tree variant for
 			// those.
-			regcu.DeleteSubKey(key);
-			regcu.Close();
+			regKey.DeleteSubKey(key);
+			regKey.Close();
 		}
 		public static void CurrentUserDeleteSubKeyTree(string subkeypath)
 		{
@@ -63,31 +63,31 @@ public class RegistryUtil
 		/// </summary>
 		public static void ClassesRootWrite(string subkeypath,string key,object keyvalue)
 		{
-			RegistryKey regcu = Registry.ClassesRoot.CreateSubKey(subkeypath);
-			regcu.SetValue(key,keyvalue);
-			regcu.Close();
+			RegistryKey regKey = Registry.ClassesRoot.CreateSubKey(subkeypath);
+			regKey.SetValue(key,keyvalue);
+			regKey.Close();
 		}
 		public static object ClassesRootGet(string subkeypath,string key)
 		{
 			object ovalue = null;
-			RegistryKey regcu = Registry.ClassesRoot.OpenSubKey(subkeypath,false);
-			if (regcu == null) return null;
-			ovalue = regcu.GetValue(key);
-			regcu.Close();
+			RegistryKey regKey = Registry.ClassesRoot.OpenSubKey(subkeypath,false);
+			if (regKey == null) return null;
+			ovalue = regKey.GetValue(key);
+			regKey.Close();
 			return ovalue;
 		}
 		public static void ClassesRootDeleteValue(string subkeypath,string key)
 		{
-			RegistryKey regcu = Registry.ClassesRoot.OpenSubKey(subkeypath,true);
-			regcu.DeleteValue(key);
-			regcu.Close();
+			RegistryKey regKey = Registry.ClassesRoot.OpenSubKey(subkeypath,true);
+			regKey.DeleteValue(key);
+			regKey.Close();
 		}
 		
 		public static void ClassesRootDeleteSubKey(string subkeypath,string key)
 		{
-			RegistryKey regcu = Registry.ClassesRoot.OpenSubKey(subkeypath,true);
-			regcu.DeleteSubKey(key);
-			regcu.Close();
+			RegistryKey regKey = Registry.ClassesRoot.OpenSubKey(subkeypath,true);
+			regKey.DeleteSubKey(key);
+			regKey.Close();
 		}
 		public static void ClassesRootDeleteSubKeyTree(string subkeypath)
 		{
@@ -97,31 +97,31 @@ public class RegistryUtil
 
 		public static void CurrentConfigWrite(string subkeypath,string key,object keyvalue)
 		{
-			RegistryKey regcu = Registry.CurrentConfig.CreateSubKey(subkeypath);
-			regcu.SetValue(key,keyvalue);
-			regcu.Close();
+			RegistryKey regKey = Registry.CurrentConfig.CreateSubKey(subkeypath);
+			regKey.SetValue(key,keyvalue);
+			regKey.Close();
 		}
 		public static object CurrentConfigGet(string subkeypath,string key)
 		{
 			object ovalue = null;
-			RegistryKey regcu = Registry.CurrentConfig.OpenSubKey(subkeypath,false);
-			if (regcu == null) return null;
-			ovalue = regcu.GetValue(key);
-			regcu.Close();
+			RegistryKey regKey = Registry.CurrentConfig.OpenSubKey(subkeypath,false);
+			if (regKey == null) return null;
+			ovalue = regKey.GetValue(key);
+			regKey.Close();
 			return ovalue;
 		}
 		public static void CurrentConfigDeleteValue(string subkeypath,string key)
 		{
-			RegistryKey regcu = Registry.CurrentConfig.OpenSubKey(subkeypath,true);
-			regcu.DeleteValue(key);
-			regcu.Close();
+			RegistryKey regKey = Registry.CurrentConfig.OpenSubKey(subkeypath,true);
+			regKey.DeleteValue(key);
+			regKey.Close();
 		}
 		
 		public static void CurrentConfigDeleteSubKey(string subkeypath,string key)
 		{
-			RegistryKey regcu = Registry.CurrentConfig.OpenSubKey(subkeypath,true);
-			regcu.DeleteSubKey(key);
-			regcu.Close();
+			RegistryKey regKey = Registry.CurrentConfig.OpenSubKey(subkeypath,true);
+			regKey.DeleteSubKey(key);
+			regKey.Close();
 		}
 		public static void CurrentConfigDeleteSubKeyTree(string subkeypath)
 		{
@@ -135,31 +135,31 @@ public class RegistryUtil
 		/// </summary>
 		public static void LocalMachineWrite(string subkeypath,string key,object keyvalue)
 		{
-			RegistryKey regcu = Registry.LocalMachine.CreateSubKey(subkeypath);
-			regcu.SetValue(key,keyvalue);
-			regcu.Close();
+			RegistryKey regKey = Registry.LocalMachine.CreateSubKey(subkeypath);
+			regKey.SetValue(key,keyvalue);
+			regKey.Close();
 		}
 		public static object LocalMachineGet(string subkeypath,string key)
 		{
 			object ovalue = null;
-			RegistryKey regcu = Registry.LocalMachine.OpenSubKey(subkeypath,false);
-			if (regcu == null) return null;
-			ovalue = regcu.GetValue(key);
-			regcu.Close();
+			RegistryKey regKey = Registry.LocalMachine.OpenSubKey(subkeypath,false);
+			if (regKey == null) return null;
+			ovalue = regKey.GetValue(key);
+			regKey.Close();
 			return ovalue;
 		}
 		public static void LocalMachineDeleteValue(string subkeypath,string key)
 		{
-			RegistryKey regcu = Registry.LocalMachine.OpenSubKey(subkeypath,true);
-			regcu.DeleteValue(key);
-			regcu.Close();
+			RegistryKey regKey = Registry.LocalMachine.OpenSubKey(subkeypath,true);
+			regKey.DeleteValue(key);
+			regKey.Close();
 		}
 		
 		public static void LocalMachineDeleteSubKey(string subkeypath,string key)
 		{
-			RegistryKey regcu = Registry.LocalMachine.OpenSubKey(subkeypath,true);
-			regcu.DeleteSubKey(key);
-			regcu.Close();
+			RegistryKey regKey = Registry.LocalMachine.OpenSubKey(subkeypath,true);
+			regKey.DeleteSubKey(key);
+			regKey.Close();
 		}
 		public static void LocalMachineDeleteSubKeyTree(string subkeypath)
 		{
@@ -169,31 +169,31 @@ public class RegistryUtil
 
 		public static void UsersWrite(string subkeypath,string key,object keyvalue)
 		{
-			RegistryKey regcu = Registry.Users.CreateSubKey(subkeypath);
-			regcu.SetValue(key,keyvalue);
-			regcu.Close();
+			RegistryKey regKey = Registry.Users.CreateSubKey(subkeypath);
+			regKey.SetValue(key,keyvalue);
+			regKey.Close();
 		}
 		public static object UsersGet(string subkeypath,string key)
 		{
 			object ovalue = null;
-			RegistryKey regcu = Registry.Users.OpenSubKey(subkeypath,false);
-			if (regcu == null) return null;
-			ovalue = regcu.GetValue(key);
-			regcu.Close();
+			RegistryKey regKey = Registry.Users.OpenSubKey(subkeypath,false);
+			if (regKey == null) return null;
+			ovalue = regKey.GetValue(key);
+			regKey.Close();
 			return ovalue;
 		}
 		public static void UsersDeleteValue(string subkeypath,string key)
 		{
-			RegistryKey regcu = Registry.Users.OpenSubKey(subkeypath,true);
-			regcu.DeleteValue(key);
-			regcu.Close();
+			RegistryKey regKey = Registry.Users.OpenSubKey(subkeypath,true);
+			regKey.DeleteValue(key);
+			regKey.Close();
 		}
 		
 		public static void UsersDeleteSubKey(string subkeypath,string key)
 		{
-			RegistryKey regcu = Registry.Users.OpenSubKey(subkeypath,true);
-			regcu.DeleteSubKey(key);
-			regcu.Close();
+			RegistryKey regKey = Registry.Users.OpenSubKey(subkeypath,true);
+			regKey.DeleteSubKey(key);
+			regKey.Close();
 		}
 		public static void UsersDeleteSubKeyTree(string subkeypath)
 		{

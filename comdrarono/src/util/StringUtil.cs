@@ -512,10 +512,10 @@ namespace com.drarono.util
             return strBuff.ToString();
         }
 
-        private static string getZero(int spaceCount)
+        private static string getZero(int zeroCount)
         {
             StringBuilder zero = new StringBuilder();
-            for (int i = 0; i < spaceCount; i++)
+            for (int i = 0; i < zeroCount; i++)
             {
                 zero.Append("0");
             }

@@ -548,14 +548,14 @@ namespace com.drarono.io.file
 		/// </summary>
 		private void CanNotWrite_LogOut(string filePath, string fileContent)
 		{
-			string lstrFilePath = "[" + filePath + "]は書けません。";
-			string lstrMsg = fileContent;
+			string lstrCannotWriteMsg = "[" + filePath + "]は書けません。";
+			string lstrFileContent = fileContent;
 
 			string lstrSeparator = "===============================================================================";
 
 			LogOut(lstrSeparator);
-			LogOut(lstrFilePath);
-			LogOut(lstrMsg);
+			LogOut(lstrCannotWriteMsg);
+			LogOut(lstrFileContent);
 			LogOut(lstrSeparator);
 
 		}

@@ -50,21 +50,21 @@ namespace com.drarono.web.module
 		{
 			HttpApplication application = (HttpApplication)obj;
 			
-			String errorContent = "";
-			errorContent += getBaseContent(application) + "\r\n";
-			errorContent += getFormContent(application) + "\r\n";
+			String requestContent = "";
+			requestContent += getBaseContent(application) + "\r\n";
+			requestContent += getFormContent(application) + "\r\n";
 			
-			this.LogOut(getDate() + "リクエスト開始：" + errorContent);
+			this.LogOut(getDate() + "リクエスト開始：" + requestContent);
 		}
 		
 		private void OnEndRequest(Object obj,EventArgs args)
 		{
 			HttpApplication application = (HttpApplication)obj;
 
-			String errorContent = "";
-			errorContent += getBaseContent(application) + "\r\n";
+			String requestContent = "";
+			requestContent += getBaseContent(application) + "\r\n";
 			
-			this.LogOut(getDate() + "リクエスト終了：" + errorContent);
+			this.LogOut(getDate() + "リクエスト終了：" + requestContent);
 		}
 		
 		
@@ -127,11 +127,11 @@ namespace com.drarono.web.module
 
 		private string getBaseContent(HttpApplication application)
 		{
-			String err = "";
-			err += application.Request.Path + "；";
-			err += "クライアントIP：" + application.Request.UserHostAddress;
+			String content = "";
+			content += application.Request.Path + "；";
+			content += "クライアントIP：" + application.Request.UserHostAddress;
 			
-			return err;
+			return content;
 		}
 
 		/// <summary>
