@@ -575,8 +575,6 @@ namespace DraroNo
             ctxEncodeList.MenuItems.Clear();
             //
             MenuItem mnuNeo = new MenuItem();
-
-            mnuNeo = new MenuItem();
             mnuNeo.Text = "ASCII";
             mnuNeo.Click += new EventHandler(ctxEncodeListMenu_Click);
             ctxEncodeList.MenuItems.Add(mnuNeo);

@@ -13,11 +13,9 @@ namespace com.drarono.util {
     /// <param name="format">format such as yyyymmdd</param>
     /// <returns>convert result</returns>
     public static string convertDateTime(DateTime dateTime, string format) {
-      string Result = "";
       // The format is placed inside a composite format item, so a format that contains a brace
       // changes the pattern or makes string.Format throw.
-      Result = string.Format("{0:" + format + "}", dateTime);
-      return Result;
+      return string.Format("{0:" + format + "}", dateTime);
     }
     /// <summary>
     /// get SystemTime
