@@ -753,43 +753,43 @@ namespace DraroNo
             Crownwood.Magic.Menus.MenuCommand mnuSepa01 = new Crownwood.Magic.Menus.MenuCommand("-");
             // This command is created but not added to the menu below, so its Ctrl+E shortcut is
             // not registered there. Ctrl+E belongs to the encode command.
-            Crownwood.Magic.Menus.MenuCommand mnuSepa94 = new Crownwood.Magic.Menus.MenuCommand("分割符号(&S)", Shortcut.CtrlE, new EventHandler(this.mnuSeparator_Click));
-            Crownwood.Magic.Menus.MenuCommand mnuSepa95 = new Crownwood.Magic.Menus.MenuCommand("インコード(&E)", Shortcut.CtrlE, new EventHandler(this.mnuEncode_Click));
-            Crownwood.Magic.Menus.MenuCommand mnuSepa96 = new Crownwood.Magic.Menus.MenuCommand("ディコード(&D)", Shortcut.CtrlD, new EventHandler(this.mnuDecode_Click));
+            Crownwood.Magic.Menus.MenuCommand mnuSeparator = new Crownwood.Magic.Menus.MenuCommand("分割符号(&S)", Shortcut.CtrlE, new EventHandler(this.mnuSeparator_Click));
+            Crownwood.Magic.Menus.MenuCommand mnuEncode = new Crownwood.Magic.Menus.MenuCommand("インコード(&E)", Shortcut.CtrlE, new EventHandler(this.mnuEncode_Click));
+            Crownwood.Magic.Menus.MenuCommand mnuDecode = new Crownwood.Magic.Menus.MenuCommand("ディコード(&D)", Shortcut.CtrlD, new EventHandler(this.mnuDecode_Click));
 
-            Crownwood.Magic.Menus.MenuCommand mnuSepa97 = new Crownwood.Magic.Menus.MenuCommand("#PARAM01#", Shortcut.Ctrl1, new EventHandler(this.mnuPARAM00_Click)); //CTRL+0～9
-            Crownwood.Magic.Menus.MenuCommand mnuSepa98 = new Crownwood.Magic.Menus.MenuCommand("#PARAM02#", Shortcut.Ctrl2, new EventHandler(this.mnuPARAM00_Click));
-            Crownwood.Magic.Menus.MenuCommand mnuSepa99 = new Crownwood.Magic.Menus.MenuCommand("#PARAM03#", Shortcut.Ctrl3, new EventHandler(this.mnuPARAM00_Click));
-            Crownwood.Magic.Menus.MenuCommand mnuSepa921 = new Crownwood.Magic.Menus.MenuCommand("#PARAM04#", Shortcut.Ctrl4, new EventHandler(this.mnuPARAM00_Click));
-            Crownwood.Magic.Menus.MenuCommand mnuSepa922 = new Crownwood.Magic.Menus.MenuCommand("#PARAM05#", Shortcut.Ctrl5, new EventHandler(this.mnuPARAM00_Click));
-            Crownwood.Magic.Menus.MenuCommand mnuSepa923 = new Crownwood.Magic.Menus.MenuCommand("#PARAM06#", Shortcut.Ctrl6, new EventHandler(this.mnuPARAM00_Click));
-            Crownwood.Magic.Menus.MenuCommand mnuSepa924 = new Crownwood.Magic.Menus.MenuCommand("#PARAM07#", Shortcut.Ctrl7, new EventHandler(this.mnuPARAM00_Click));
-            Crownwood.Magic.Menus.MenuCommand mnuSepa925 = new Crownwood.Magic.Menus.MenuCommand("#PARAM08#", Shortcut.Ctrl8, new EventHandler(this.mnuPARAM00_Click));
-            Crownwood.Magic.Menus.MenuCommand mnuSepa926 = new Crownwood.Magic.Menus.MenuCommand("#PARAM09#", Shortcut.Ctrl9, new EventHandler(this.mnuPARAM00_Click));
-            Crownwood.Magic.Menus.MenuCommand mnuSepa927 = new Crownwood.Magic.Menus.MenuCommand("#PARAM10#", Shortcut.Ctrl0, new EventHandler(this.mnuPARAM00_Click));
+            Crownwood.Magic.Menus.MenuCommand mnuParam01 = new Crownwood.Magic.Menus.MenuCommand("#PARAM01#", Shortcut.Ctrl1, new EventHandler(this.mnuPARAM00_Click)); //CTRL+0～9
+            Crownwood.Magic.Menus.MenuCommand mnuParam02 = new Crownwood.Magic.Menus.MenuCommand("#PARAM02#", Shortcut.Ctrl2, new EventHandler(this.mnuPARAM00_Click));
+            Crownwood.Magic.Menus.MenuCommand mnuParam03 = new Crownwood.Magic.Menus.MenuCommand("#PARAM03#", Shortcut.Ctrl3, new EventHandler(this.mnuPARAM00_Click));
+            Crownwood.Magic.Menus.MenuCommand mnuParam04 = new Crownwood.Magic.Menus.MenuCommand("#PARAM04#", Shortcut.Ctrl4, new EventHandler(this.mnuPARAM00_Click));
+            Crownwood.Magic.Menus.MenuCommand mnuParam05 = new Crownwood.Magic.Menus.MenuCommand("#PARAM05#", Shortcut.Ctrl5, new EventHandler(this.mnuPARAM00_Click));
+            Crownwood.Magic.Menus.MenuCommand mnuParam06 = new Crownwood.Magic.Menus.MenuCommand("#PARAM06#", Shortcut.Ctrl6, new EventHandler(this.mnuPARAM00_Click));
+            Crownwood.Magic.Menus.MenuCommand mnuParam07 = new Crownwood.Magic.Menus.MenuCommand("#PARAM07#", Shortcut.Ctrl7, new EventHandler(this.mnuPARAM00_Click));
+            Crownwood.Magic.Menus.MenuCommand mnuParam08 = new Crownwood.Magic.Menus.MenuCommand("#PARAM08#", Shortcut.Ctrl8, new EventHandler(this.mnuPARAM00_Click));
+            Crownwood.Magic.Menus.MenuCommand mnuParam09 = new Crownwood.Magic.Menus.MenuCommand("#PARAM09#", Shortcut.Ctrl9, new EventHandler(this.mnuPARAM00_Click));
+            Crownwood.Magic.Menus.MenuCommand mnuParam10 = new Crownwood.Magic.Menus.MenuCommand("#PARAM10#", Shortcut.Ctrl0, new EventHandler(this.mnuPARAM00_Click));
 
             // The date, time, number and space-token commands are created but not added to the
             // menu below, so their shortcuts are not available from it.
-            Crownwood.Magic.Menus.MenuCommand mnuSepa928 = new Crownwood.Magic.Menus.MenuCommand("#DATE#",     Shortcut.CtrlShiftD, new EventHandler(this.mnuPARAM00_Click));
-            Crownwood.Magic.Menus.MenuCommand mnuSepa929 = new Crownwood.Magic.Menus.MenuCommand("#TIME#",     Shortcut.CtrlShiftT, new EventHandler(this.mnuPARAM00_Click));
-            Crownwood.Magic.Menus.MenuCommand mnuSepa930 = new Crownwood.Magic.Menus.MenuCommand("#DATETIME#", Shortcut.CtrlShiftE, new EventHandler(this.mnuPARAM00_Click));
-            Crownwood.Magic.Menus.MenuCommand mnuSepa931 = new Crownwood.Magic.Menus.MenuCommand("#NUMBER#", Shortcut.CtrlShiftN, new EventHandler(this.mnuPARAM00_Click));
-            Crownwood.Magic.Menus.MenuCommand mnuSepa932 = new Crownwood.Magic.Menus.MenuCommand("#RIGHTSPACE#", Shortcut.CtrlShiftR, new EventHandler(this.mnuPARAM00_Click));
-            Crownwood.Magic.Menus.MenuCommand mnuSepa933 = new Crownwood.Magic.Menus.MenuCommand("#LEFTSPACE#", Shortcut.CtrlShiftL, new EventHandler(this.mnuPARAM00_Click));
-            Crownwood.Magic.Menus.MenuCommand mnuSepa935 = new Crownwood.Magic.Menus.MenuCommand("両側スペース削除(&L)", Shortcut.CtrlL, new EventHandler(this.mnuCutLineSpace_Click));
+            Crownwood.Magic.Menus.MenuCommand mnuDate = new Crownwood.Magic.Menus.MenuCommand("#DATE#",     Shortcut.CtrlShiftD, new EventHandler(this.mnuPARAM00_Click));
+            Crownwood.Magic.Menus.MenuCommand mnuTime = new Crownwood.Magic.Menus.MenuCommand("#TIME#",     Shortcut.CtrlShiftT, new EventHandler(this.mnuPARAM00_Click));
+            Crownwood.Magic.Menus.MenuCommand mnuDateTime = new Crownwood.Magic.Menus.MenuCommand("#DATETIME#", Shortcut.CtrlShiftE, new EventHandler(this.mnuPARAM00_Click));
+            Crownwood.Magic.Menus.MenuCommand mnuNumber = new Crownwood.Magic.Menus.MenuCommand("#NUMBER#", Shortcut.CtrlShiftN, new EventHandler(this.mnuPARAM00_Click));
+            Crownwood.Magic.Menus.MenuCommand mnuRightSpace = new Crownwood.Magic.Menus.MenuCommand("#RIGHTSPACE#", Shortcut.CtrlShiftR, new EventHandler(this.mnuPARAM00_Click));
+            Crownwood.Magic.Menus.MenuCommand mnuLeftSpace = new Crownwood.Magic.Menus.MenuCommand("#LEFTSPACE#", Shortcut.CtrlShiftL, new EventHandler(this.mnuPARAM00_Click));
+            Crownwood.Magic.Menus.MenuCommand mnuCutLineSpace = new Crownwood.Magic.Menus.MenuCommand("両側スペース削除(&L)", Shortcut.CtrlL, new EventHandler(this.mnuCutLineSpace_Click));
             // Ctrl+0 through Ctrl+9 insert #PARAM01# through #PARAM10#; Ctrl+0 maps to #PARAM10#.
-            mc.MenuCommands.AddRange(new Crownwood.Magic.Menus.MenuCommand[] { mnuSepa95 ,mnuSepa96 ,mnuSepa935
+            mc.MenuCommands.AddRange(new Crownwood.Magic.Menus.MenuCommand[] { mnuEncode ,mnuDecode ,mnuCutLineSpace
                                                                              , mnuSepa01
-                                                                             , mnuSepa97
-                                                                             , mnuSepa98
-                                                                             , mnuSepa99
-                                                                             , mnuSepa921
-                                                                             , mnuSepa922
-                                                                             , mnuSepa923
-                                                                             , mnuSepa924
-                                                                             , mnuSepa925
-                                                                             , mnuSepa926
-                                                                             , mnuSepa927
+                                                                             , mnuParam01
+                                                                             , mnuParam02
+                                                                             , mnuParam03
+                                                                             , mnuParam04
+                                                                             , mnuParam05
+                                                                             , mnuParam06
+                                                                             , mnuParam07
+                                                                             , mnuParam08
+                                                                             , mnuParam09
+                                                                             , mnuParam10
             });
         }
 
