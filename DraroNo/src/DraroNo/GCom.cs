@@ -2441,8 +2441,8 @@ namespace DraroNo
                 {
                     // The "System." prefix is removed so the .NET type name can be matched, for
                     // example System.Int32 becomes INT32.
-                    string Ojt = objCTableItem.DataType.Trim().ToUpper().Replace("SYSTEM.", "");
-                    switch (Ojt)
+                    string typeName = objCTableItem.DataType.Trim().ToUpper().Replace("SYSTEM.", "");
+                    switch (typeName)
                     {
                         case "BOOLEAN":
                         case "BYTE":

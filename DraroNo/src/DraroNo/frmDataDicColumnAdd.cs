@@ -169,12 +169,12 @@ namespace DraroNo
 				System.Text.StringBuilder sb = new System.Text.StringBuilder();
 				// These remove trailing and leading whitespace from each line. For example, "  id
 				// " becomes "id", and an all-blank line becomes "".
-				System.Text.RegularExpressions.Regex spRegex = new System.Text.RegularExpressions.Regex( "\\s+?$" );
-				System.Text.RegularExpressions.Regex rxt = new System.Text.RegularExpressions.Regex( "^\\s*" );
+				System.Text.RegularExpressions.Regex trailingSpaceRegex = new System.Text.RegularExpressions.Regex( "\\s+?$" );
+				System.Text.RegularExpressions.Regex leadingSpaceRegex = new System.Text.RegularExpressions.Regex( "^\\s*" );
 
 				for( int i=0; i < this.txtContext.Lines.Length; i++ )
 				{
-					sb.Append( rxt.Replace( spRegex.Replace( this.txtContext.Lines[i], "" ), "" ) + "\r\n" );
+					sb.Append( leadingSpaceRegex.Replace( trailingSpaceRegex.Replace( this.txtContext.Lines[i], "" ), "" ) + "\r\n" );
 				}
 				// Trim drops the last appended CRLF and any blank lines at the start or end. Blank
 				// lines in the middle stay. Empty input gives "".

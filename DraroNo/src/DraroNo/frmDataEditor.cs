@@ -235,7 +235,7 @@ namespace DraroNo
 					case 2:  
 						// 再分析
 						mobjFrmShowEditTables.Close();
-						((System.ComponentModel.Component) this.mobjFrmShowEditTables).Dispose();
+						this.mobjFrmShowEditTables.Dispose();
 						// Re-analysis reuses the initial load path, so the table list and the list
 						// window are rebuilt the same way as on first display.
 						Gen_Act_Cmd(0);

@@ -984,11 +984,11 @@ namespace DraroNo
             string textline = txtSqlContent.ActiveTextAreaControl.Document.GetText(txtSqlContent.ActiveTextAreaControl.Document.GetLineSegment(txtSqlContent.ActiveTextAreaControl.TextArea.Caret.Line));
             // Caret column within the line, worked out as an offset. For example, a line starting
             // at document offset 100 with the caret at 112 gives 12.
-            int crosor = txtSqlContent.ActiveTextAreaControl.TextArea.Caret.Offset - txtSqlContent.ActiveTextAreaControl.Document.GetLineSegment(txtSqlContent.ActiveTextAreaControl.TextArea.Caret.Line).Offset;
+            int caretColumn = txtSqlContent.ActiveTextAreaControl.TextArea.Caret.Offset - txtSqlContent.ActiveTextAreaControl.Document.GetLineSegment(txtSqlContent.ActiveTextAreaControl.TextArea.Caret.Line).Offset;
             string tablenm = "";
             //カーソルから逆回りでスペース、タブ、,が出るまで
 
-            for (int i = crosor - 1; i > -1; i--)
+            for (int i = caretColumn - 1; i > -1; i--)
             {
                 if (textline[i] == ' ' || textline[i] == '\t' || textline[i] == ',')
                     break;

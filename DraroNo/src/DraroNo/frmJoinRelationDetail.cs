@@ -295,7 +295,7 @@ namespace DraroNo
             int intLoop;
             string strWK = "";
 
-            string w1, w2, w3, w4;
+            string wTable1, wColumn1, wTable2, wColumn2;
 
             try
             {
@@ -353,11 +353,11 @@ namespace DraroNo
                                 // With two columns, the text takes the form table1.column =
                                 // table2.column, for example "A.ID = B.ID". Case 6 later matches
                                 // saved conditions by these "table." prefixes.
-                                w1 = lblTable1.Text;
-                                w2 = lstTable1.SelectedItem.ToString();
-                                w3 = lblTable2.Text;
-                                w4 = lstTable2.SelectedItem.ToString();
-                                strWK = w1 + "." + w2 + " = " + w3 + "." + w4;
+                                wTable1 = lblTable1.Text;
+                                wColumn1 = lstTable1.SelectedItem.ToString();
+                                wTable2 = lblTable2.Text;
+                                wColumn2 = lstTable2.SelectedItem.ToString();
+                                strWK = wTable1 + "." + wColumn1 + " = " + wTable2 + "." + wColumn2;
                             }
                             DraroNo.GCom.AddListBoxByString(lstDetail, strWK);
                         }
@@ -450,11 +450,11 @@ namespace DraroNo
                             }
                             else
                             {
-                                w1 = lblTable1.Text;
-                                w2 = lstTable1.SelectedItem.ToString();
-                                w3 = lblTable2.Text;
-                                w4 = lstTable2.SelectedItem.ToString();
-                                strWK = w1 + "." + w2 + " <> " + w3 + "." + w4;
+                                wTable1 = lblTable1.Text;
+                                wColumn1 = lstTable1.SelectedItem.ToString();
+                                wTable2 = lblTable2.Text;
+                                wColumn2 = lstTable2.SelectedItem.ToString();
+                                strWK = wTable1 + "." + wColumn1 + " <> " + wTable2 + "." + wColumn2;
                             }
                             DraroNo.GCom.AddListBoxByString(lstDetail, strWK);
                         }
@@ -477,11 +477,11 @@ namespace DraroNo
                             }
                             else
                             {
-                                w1 = lblTable1.Text;
-                                w2 = lstTable1.SelectedItem.ToString();
-                                w3 = lblTable2.Text;
-                                w4 = lstTable2.SelectedItem.ToString();
-                                strWK = w1 + "." + w2 + " >= " + w3 + "." + w4;
+                                wTable1 = lblTable1.Text;
+                                wColumn1 = lstTable1.SelectedItem.ToString();
+                                wTable2 = lblTable2.Text;
+                                wColumn2 = lstTable2.SelectedItem.ToString();
+                                strWK = wTable1 + "." + wColumn1 + " >= " + wTable2 + "." + wColumn2;
                             }
                             DraroNo.GCom.AddListBoxByString(lstDetail, strWK);
                         }
@@ -504,11 +504,11 @@ namespace DraroNo
                             }
                             else
                             {
-                                w1 = lblTable1.Text;
-                                w2 = lstTable1.SelectedItem.ToString();
-                                w3 = lblTable2.Text;
-                                w4 = lstTable2.SelectedItem.ToString();
-                                strWK = w1 + "." + w2 + " <= " + w3 + "." + w4;
+                                wTable1 = lblTable1.Text;
+                                wColumn1 = lstTable1.SelectedItem.ToString();
+                                wTable2 = lblTable2.Text;
+                                wColumn2 = lstTable2.SelectedItem.ToString();
+                                strWK = wTable1 + "." + wColumn1 + " <= " + wTable2 + "." + wColumn2;
                             }
                             DraroNo.GCom.AddListBoxByString(lstDetail, strWK);
                         }

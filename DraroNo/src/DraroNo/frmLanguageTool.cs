@@ -576,10 +576,10 @@ namespace DraroNo
 			objfrmLanguageNM.ShowDialog();
 			if(objfrmLanguageNM.OKFlg)
 			{
-				string lw_TMP = SystemUtil.FindKeyValueCutNull("Language","LanguageMenu");
-				string[] NameList = lw_TMP.Split(new char[]{','});
+				string lw_LanguageMenu = SystemUtil.FindKeyValueCutNull("Language","LanguageMenu");
+				string[] NameList = lw_LanguageMenu.Split(new char[]{','});
 
-				lw_TMP = "";
+				lw_LanguageMenu = "";
 				for(int i = 0 ; i < NameList.Length ; i++)
 				{
 					// Matching uses the trimmed entry. The replaced entry is written with the new
@@ -588,13 +588,13 @@ namespace DraroNo
 						NameList[i]= objfrmLanguageNM.InputtedName;				
 
 					if(i==0)
-						lw_TMP += NameList[i];
+						lw_LanguageMenu += NameList[i];
 					else
-						lw_TMP += "," + NameList[i];
+						lw_LanguageMenu += "," + NameList[i];
 				}
 				// The menu list, the section name and the node text are all changed here, so the
 				// list entry, the section and the tree node keep the same name.
-				SystemUtil.SetKeyValue("Language","LanguageMenu",lw_TMP);
+				SystemUtil.SetKeyValue("Language","LanguageMenu",lw_LanguageMenu);
 				SystemUtil.RenameSectionName(trvLangNames.SelectedNode.Text.Trim(),objfrmLanguageNM.InputtedName);
 				trvLangNames.SelectedNode.Text = objfrmLanguageNM.InputtedName;
 				// Keeps lastNoteNM on the renamed section, so the next selection change does not

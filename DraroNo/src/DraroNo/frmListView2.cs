@@ -738,16 +738,16 @@ namespace DraroNo
                 // the table. The list is then emptied, so each copy can be pasted only once.
                 if (mobjArrayListCopyIndex.Count > 0)
                 {
-                  int col = -1;
+                  int rowIndex = -1;
                   DataRow drNew;
 
                   for (int i = 0; i < mobjArrayListCopyIndex.Count; i++)
                   {
-                    col = Convert.ToInt32(mobjArrayListCopyIndex[i]);
+                    rowIndex = Convert.ToInt32(mobjArrayListCopyIndex[i]);
                     drNew = ListTableData.Tables[0].NewRow();
-                    for (int k = 0; k < ListTableData.Tables[0].DefaultView[col].Row.ItemArray.Length; k++)
+                    for (int k = 0; k < ListTableData.Tables[0].DefaultView[rowIndex].Row.ItemArray.Length; k++)
                     {
-                      drNew[k] = ListTableData.Tables[0].DefaultView[col].Row.ItemArray[k];
+                      drNew[k] = ListTableData.Tables[0].DefaultView[rowIndex].Row.ItemArray[k];
                     }
                     ListTableData.Tables[0].Rows.InsertAt(drNew, ListTableData.Tables[0].Rows.Count);
                   }

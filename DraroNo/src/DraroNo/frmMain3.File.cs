@@ -151,12 +151,12 @@ namespace DraroNo
                     SystemUtil.FindKeyValueCutNull(pstrLanguageName, "Footer");
 				// SpaceToTab is optional: if it is missing or is not "true"/"false", it stays
 				// false.
-				bool intSpaceToTab = false;
+				bool blnSpaceToTab = false;
 
 
 				try 
 				{
-					intSpaceToTab = bool.Parse
+					blnSpaceToTab = bool.Parse
                         (
                             SystemUtil.FindKeyValueCutNull
                                 (
@@ -206,12 +206,12 @@ namespace DraroNo
                           )
 							strFormatResult = Format_Sql(strContent001, 
                                 strPreFix, strBackString, intSpaceCount, 
-								1, intSpaceToTab);
+								1, blnSpaceToTab);
 						else
 							strFormatResult = Format_Sql(
                                 frmDraroNoDataSheet2Obj.Ctrl_txtSqlContent.SelectedText, 
                                 strPreFix, strBackString, intSpaceCount, 1, 
-                                intSpaceToTab);
+                                blnSpaceToTab);
 						break;
 					case "1":
 						if (StringUtil.IsNullOrZeroLengthString(
@@ -220,12 +220,12 @@ namespace DraroNo
                           )
 							strFormatResult = Format_Sql(strContent001, 
                                 strPreFix, strBackString, intSpaceCount, 
-								2, intSpaceToTab);
+								2, blnSpaceToTab);
 						else
 							strFormatResult = Format_Sql(
                                 frmDraroNoDataSheet2Obj.Ctrl_txtSqlContent.SelectedText
                                 , strPreFix, strBackString, intSpaceCount, 2, 
-                                intSpaceToTab);
+                                blnSpaceToTab);
 						break;
 					default:
 						if (StringUtil.IsNullOrZeroLengthString(
@@ -234,12 +234,12 @@ namespace DraroNo
                           )
 							strFormatResult = Format_Sql(strContent001, 
                                 strPreFix, strBackString, intSpaceCount, 
-								- 1, intSpaceToTab);
+								- 1, blnSpaceToTab);
 						else
 							strFormatResult = Format_Sql(
                                 frmDraroNoDataSheet2Obj.Ctrl_txtSqlContent.SelectedText
                                 , strPreFix, strBackString, intSpaceCount, -1, 
-                                intSpaceToTab);
+                                blnSpaceToTab);
 						break;
 				}
 

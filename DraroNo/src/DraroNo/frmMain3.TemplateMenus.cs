@@ -915,12 +915,12 @@ namespace DraroNo
 
             if (objSection != null)
             {
-                string templates = SystemUtil.FindKeyValueCutNull("Language", "LanguageMenu"); 
+                string languages = SystemUtil.FindKeyValueCutNull("Language", "LanguageMenu"); 
 
-                if (!StringUtil.IsNullOrZeroLengthString(templates))
+                if (!StringUtil.IsNullOrZeroLengthString(languages))
                 {
                     char[] chars = new char[] { ',' };
-                    string[] languageArray = templates.Split(chars);
+                    string[] languageArray = languages.Split(chars);
                     if (languageArray.Length > 0)
                     {
                         MenuItem[] ctx = new MenuItem[languageArray.Length];

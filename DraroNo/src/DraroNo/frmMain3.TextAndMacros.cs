@@ -927,15 +927,15 @@ namespace DraroNo
             Action1();
             mstrTempHighLightName = mstrNewProfileFile;
             Action74();
-            string tempFile = Path.GetDirectoryName (Application.ExecutablePath)+"/sample/template." + GCom.GetHighlightingStrategyExtName(mstrTempHighLightName);
-            if(FileUtil.IsFileExist(tempFile)){
+            string templateFile = Path.GetDirectoryName (Application.ExecutablePath)+"/sample/template." + GCom.GetHighlightingStrategyExtName(mstrTempHighLightName);
+            if(FileUtil.IsFileExist(templateFile)){
 
                 frmDraroNoDataSheet2 tFrm;
                 tFrm = (frmDraroNoDataSheet2)this.ActiveMdiChild;
                 if (tFrm != null)
                 {
                     FileIO fileIo = new FileIO();
-                    tFrm.Ctrl_txtSqlContent.Text = fileIo.IFileString(tempFile);
+                    tFrm.Ctrl_txtSqlContent.Text = fileIo.IFileString(templateFile);
 
                 }
             }

@@ -558,16 +558,16 @@ namespace DraroNo
                     this.CtxMenuForNames.MenuItems.Clear();
                     // One item per MacroVariantArray entry, numbered from 1, so a three-entry
                     // array gives 変数1, 変数2 and 変数3.
-                    SE_MenuItem[] lstFileName  = new SE_MenuItem[component.macro.Macro.MacroVariantArray.Length];
+                    SE_MenuItem[] mlstVariant  = new SE_MenuItem[component.macro.Macro.MacroVariantArray.Length];
                     for(int i = 0 ; i < component.macro.Macro.MacroVariantArray.Length ; i ++)
                     {
-                        lstFileName[i] = new SE_MenuItem();
-                        lstFileName[i].Index = i;
-                        lstFileName[i].Text  = "変数" + (i + 1).ToString();
-                        lstFileName[i].Click += new EventHandler(this.CtxMenuForNames_Click);
-                        lstFileName[i].InsertFlg = this.mblnInsertFlg;
+                        mlstVariant[i] = new SE_MenuItem();
+                        mlstVariant[i].Index = i;
+                        mlstVariant[i].Text  = "変数" + (i + 1).ToString();
+                        mlstVariant[i].Click += new EventHandler(this.CtxMenuForNames_Click);
+                        mlstVariant[i].InsertFlg = this.mblnInsertFlg;
                     }
-                    this.CtxMenuForNames.MenuItems.AddRange(lstFileName);
+                    this.CtxMenuForNames.MenuItems.AddRange(mlstVariant);
                     switch (this.mintCtxMenuShowFlg)
                     {
                         case 0: // 追加ボタンから呼んだ場合

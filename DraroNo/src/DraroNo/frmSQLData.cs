@@ -242,10 +242,10 @@ namespace DraroNo
 				FileUtil.createDirectory(strTempDir);
 				GVals.SelectedTables = new ArrayList();
 				GVals.SelectedTables.Add(strTable);
-				Progress php = new Progress(new DraroNo.progress.SQLData(strTempDir + Path.DirectorySeparatorChar, this.chkNULLOutput.Checked, this.chkTruncateTable.Checked, this.chkAllFieldNamesOutput.Checked));
-				php.FormTitle = "単一テーブルデータ出力中…しばらくお待ち下さい。";
-				php.FormMessage = "";
-				php.Execute();
+				Progress progress = new Progress(new DraroNo.progress.SQLData(strTempDir + Path.DirectorySeparatorChar, this.chkNULLOutput.Checked, this.chkTruncateTable.Checked, this.chkAllFieldNamesOutput.Checked));
+				progress.FormTitle = "単一テーブルデータ出力中…しばらくお待ち下さい。";
+				progress.FormMessage = "";
+				progress.Execute();
 
 				string strOut = Path.Combine(strTempDir, strTable + ".sql");
 				// データの無いテーブルと出力に失敗したテーブルは、SQLData がファイルを作らない

@@ -265,8 +265,8 @@ namespace DraroNo
 							// (command 7) rebuilds lstSrc from it; with no tables returned it
 							// stays null.
 							mobjTableNames	= new ArrayList();
-							int Cout = dstTables.Tables[0].Rows.Count;
-							for( int i=0; i<Cout; i++ )
+							int intCount = dstTables.Tables[0].Rows.Count;
+							for( int i=0; i<intCount; i++ )
 							{
 								lstSrc.Items.Add(dstTables.Tables[0].Rows[i]["TABLE_NAME"].ToString());
 								mobjTableNames.Add(dstTables.Tables[0].Rows[i]["TABLE_NAME"].ToString());

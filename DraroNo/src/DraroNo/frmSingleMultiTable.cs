@@ -137,10 +137,10 @@ namespace DraroNo
                             if (op.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
                             {
                                 //マルチテーブルデータ出力
-                                DraroNo.common.Progress php = new DraroNo.common.Progress(new DraroNo.progress.SQLData(op.SelectedPath, f1.GetNULLOutput, f1.GetTruncateTable, f1.GetAllFieldNamesOutput));
-                                php.FormTitle = "マルチテーブルデータ出力中…しばらくお待ち下さい。";
-                                php.FormMessage = "";
-                                php.Execute();
+                                DraroNo.common.Progress progress = new DraroNo.common.Progress(new DraroNo.progress.SQLData(op.SelectedPath, f1.GetNULLOutput, f1.GetTruncateTable, f1.GetAllFieldNamesOutput));
+                                progress.FormTitle = "マルチテーブルデータ出力中…しばらくお待ち下さい。";
+                                progress.FormMessage = "";
+                                progress.Execute();
                             }
                         }
                         // Runs whether the export ran, the folder dialog was cancelled or no

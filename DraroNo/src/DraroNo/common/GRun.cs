@@ -21,8 +21,8 @@ namespace DraroNo.common
 					frmlist.Show();
 					break;
 				case 3:
-					frmFolderSubFilesContentReplace frmpiv= new frmFolderSubFilesContentReplace();
-					frmpiv.Show();
+					frmFolderSubFilesContentReplace frmreplace= new frmFolderSubFilesContentReplace();
+					frmreplace.Show();
 					break;
 				case 4:			
 					frmFolderRealSync frmfs= new frmFolderRealSync();

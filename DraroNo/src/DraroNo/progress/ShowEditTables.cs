@@ -29,7 +29,7 @@ namespace DraroNo.progress
 
 			DataSet GetRecordCountDS;
 
-			frmShowEditTablesInfo wSetetting;
+			frmShowEditTablesInfo wTableInfo;
 
 			DBMeta wObjDBMeta = DBMetaFactory.GetDBMeta();
 
@@ -49,44 +49,44 @@ namespace DraroNo.progress
                 string tablename = AllTables.Tables[0].Rows[i]["TABLE_NAME"].ToString();
                 SetProgressMessageValue(StringUtil.rightSpace(tablename, 30)); // 改变进度文本
 
-				wSetetting=new frmShowEditTablesInfo();
-                wSetetting.TABLENAME = tablename;
+				wTableInfo=new frmShowEditTablesInfo();
+                wTableInfo.TABLENAME = tablename;
 				// Without AllAnalysisFlg no count queries run and both counts stay empty.
 				if(this.AllAnalysisFlg)
 				{
 					GetRecordCountDS = GCom.GetDataSet(wObjDBMeta.GETSCHEMA_COLUMNS(AllTables.Tables[0].Rows[i]["TABLE_NAME"].ToString()));
 					if(!DBUtil.IsDataSetNull(GetRecordCountDS))
 					{
-						wSetetting.COLUMNCOUNT = GetRecordCountDS.Tables[0].Rows.Count.ToString();
+						wTableInfo.COLUMNCOUNT = GetRecordCountDS.Tables[0].Rows.Count.ToString();
 					}
 					else
 					{
-						wSetetting.COLUMNCOUNT = "";
+						wTableInfo.COLUMNCOUNT = "";
 					}
 
 					GetRecordCountDS = GCom.GetDataSet(wObjDBMeta.GetRecordCount(AllTables.Tables[0].Rows[i]["TABLE_NAME"].ToString()));
 					if(!DBUtil.IsDataSetNull(GetRecordCountDS))
 					{
-						wSetetting.RECORDCOUNT = GetRecordCountDS.Tables[0].Rows[0][0].ToString();
+						wTableInfo.RECORDCOUNT = GetRecordCountDS.Tables[0].Rows[0][0].ToString();
 						// MaxCount never drops below its start of 100 and ends as the largest
 						// record count seen. int.Parse throws if the count is not integer text.
-						if(int.Parse(wSetetting.RECORDCOUNT) > MaxCount)
+						if(int.Parse(wTableInfo.RECORDCOUNT) > MaxCount)
 						{
-							MaxCount = int.Parse(wSetetting.RECORDCOUNT);
+							MaxCount = int.Parse(wTableInfo.RECORDCOUNT);
 						}
 					}
 					else
 					{
-						wSetetting.RECORDCOUNT = "";
+						wTableInfo.RECORDCOUNT = "";
 					}
 				}
 				else
 				{
-					wSetetting.COLUMNCOUNT = "";
-					wSetetting.RECORDCOUNT = "";
+					wTableInfo.COLUMNCOUNT = "";
+					wTableInfo.RECORDCOUNT = "";
 				}
 
-				ShowTableSArray.Add(wSetetting);
+				ShowTableSArray.Add(wTableInfo);
 
 				// On cancel the remaining tables are still added with names only, so
 				// ShowTableSArray keeps one entry per table row.
@@ -94,10 +94,10 @@ namespace DraroNo.progress
 				{
 					for(int j = i + 1; j < wDblCount; j ++)
 					{
-						wSetetting = new frmShowEditTablesInfo();
-						wSetetting.TABLENAME = AllTables.Tables[0].Rows[j]["TABLE_NAME"].ToString();
+						wTableInfo = new frmShowEditTablesInfo();
+						wTableInfo.TABLENAME = AllTables.Tables[0].Rows[j]["TABLE_NAME"].ToString();
 
-						ShowTableSArray.Add(wSetetting);
+						ShowTableSArray.Add(wTableInfo);
 					}
 					break;
 				}

@@ -90,10 +90,10 @@ namespace component.macro {
 		/// </summary>
 		protected static DraroNo.frmMain3 mobjfrmMain3 = null;
 
-		public Macro(DraroNo.frmMain3 pojbfrmMain3) {
+		public Macro(DraroNo.frmMain3 pobjfrmMain3) {
 			// The main form is stored in a static field, so the most recently constructed Macro
 			// decides which form every instance targets.
-			mobjfrmMain3 = pojbfrmMain3;
+			mobjfrmMain3 = pobjfrmMain3;
 		}
 
 		/// <summary>

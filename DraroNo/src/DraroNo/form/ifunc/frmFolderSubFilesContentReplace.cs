@@ -590,7 +590,7 @@ namespace DraroNo.form.ifunc
         /// <remarks>2012/02/09</remarks>
         private string ReplaceByLine(string content, string src, string des)
         {
-            bool b_isDes2Src = false;
+            bool blnDesEnded = false;
             StringReader srcReader= new StringReader(src);
             StringReader desReader = new StringReader(des);
             string strSrcLine = srcReader.ReadLine();
@@ -601,7 +601,7 @@ namespace DraroNo.form.ifunc
                 {
                     // From here on des is no longer read, so strDesLine stays "" for all remaining
                     // src lines.
-                    b_isDes2Src = true;
+                    blnDesEnded = true;
                     strDesLine = "";
                 }
                 // Empty src lines are skipped, so blank lines in the source box never match.
@@ -615,7 +615,7 @@ namespace DraroNo.form.ifunc
                     content = content.Replace(strSrcLine, strDesLine);
                 }
                 strSrcLine = srcReader.ReadLine();
-                if (!b_isDes2Src)
+                if (!blnDesEnded)
                 {
                     strDesLine = desReader.ReadLine();
                 }

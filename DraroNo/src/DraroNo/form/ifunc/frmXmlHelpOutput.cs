@@ -499,7 +499,7 @@ namespace DraroNo.form.ifunc
             cellXF.LeftLineStyle = 1;
             cellXF.RightLineStyle = 1;
 
-            ExcelHelpLineObj ojbExcelHelpLineObj;
+            ExcelHelpLineObj objExcelHelpLineObj;
             ArrayList arrayList;
             ArrayList arrayListClasses = new ArrayList();
             Hashtable htTmp = new Hashtable();
@@ -508,34 +508,34 @@ namespace DraroNo.form.ifunc
 
             for (int i = 0; i < pobjArrayList.Count; i++)
             {
-                ojbExcelHelpLineObj = ((ExcelHelpLineObj)pobjArrayList[i]);
+                objExcelHelpLineObj = ((ExcelHelpLineObj)pobjArrayList[i]);
 
                 // Sheets are grouped by ClassName alone, so classes with the same name in
                 // different namespaces share one sheet, while the cover still lists them
                 // separately by NameSpace + ClassName.
-                if (htTmp.ContainsKey(ojbExcelHelpLineObj.ClassName) == false)
+                if (htTmp.ContainsKey(objExcelHelpLineObj.ClassName) == false)
                 {
                     arrayList = new ArrayList();
-                    htTmp.Add(ojbExcelHelpLineObj.ClassName, arrayList);
+                    htTmp.Add(objExcelHelpLineObj.ClassName, arrayList);
                     // This list keeps the order in which classes first appear, since Hashtable
                     // enumeration order is not defined. Sheets are created in that order.
-                    arrayListClasses.Add(ojbExcelHelpLineObj.ClassName);
+                    arrayListClasses.Add(objExcelHelpLineObj.ClassName);
                 }
                 else
                 {
-                    arrayList = (ArrayList)htTmp[ojbExcelHelpLineObj.ClassName];
+                    arrayList = (ArrayList)htTmp[objExcelHelpLineObj.ClassName];
                 }
-                arrayList.Add(ojbExcelHelpLineObj);
+                arrayList.Add(objExcelHelpLineObj);
 
-                if (htTmpFirst.ContainsKey(ojbExcelHelpLineObj.NameSpace + ojbExcelHelpLineObj.ClassName) == false)
+                if (htTmpFirst.ContainsKey(objExcelHelpLineObj.NameSpace + objExcelHelpLineObj.ClassName) == false)
                 {
-                    htTmpFirst.Add(ojbExcelHelpLineObj.NameSpace + ojbExcelHelpLineObj.ClassName, ojbExcelHelpLineObj);
-                    arrayFirstList.Add(ojbExcelHelpLineObj);
+                    htTmpFirst.Add(objExcelHelpLineObj.NameSpace + objExcelHelpLineObj.ClassName, objExcelHelpLineObj);
+                    arrayFirstList.Add(objExcelHelpLineObj);
                 }
-                else if (StringUtil.IsNullOrZeroLengthString(ojbExcelHelpLineObj.ClassSummary) == false)
+                else if (StringUtil.IsNullOrZeroLengthString(objExcelHelpLineObj.ClassSummary) == false)
                 {
-                    ExcelHelpLineObj tmp = (ExcelHelpLineObj)htTmpFirst[ojbExcelHelpLineObj.NameSpace + ojbExcelHelpLineObj.ClassName];
-                    tmp.ClassSummary = ojbExcelHelpLineObj.ClassSummary;
+                    ExcelHelpLineObj tmp = (ExcelHelpLineObj)htTmpFirst[objExcelHelpLineObj.NameSpace + objExcelHelpLineObj.ClassName];
+                    tmp.ClassSummary = objExcelHelpLineObj.ClassSummary;
                 }
             }
             myWorksheet = myXlsDoc.Workbook.Worksheets.AddNamed("表紙");
