@@ -1849,7 +1849,7 @@ namespace DraroNo
         }
 
         /// <summary>
-        /// Update文の内容をSelect文で取得する(Step1)
+        /// Update文の内容をSelect文で取得する
         /// </summary>
         public static string ConvertUpdateToSelect(string pstrUpdateSql)
         {

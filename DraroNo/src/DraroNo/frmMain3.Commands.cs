@@ -262,15 +262,15 @@ namespace DraroNo
                         case 46:
                         case 47:
                         case 48:
-                        case 49:
+                        case EActCmd.eTableEditor:
                         case 50:
                         
-                        case 68:
+                        case EActCmd.eInsertComment:
                         
                         case 75:
 						
-                        case 82:
-                        case 86:
+                        case EActCmd.eTreeViewRefresh:
+                        case EActCmd.eExitRightNow:
                         case 90:
                         case 92:
 							break;
