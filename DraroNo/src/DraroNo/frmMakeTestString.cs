@@ -356,10 +356,6 @@ namespace DraroNo
 				a = ((i - i%CharDef.Alphas.Length)/CharDef.Alphas.Length - 1)/CharDef.Alphas.Length - 1;
 				
 				int 	middle = ((i - i%CharDef.Alphas.Length)/CharDef.Alphas.Length - 1) % CharDef.Alphas.Length;
-				if(middle >= CharDef.Alphas.Length)
-				{
-					middle = (middle - middle%CharDef.Alphas.Length)/CharDef.Alphas.Length - 1;
-				}
 
 				return CharDef.Alphas[a] + GetString03(middle);
 			}
@@ -428,19 +424,8 @@ namespace DraroNo
 			else if(i < Math.Pow(pobjArrayListOutputType.Count, 3) + pobjArrayListOutputType.Count)
 			{
 				int 	a = ((i - i%pobjArrayListOutputType.Count)/pobjArrayListOutputType.Count - 1)/pobjArrayListOutputType.Count - 1;
-				// The clamps to 0 stop a negative index near the lower edge of the three-character
-				// range.
-				if(a < 0)
-				{
-					a = 0;
-				}
-
 				int 	middle = (i - i%pobjArrayListOutputType.Count)/pobjArrayListOutputType.Count - 1;
 				middle = middle%pobjArrayListOutputType.Count;
-				if(middle < 0)
-				{
-					middle = 0;
-				}
 				ret = pobjArrayListOutputType[a].ToString() + pobjArrayListOutputType[middle].ToString() + pobjArrayListOutputType[i%pobjArrayListOutputType.Count].ToString();					
 			}
 			

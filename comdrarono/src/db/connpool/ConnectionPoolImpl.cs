@@ -98,10 +98,6 @@ namespace com.drarono.db.connpool
 				for(int i=0;i<soADONETConnectionPool.InitialCapacity;i++)
 				{
 					lConnection=this.getIConnection(this.soADONETConnectionPool);
-					if(connPool==null)
-					{
-						connPool=new ArrayList();
-					}
 					connPool.Add(lConnection);
 				}
 			}
@@ -198,10 +194,6 @@ namespace com.drarono.db.connpool
 					for(i=connPool.Count;i<iEnd;i++)
 					{
 						loConnection=getIConnection(this.soADONETConnectionPool);
-						if(connPool==null)
-						{
-							connPool=new ArrayList();
-						}
 						connPool.Add(loConnection);
 					}
 				}
