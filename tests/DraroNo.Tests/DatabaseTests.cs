@@ -292,6 +292,11 @@ namespace DraroNo.Tests
 			Ui.Run(31, outer);
 			Assert.Equal(4, Ui.Sheet.ShowDataSet.Tables[0].Rows.Count);
 			Assert.Empty(Ui.Messages);
+			// 項目選択を × で閉じると、ほかの結合画面と同じく終了要求（-1）
+			frmJoinSelectFields fields = new frmJoinSelectFields();
+			fields.Show();
+			fields.Close();
+			Assert.Equal(GJoin.QuitSTS_BATSU, GJoin.QuitSTS);
 		}
 
 		/// <summary>Ctrl+M：db_item と db_sale を id = item_id で結び、name と qty を選ぶ。</summary>
@@ -382,7 +387,7 @@ namespace DraroNo.Tests
 				Click(f, "btnOK");
 			});
 			Ui.Main.Gen_Act_Cmd(22);
-			string html = Clipboard.GetText();
+			string html = (string)Clipboard.GetData(DataFormats.Html);
 			Assert.StartsWith("Version:1.0\r\nStartHTML:", html);
 			Assert.Contains("COLOR='#000000'>name</FONT></TD>", html);
 			Assert.Contains(">cherry</FONT>", html);
@@ -391,7 +396,7 @@ namespace DraroNo.Tests
 			SqlDataSheetDataGrid grid = Ui.Sheet.Ctrl_dgdGrid;
 			grid.Select(1);
 			Ui.Call(grid, "ProcessCmdKey", new Message(), Keys.Control | Keys.C);
-			html = Clipboard.GetText();
+			html = (string)Clipboard.GetData(DataFormats.Html);
 			Assert.Contains(">banana</FONT>", html);
 			Assert.DoesNotContain(">cherry</FONT>", html);
 			Assert.Empty(Ui.Messages);
@@ -456,6 +461,10 @@ namespace DraroNo.Tests
 			// 日時は時刻まで同じ値に戻る
 			Assert.Equal(sold, Column("SELECT sold FROM db_sale ORDER BY qty"));
 			Assert.Contains("23:59:59", sold);
+			// 列名なしの INSERT 文：NULL を書かない設定でも、位置を保つため NULL を書く
+			DataSet ds = GCom.GetDataSet("SELECT item_id, qty, sold FROM db_sale WHERE sold IS NULL");
+			com.drarono.util.sql.SQLUtil.DataSetToInsertSQL("db_sale", single, ds, com.drarono.db.DBType.MySQL, new com.drarono.util.sql.InsertOption(false, false, false));
+			Assert.Equal("INSERT INTO db_sale  VALUES (1, 2, NULL);\r\n", File.ReadAllText(single));
 		}
 
 		// データ編集（F7）：全分析で件数、行を直してコミット、主キーの無い表はプログラムの警告（成功とは言わない）、表を空にする
@@ -492,12 +501,36 @@ namespace DraroNo.Tests
 				Click(view, "btnCommit");
 				Assert.Contains(Ui.Messages, m => m.StartsWith("エラー："));
 				Assert.Equal("302\n", Column("SELECT price FROM db_item WHERE id = 3"));
+				// 列で並べ替えた表：削除は選んだ行に効き、空や文字の無いクリップボードは貼れない
+				Ui.Field<ICSharpCode.TextEditor.TextEditorControl>(view, "txtContent").Text = "TRUE";
+				Click(view, "btnRun");
+				view.ListTableData.Tables[0].DefaultView.Sort = "id DESC";
+				DataGrid grid = Ui.Field<DataGrid>(view, "dgdDataDetail");
+				grid.Select(0);
+				Click(view, "btnDel");
+				Assert.Equal("1\n2\n", Column("SELECT id FROM db_item ORDER BY id"));
+				Clipboard.Clear();
+				Click(view, "btnPaste");
+				Clipboard.SetDataObject(new DataObject(DataFormats.Bitmap, new System.Drawing.Bitmap(2, 2)));
+				Click(view, "btnPaste");
+				// 行のコピー（Ctrl+C）の後は、改行で終わる行の文字を貼れる
+				grid.Select(0);
+				Ui.Call(grid, "ProcessCmdKey", new Message(), Keys.Control | Keys.C);
+				Clipboard.SetText("4\td<e\t10\r\n");
+				Click(view, "btnPaste");
+				Click(view, "btnCommit");
+				Assert.Equal("1\n2\n4\n", Column("SELECT id FROM db_item ORDER BY id"));
+				Clipboard.SetDataObject(new DataObject(DataFormats.Bitmap, new System.Drawing.Bitmap(2, 2)));
+				Click(view, "btnPaste");
+				Assert.Equal(3, Ui.Messages.Count(m => m == "使用約定：貼付前にコピー元(データ或いは行)をコピーしてください。"));
+				Click(view, "btnColumnNameCopy");
+				Assert.Contains(">d&lt;e</FONT>", (string)Clipboard.GetData(DataFormats.Html));
 
 				view = Edit(editor, list, "db_sale");
 				SetCell(view, "qty", 7, "qty", 8);
 				Click(view, "btnCommit");
 				Assert.Contains("警告：プライマリーキーが存在していないので、更新できない可能性もあります。", Ui.Messages);
-				Assert.Single(Ui.Messages.FindAll(m => m == "処理成功：コミットしました。"));
+				Assert.Equal(2, Ui.Messages.Count(m => m == "処理成功：コミットしました。"));
 
 				((Button)TableRow(list, "db_sale").SubItems[5].Control).PerformClick();
 				Assert.Contains("選択：【db_sale】のデータを削除しますか？", Ui.Messages);

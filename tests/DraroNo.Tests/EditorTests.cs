@@ -386,6 +386,7 @@ namespace DraroNo.Tests
 				comma.Checked = before[0]; insertComment.Checked = before[1]; indent.Value = numbers[0]; commentAt.Value = numbers[1];
 			}
 			Assert.Equal("select a from t;\r\nupdate t set a=1;\r\n", Ui.Run(29, "select a\r\nfrom t;\r\nupdate t\r\nset a=1;"));
+			Assert.Equal("select a /* x */ from t\r\n", Ui.Run(29, "select a /* x */\r\nfrom t"));
 			// Sqlクリア：空白と指定文字だけを消す、全部消す、空の時
 			Ui.OnModal<frmClearOption>(f => { f.RdoClearOption = true; f.ChkSpace = true; f.ChkTab = false; f.ChkCustomize = true; f.TxtCustomizeText = "=;"; Ui.Field<Button>(f, "btnOK").PerformClick(); });
 			Assert.Equal("selecta,b\r\nfromt\r\nwherea1", Ui.Run(30, Lines.Replace("a=1", "a = 1;")));

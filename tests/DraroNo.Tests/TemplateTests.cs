@@ -316,9 +316,9 @@ namespace DraroNo.Tests
 				if (SystemUtil.FindKeyValueCutNull("Template", key) == "") SystemUtil.AddKeyValue("Template", key, "");
 			}
 			SystemUtil.SetKeyValue("Template", "書式", "-- 番号は 100 から 10 ずつ\r\n#NUMBERDUMY#[100, 10]#LEFTSPACE#[#PARAM01#, 5]#KM##TOUPPER#[#PARAM02#]#KM##NUMBER#");
-			SystemUtil.SetKeyValue("Template", "別", "別 #PARAM01#");
+			SystemUtil.SetKeyValue("Template", "別", "別 #PARAM01# -- 注");
 			SystemUtil.SetKeyValue("Template", "必須", "#MUSTPARAM01##MUSTEQUALPARAM02#[A]#MUSTINPARAM03#[k]#PARAM01#");
-			Assert.Equal("   ab,X,100\r\n    c,YZ,110\r\n別 q\r\n", Apply("書式", "ab,x\r\nc,yz\r\nq,#APPLYTEMPLATE#[別]"));
+			Assert.Equal("   ab,X,100\r\n    c,YZ,110\r\n別 q \r\n", Apply("書式", "ab,x\r\nc,yz\r\nq,#APPLYTEMPLATE#[別]"));
 			Assert.Equal("a\r\nd\r\n", Apply("必須", "a,A,ok\r\n,A,k\r\nb,B,k\r\nc,A,x\r\nd,A,k"));
 		}
 	}

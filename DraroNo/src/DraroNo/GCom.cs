@@ -2325,10 +2325,11 @@ namespace DraroNo
         public static string RemoveCommentLine(string content)
         {
             // The first pass removes comment lines together with their line ends. The second pass
-            // removes a "--" comment on the last line, which has no newline. A "--" inside a
-            // string literal is removed too.
-            Regex objRegex1 = new Regex(@".*--.*\n");
-            Regex objRegex2 = new Regex(@".*--.*");
+            // removes the rest: a "--" comment after code on its line, up to the line end, and a
+            // comment on the last line, which has no newline. A "--" inside a string literal is
+            // removed too; write it as "\-\-".
+            Regex objRegex1 = new Regex(@"(?m)^[ \t]*--.*\n");
+            Regex objRegex2 = new Regex(@"--[^\r\n]*");
             MatchCollection objMatchCollection1 = objRegex1.Matches(content);
             for (int i = 0; i < objMatchCollection1.Count; i++)
             {

@@ -299,10 +299,10 @@ namespace DraroNo
 
 		private void frmJoinSelectFields_Closed(object sender, System.EventArgs e)
 		{
-			// OK and the title-bar close both leave QuitSTS at 1; only OK stores the picks.
+			// The title-bar close sets QuitSTS to -1, as in the other join dialogs; OK has set 1.
 			if (mblnBATSU == true)
 			{
-				GJoin.QuitSTS = GJoin.QuitSTS_KAKUTEI;
+				GJoin.QuitSTS = GJoin.QuitSTS_BATSU;
 			}
 		}
 

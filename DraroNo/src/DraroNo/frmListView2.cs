@@ -639,11 +639,14 @@ namespace DraroNo
                     {
                       if (alDelete[i].ToString() == "1")
                       {
-                        // The grid index is applied to Rows by position. It refers to the same row
-                        // only while the view's order matches the table's row order.
-                        ListTableData.Tables[0].Rows[intCnt].Delete();
+                        // The grid index is read through DefaultView, in the grid's sort order. A
+                        // deleted row leaves the view, so intCnt moves on only past kept rows.
+                        ListTableData.Tables[0].DefaultView[intCnt].Row.Delete();
                       }
-                      intCnt = intCnt + 1;
+                      else
+                      {
+                        intCnt = intCnt + 1;
+                      }
                     }
 
                     try
@@ -712,7 +715,7 @@ namespace DraroNo
                 if (!dgdDataDetail.LineCopyFlg)
                 {
                   // With no selected rows, the current row is used as the copy source.
-                  if ((dgdDataDetail.CurrentRowIndex > -1) && (dgdDataDetail.CurrentRowIndex != rowCount + 1))
+                  if ((dgdDataDetail.CurrentRowIndex > -1) && (dgdDataDetail.CurrentRowIndex != rowCount))
                   {
                     mobjArrayListCopyIndex.Add(dgdDataDetail.CurrentRowIndex);
                     stsBar.Text = Convert.ToString(dgdDataDetail.CurrentRowIndex + 1) + "行目のデータをクリップボードにコピーしました。";
@@ -759,22 +762,22 @@ namespace DraroNo
 
                   Object objData = null;
 
-                  //2.2 クリップボードのExcelデータ対応
-                  if ((Clipboard.GetDataObject().GetDataPresent("XML Spreadsheet") == true)  //Excel2003
+                  //2.2 クリップボードのExcelデータ対応（空のクリップボードは Mono ではデータオブジェクトが null）
+                  if (Clipboard.GetDataObject() != null && ((Clipboard.GetDataObject().GetDataPresent("XML Spreadsheet") == true)  //Excel2003
                     || ((Clipboard.GetDataObject().GetDataPresent("DataInterchangeFormat") == true) //Excel2000
                       && (Clipboard.GetDataObject().GetDataPresent(typeof(string)) == true)
                       && (Clipboard.GetDataObject().GetData(typeof(string)).ToString().IndexOf("\t") > -1)
-                    ))
+                    )))
                   {
                     objData = Clipboard.GetDataObject().GetData(typeof(string));
                     GetDataFromExcel_New(objData);
                   }
-                  else if (dgdDataDetail.LineCopyFlg)
+                  else if (dgdDataDetail.LineCopyFlg && Clipboard.GetDataObject() != null && Clipboard.GetDataObject().GetDataPresent("UnicodeText"))
                   {
                     objData = Clipboard.GetDataObject().GetData("UnicodeText");
                     GetDataFromDataGrid(objData);
                   }
-                  else if (!com.drarono.util.StringUtil.IsNullOrZeroLengthString(Clipboard.GetDataObject().GetData(typeof(string)).ToString()))
+                  else if (Clipboard.GetDataObject() != null && !com.drarono.util.StringUtil.IsNullOrZeroLengthString(Convert.ToString(Clipboard.GetDataObject().GetData(typeof(string)))))
                   {
 
                     // A single text value goes into the current cell. If the current row is the
@@ -1067,8 +1070,8 @@ namespace DraroNo
       char[] separators = { '\t', '\r', '\n' };
       // Tabs, CR and LF are all treated as separators. Each table row takes exactly Columns.Count
       // tokens from the array, because the inner loop advances i. "(NULL)" and empty tokens become
-      // DBNull.
-      string[] strArrayRow = objData.ToString().Split(separators);
+      // DBNull. Line breaks after the last row are cut, so they add no tokens.
+      string[] strArrayRow = objData.ToString().TrimEnd('\r', '\n').Split(separators);
       //行数格納変数
       for (int i = 0; i < strArrayRow.Length; i++)
       {
@@ -1259,7 +1262,7 @@ namespace DraroNo
             Html1GeneratingBuilder.Append("<TR VALIGN=TOP>" + "\r\n");
             for (int intCol = 0; intCol < ListTableData.Tables[0].DefaultView[intRow].Row.ItemArray.Length; intCol++)
             {
-              strValue = ListTableData.Tables[0].DefaultView[intRow].Row.ItemArray[intCol].ToString();
+              strValue = ListTableData.Tables[0].DefaultView[intRow].Row.ItemArray[intCol].ToString().Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;");
               // A string value with a leading zero gets a trailing non-breaking space so that a
               // spreadsheet keeps it as text. For example, "007" is not turned into 7.
               if (ListTableData.Tables[0].Columns[intCol].DataType.Name == "String" && strValue.Trim().StartsWith("0"))
@@ -1291,7 +1294,7 @@ namespace DraroNo
             Html1GeneratingBuilder.Append("<TR VALIGN=TOP>" + "\r\n");
             for (int intCol = 0; intCol < ListTableData.Tables[0].DefaultView[intRow].Row.ItemArray.Length; intCol++)
             {
-              strValue = ListTableData.Tables[0].DefaultView[intRow].Row.ItemArray[intCol].ToString();
+              strValue = ListTableData.Tables[0].DefaultView[intRow].Row.ItemArray[intCol].ToString().Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;");
               if (ListTableData.Tables[0].Columns[intCol].DataType.Name == "String" && strValue.Trim().StartsWith("0"))
               {
                 strValue = strValue + "&nbsp;";
@@ -1380,7 +1383,7 @@ namespace DraroNo
       HtmlHeadingBuilder.Append("StartFragment:" + tmpHtmlStart + "\r\n");
       HtmlHeadingBuilder.Append("EndFragment:" + tmpHtmlEnd + "\r\n");
 
-      Clipboard.SetDataObject(HtmlHeadingBuilder.ToString() + Html1GeneratingBuilder.ToString(), false);
+      Clipboard.SetDataObject(new DataObject(DataFormats.Html, HtmlHeadingBuilder.ToString() + Html1GeneratingBuilder.ToString()), false);
 
     }
 

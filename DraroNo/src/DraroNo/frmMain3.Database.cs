@@ -192,9 +192,9 @@ namespace DraroNo {
 			sbClipHeader.Append("EndHTML:" + strEndTable + "\r\n");
 			sbClipHeader.Append("StartFragment:" + strStartFragment + "\r\n");
 			sbClipHeader.Append("EndFragment:" + strEndFragment + "\r\n");
-			// The header and HTML go on the clipboard as one string. Passing false means the data
-			// is not kept on the clipboard after this process exits.
-			System.Windows.Forms.Clipboard.SetDataObject(sbClipHeader.ToString() + sbClip.ToString(), false);
+			// The header and HTML go on the clipboard as one string in the HTML format. Passing false
+			// means the data is not kept on the clipboard after this process exits.
+			System.Windows.Forms.Clipboard.SetDataObject(new DataObject(DataFormats.Html, sbClipHeader.ToString() + sbClip.ToString()), false);
 		}
 
 		private void Action22() {

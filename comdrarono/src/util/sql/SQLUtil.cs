@@ -490,6 +490,9 @@ namespace com.drarono.util.sql
             bool blnKongBuga = false;//先頭文字はSpace判定
             bool blnKuuTang = false;//引用符の外に、その無し判断
             int intCount = 0;//引用符に含まれる数
+            // Block comments saved by this call come after the ones already in the list, and are
+            // put back and taken off the list at the end.
+            int intKonmaCount = KonmaArrayList.Count;
 
             //コメント削除
             sql = ReplaceOutOfKonmaMinusMinus(sql.Trim());
@@ -598,6 +601,11 @@ namespace com.drarono.util.sql
                         objStr.Append(sql[i]);
                     }
                 }
+            }
+            for (int k = KonmaArrayList.Count; k > intKonmaCount; k--)
+            {
+                objStr.Replace("KONMA__COMMENT__" + k.ToString("00"), KonmaArrayList[k - 1].ToString());
+                KonmaArrayList.RemoveAt(k - 1);
             }
             return objStr.ToString();
         }
@@ -1893,7 +1901,9 @@ namespace com.drarono.util.sql
                     {
                         if (Convert.IsDBNull(dataSet.Tables[0].Rows[i][j]))
                         {
-                            if (insertOption.NullContentOutputFlg)
+                            // Without a column list the values go by position, so a null is
+                            // written as NULL even when nulls are not written.
+                            if (insertOption.NullContentOutputFlg || !insertOption.AllFieldNamesOutputFlg)
                             {
                                 if (j < dataSet.Tables[0].Columns.Count - 1)
                                 {
