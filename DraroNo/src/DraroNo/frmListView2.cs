@@ -1262,7 +1262,7 @@ namespace DraroNo
             Html1GeneratingBuilder.Append("<TR VALIGN=TOP>" + "\r\n");
             for (int intCol = 0; intCol < ListTableData.Tables[0].DefaultView[intRow].Row.ItemArray.Length; intCol++)
             {
-              strValue = ListTableData.Tables[0].DefaultView[intRow].Row.ItemArray[intCol].ToString().Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;");
+              strValue = System.Web.HttpUtility.HtmlEncode(ListTableData.Tables[0].DefaultView[intRow].Row.ItemArray[intCol].ToString());
               // A string value with a leading zero gets a trailing non-breaking space so that a
               // spreadsheet keeps it as text. For example, "007" is not turned into 7.
               if (ListTableData.Tables[0].Columns[intCol].DataType.Name == "String" && strValue.Trim().StartsWith("0"))
@@ -1294,7 +1294,7 @@ namespace DraroNo
             Html1GeneratingBuilder.Append("<TR VALIGN=TOP>" + "\r\n");
             for (int intCol = 0; intCol < ListTableData.Tables[0].DefaultView[intRow].Row.ItemArray.Length; intCol++)
             {
-              strValue = ListTableData.Tables[0].DefaultView[intRow].Row.ItemArray[intCol].ToString().Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;");
+              strValue = System.Web.HttpUtility.HtmlEncode(ListTableData.Tables[0].DefaultView[intRow].Row.ItemArray[intCol].ToString());
               if (ListTableData.Tables[0].Columns[intCol].DataType.Name == "String" && strValue.Trim().StartsWith("0"))
               {
                 strValue = strValue + "&nbsp;";
